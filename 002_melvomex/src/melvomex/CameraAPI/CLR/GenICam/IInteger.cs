@@ -1,0 +1,540 @@
+namespace melvomex.CameraAPI.CLR.GenICam
+{
+    using melvomex.CameraAPI.GenICam;
+    using System;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Wrapper class for unmanaged IInteger.
+    /// </summary>
+    /// <remarks>
+    /// <para>		
+    /// The integer node describes a 64-bit signed integer value. It is used for hardware 
+    /// nodes like width, height, offset and gain. It is also often used to represent enumeration 
+    /// values in the XML file (for example, bit-depth or pixel format).
+    /// </para>
+    /// <para>
+    /// TypeBase and the interfaces that inherit from TypeBase (IInterger, IBoolean, 
+    /// ICommand, IFloat, IString, IRegister, ICategory, IEnumeration, IEnumEntry, IPort)
+    /// provide common methods to work with GenICam node elements. Most of the methods 
+    /// are inherited from TypeBase. Because these methods are common to all types in the 
+    /// base class, we recommend using different interfaces depending on the type of node 
+    /// that is accessed. This makes the code in your program easier to read and understand.
+    /// </para>
+    /// <para>
+    /// Please refer to Type Infos - <b>Generic Types</b> -
+    /// <b>IInteger</b> section of the online help manual. This section includes a link to the 
+    /// reference documentation for this interface. It also contains additional reference 
+    /// information about the device-specific nodes that are accessed via this interface.        
+    /// </para>
+    /// </remarks>
+    public partial class IInteger : IDisposable
+    {
+        /// <summary>
+        /// A pointer to the unmanaged IInteger interface.
+        /// </summary>
+        protected unsafe melvomex.CameraAPI.GenICam.IInteger* m_IInteger;
+
+        /// <summary>
+        /// Gets a pointer to the unmanaged IInteger interface.
+        /// </summary>
+        /// <returns>A pointer to the unmanaged IInteger interface.</returns>
+        public unsafe melvomex.CameraAPI.GenICam.IInteger* GetCIInteger()
+        {
+            // Returns the field itself, not a copy. The garbage collector does not follow raw
+            // pointers, so the caller has to keep this wrapper alive while the pointer is used.
+            return m_IInteger;
+        }
+
+        /// <summary>
+        /// Gets the current value.
+        /// </summary>
+        /// <returns>The current value.</returns>
+        /// <exception cref="System.Runtime.InteropServices.COMException">Thrown if an error 
+        /// occurs.</exception>
+        /// <remarks>
+        /// This method can be used to read this node's value. Note that if the value cannot be read, this - as any
+        /// other method in the API - will throw an exception.
+        /// </remarks>
+        public unsafe long GetValue()
+        {
+            // Reads through the native node each time, unlike GetCacheValue below. The full 64-bit
+            // signed range is passed back unchanged.
+            long result = Module1.ans(m_IInteger);
+            // Keeps this wrapper reachable until the native call has returned. Moving it before
+            // the call would let the object be collected while its pointer is still in use.
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the cached value.
+        /// </summary>
+        /// <returns>The current cache value.</returns>
+        /// <remarks>
+        /// This method can be used to read the value in cache for this node. Please note that
+        /// the value in the cache may no longer be up to date. This method will never throw
+        /// an exception.
+        /// </remarks>
+        public unsafe long GetCacheValue()
+        {
+            // Reads only the cached number. It can differ from GetValue if the device value
+            // changed after the last read.
+            long result = Module1.ant(m_IInteger);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Sets the value.
+        /// </summary>
+        /// <param name="value">The value to use.</param>
+        /// <exception cref="System.Runtime.InteropServices.COMException">Thrown if an error 
+        /// occurs.</exception>
+        /// <remarks>
+        /// This method can be used to write a new value to this node. Note that some 
+        /// IIntegers have a minimum, maximum and increment value which can be retrieved using 
+        /// the <b>GetMin</b>, <b>GetMax</b> and <b>GetInc</b> methods.
+        /// Moreover, you can check if an increment or maximum value exists before attempting 
+        /// to retrieve its value by using the <b>HasInc</b> and/or <b>HasMax</b> method.
+        /// Note that if the value cannot be read or set, this - as any other method in the 
+        /// API - will throw an exception.
+        /// </remarks>
+        public unsafe void SetValue(long value)
+        {
+            // The value is passed through as given. This wrapper does no minimum, maximum or
+            // increment check, so any limit is enforced only by the native call. For example, with
+            // minimum 16 and a fixed increment of 8, the value 20 lies between the valid steps 16
+            // and 24.
+            Module1.anu(m_IInteger, value);
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Checks if there is a minimum value.
+        /// </summary>
+        /// <returns>True if there is a minimum value.</returns>
+        /// <exception cref="System.Runtime.InteropServices.COMException">Thrown if an error 
+        /// occurs.</exception>
+        /// <remarks>
+        /// In cases where the underlying device does not provide a minimum value, this can 
+        /// be used to determine that no minimum value is available (although operations on values will always 
+        /// be clipped to 64-bit signed integers).
+        /// </remarks>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool HasMin()
+        {
+            // The flag is returned as a one-byte boolean, to match the U1 marshalling on the
+            // return value.
+            bool result = Module1.anv(m_IInteger);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Checks if there is a maximum value.
+        /// </summary>
+        /// <returns>True if there is a maximum value.</returns>
+        /// <exception cref="System.Runtime.InteropServices.COMException">Thrown if an error 
+        /// occurs.</exception>
+        /// <remarks>
+        /// In cases where the underlying device does not provide a maximum value, this can 
+        /// be used to determine that no maximum value is available (although operations on values will always 
+        /// be clipped to 64-bit signed integers).
+        /// </remarks>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool HasMax()
+        {
+            bool result = Module1.anw(m_IInteger);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Checks if an increment value exists.
+        /// </summary>
+        /// <returns>True if an increment value exists.</returns>
+        /// <exception cref="System.Runtime.InteropServices.COMException">Thrown if an error 
+        /// occurs.</exception>
+        /// <remarks>
+        /// Right now increment values are only available for X and Y in the context of 
+        /// GEV devices. However, we recommend to always use this method when working with 
+        /// different GenTL producers.
+        /// </remarks>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool HasInc()
+        {
+            // Check this before relying on GetInc, since the increment has meaning only when this
+            // node has one.
+            bool result = Module1.anx(m_IInteger);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the minimum value.
+        /// </summary>
+        /// <returns>The minimum value.</returns>
+        /// <exception cref="System.Runtime.InteropServices.COMException">Thrown if an error 
+        /// occurs.</exception>
+        /// <remarks>
+        /// In cases where the underlying device does not provide a minimum value, the 
+        /// maximum value of the 64-bit signed integer will be returned. Right now valid 
+        /// minimum value can be retrieved for width and height, both 
+        /// TL_StreamBufferHandlingMode enumeration, many TLParamsLocked and TriggerWaits, 
+        /// and some node elements of GigE Vision devices.
+        /// </remarks>
+        public unsafe long GetMin()
+        {
+            // Check HasMin first. The number returned here cannot, on its own, tell a real limit
+            // from the case where the device gives none.
+            long result = Module1.any(m_IInteger);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the maximum value.
+        /// </summary>
+        /// <returns>The maximum value.</returns>
+        /// <exception cref="System.Runtime.InteropServices.COMException">Thrown if an error 
+        /// occurs.</exception>
+        /// <remarks>
+        /// In cases where the underlying device does not provide a maximum value, the 
+        /// maximum value of the 64-bit signed integer will be returned. Right now valid 
+        /// maximum value can be retrieved for width and height, TL_StreamBufferHandlingMode 
+        /// enumeration, many TLParamsLocked and TriggerWaits, and some node elements of 
+        /// GigE Vision devices.
+        /// </remarks>
+        public unsafe long GetMax()
+        {
+            // Check HasMax first, for the same reason as GetMin. A no-limit answer looks like an
+            // ordinary 64-bit value.
+            long result = Module1.anz(m_IInteger);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the increment mode.
+        /// </summary>
+        /// <returns>The increment mode.</returns>
+        /// <exception cref="System.Runtime.InteropServices.COMException">Thrown if an error 
+        /// occurs.</exception>
+        /// <remarks>
+        /// This method can be used to determine if increments are treated as fixed
+        /// or as a list of valid values. See help for the <b>IncMode</b> enumeration
+        /// and the <b>GetValidValue</b> method for more information.
+        /// </remarks>
+        public unsafe IncMode GetIncMode()
+        {
+            // The native increment mode is cast to the managed enum by numeric value, so both
+            // enums must keep the same member values.
+            melvomex.CameraAPI.GenICam.IncMode result = Module1.aoa(m_IInteger);
+            GC.KeepAlive(this);
+            return ((IncMode)(result));
+        }
+
+        /// <summary>
+        /// Gets the increment value.
+        /// </summary>
+        /// <returns>The increment.</returns>
+        /// <remarks>
+        /// Please note that the increment is only valid if GetIncMode is set
+        /// to IL_INCREMENT_MODE_FIXED.
+        /// </remarks>
+        public unsafe long GetInc()
+        {
+            // In fixed mode, valid values are the minimum plus whole multiples of this step. With
+            // minimum 16 and increment 8, the valid values are 16, 24, 32 and so on.
+            long result = Module1.aob(m_IInteger);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the number of valid values
+        /// </summary>
+        /// <returns>The number of valid values.</returns>
+        /// <remarks>
+        /// Please note that the number of valid values is only valid if GetIncType is set
+        /// to IL_INCREMENT_MODE_LIST.
+        /// </remarks>
+        public unsafe int GetNumberOfValidValues()
+        {
+            // In list mode this count bounds GetValidValue. A count of 0 means no index is valid.
+            int result = Module1.aoc(m_IInteger);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets a valid value at the specified index.
+        /// </summary>
+        /// <param name="index">The index whose valid value to retrieve.</param>
+        /// <returns>The valid value at the specified index.</returns>
+        /// <remarks>
+        /// Please make sure the index is within proper range before using this method.
+        /// To validate this, please ensure that the current index &gt;= 0 and 
+        /// &lt; Number of Valid Values (the valid values list is sorted by increasing order).
+        /// </remarks>
+        public unsafe long GetValidValue(int index)
+        {
+            // The index is passed through unchecked. With a count of 4, only indexes 0 to 3 may be
+            // used.
+            long result = Module1.aod(m_IInteger, index);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the representation.
+        /// </summary>
+        /// <returns>The representation.</returns>
+        /// <exception cref="System.Runtime.InteropServices.COMException">Thrown if an error 
+        /// occurs.</exception>
+        /// <remarks>
+        /// This method can be used to assist user interface widgets in finding the
+        /// their best representation of the data. See help for the <b>IntRepresentation</b> 
+        /// enumeration for more information.
+        /// See <a href="eb:GenTLDOCBase_Page_Documenting_Node_Elements.2.24.html#Documenting_Node_Elements_Register_Integer">GenTL Description File: <b>Documenting Note Elements Register Integer</b></a> 
+        /// in the GenTL Standard for more information.
+        /// </remarks>
+        public unsafe IntRepresentation GetRepresentation()
+        {
+            // The same by-value cast, from the native representation to the managed enum.
+            melvomex.CameraAPI.GenICam.IntRepresentation result = Module1.aoe(m_IInteger);
+            GC.KeepAlive(this);
+            return ((IntRepresentation)(result));
+        }
+
+        /// <summary>
+        /// Gets the unit string.
+        /// </summary>
+        /// <returns>The unit.</returns>
+        /// <exception cref="System.Runtime.InteropServices.COMException">Thrown if an error 
+        /// occurs.</exception>
+        /// <remarks>
+        /// This method can be used to get a string describing the engineering unit associated with this
+        /// node, eg. "ms".
+        /// </remarks>
+        public unsafe String GetUnit()
+        {
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aof(m_IInteger));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the type of this node. 
+        /// </summary>
+        /// <returns>The type of this node.</returns>
+        public unsafe String GetType()
+        {
+            // The common node queries take the base pointer. The cast changes only the pointer
+            // type, not the address. This GetType hides Object.GetType, so a call through an
+            // object reference still returns the runtime Type.
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aog(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            // Must stay after the native call, so the wrapper cannot be collected while its
+            // pointer is being read.
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the type name of this node.
+        /// </summary>
+        /// <returns>The type name of this node.</returns>
+        public unsafe String GetTypeName()
+        {
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aoh(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the category name.
+        /// </summary>
+        /// <returns>The category name.</returns>
+        public unsafe String GetCategory()
+        {
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aoi(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the feature name.
+        /// </summary>
+        /// <returns>The feature name.</returns>
+        public unsafe String GetFeatureName()
+        {
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aoj(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Checks if this interface is valid.
+        /// </summary>
+        /// <returns>True if this interface is valid.</returns>
+        /// <remarks>
+        /// An invalid interface indicates that the corresponding node of the nodemap 
+        /// does not exist. This may happen due to device-specific changes in the XML
+        /// file. For example, new nodes may be added, obsolete nodes may be removed, etc.
+        /// </remarks>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool IsValid()
+        {
+            // Uses the same base-pointer cast. The flag comes back as a one-byte boolean.
+            bool result = Module1.aok(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Checks if this interface is implemented.
+        /// </summary>
+        /// <returns>True if this interface is implemented.</returns>
+        /// <remarks>
+        /// An unimplemented interface indicates that the corresponding node is a valid 
+        /// node in the nodemap, but is not available in the current application context.
+        /// </remarks>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool IsImplemented()
+        {
+            bool result = Module1.aol(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Checks if this interface is locked.
+        /// </summary>
+        /// <returns>True if this interface is locked.</returns>
+        /// <remarks>
+        /// A locked interface indicates that the corresponding node cannot be changed
+        /// momentarily. For example, in acquisition mode the IsLocked method will 
+        /// return true for all nodes that cannot be changed during acquisition (IStrings
+        /// associated with register of the Frame Grabber Control Interface are examples 
+        /// of such nodes).
+        /// If IsLocked returns true, the corresponding node may become writable after
+        /// locks are released. It is recommended that this method be called when you 
+        /// want to check if a node's value can be changed.
+        /// </remarks>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool IsLocked()
+        {
+            bool result = Module1.aom(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the access mode.
+        /// </summary>
+        /// <returns>The access mode.</returns>
+        /// <remarks>
+        /// This method returns the GenICam access mode of this node in the nodemap. 
+        /// See help for the <b>AccessMode</b> enumeration for more information.
+        /// </remarks>
+        public unsafe AccessMode GetAccessMode()
+        {
+            // The native access mode becomes the managed enum by numeric value alone, with no
+            // range check.
+            melvomex.CameraAPI.GenICam.AccessMode result = Module1.aon(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
+            GC.KeepAlive(this);
+            return ((AccessMode)(result));
+        }
+
+        /// <summary>
+        /// Gets the visibility mode.
+        /// </summary>
+        /// <returns>The visibility mode.</returns>
+        public unsafe Visibility GetVisibility()
+        {
+            // The same by-value enum cast, here for visibility.
+            melvomex.CameraAPI.GenICam.Visibility result = Module1.aoo(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
+            GC.KeepAlive(this);
+            return ((Visibility)(result));
+        }
+
+        /// <summary>
+        /// Gets the display name.
+        /// </summary>
+        /// <returns>The display name.</returns>
+        /// <remarks>
+        /// This method returns the display name, which should typically be used to 
+        /// identify the nodes that belong to the same category.
+        /// </remarks>
+        public unsafe String GetDisplayName()
+        {
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aop(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the tooltip.
+        /// </summary>
+        /// <returns>The tool tip.</returns>
+        public unsafe String GetToolTip()
+        {
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aoq(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the description.
+        /// </summary>
+        /// <returns>The description.</returns>
+        /// <remarks>
+        /// This method returns a long description associated with this node. Among other things,
+        /// this could be useful in creating "explanation windows" that are triggered, for example,
+        /// from a double-click on the node.
+        /// </remarks>
+        public unsafe String GetDescription()
+        {
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aor(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Gets the value for the element of a given name.
+        /// </summary>
+        /// <param name="elementName">The name of the element whose value to retrieve.</param>
+        /// <returns>The value for the element of a given name.</returns>
+        public unsafe String GetElement(String elementName)
+        {
+            // The element name is converted to a character pointer for the native call, and the
+            // answer is converted back to a managed string.
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)), Module1.CvtSystemStrToCharPtr(elementName)));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// Only disposing true reaches auo(). A call with false does nothing here.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                auo();
+            }
+        }
+
+        /// <summary>
+        /// Disposes of all resources (memory and wrappers) used by this class.
+        /// </summary>
+        public void Dispose()
+        {
+            // Runs the release first. The finalizer suppression below is skipped if this throws.
+            this.Dispose(true);
+            // Stops the runtime from also finalizing this object after the dispose path has run.
+            System.GC.SuppressFinalize(this);
+        }
+    }
+}

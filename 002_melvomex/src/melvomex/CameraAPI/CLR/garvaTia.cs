@@ -1,0 +1,1209 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace melvomex.CameraAPI.CLR
+{
+	/// <summary>
+	/// Holds only an ErrorType code and no native memory, so disposing it has no effect.
+	/// </summary>
+	public class Error : IDisposable
+	{
+		private ErrorType m_errType;
+
+		public Error(ErrorType errorType)
+		{
+			this.m_errType = errorType;
+		}
+
+		public Error()
+		{
+			this.m_errType = ErrorType.NVT_OK;
+		}
+
+		private void Destroy()
+		{
+		}
+
+		[SpecialName]
+		public Error op_Assign(Enum errorType)
+		{
+			// The instance is changed in place and returned, so every reference to this Error sees
+			// the new code. The argument must hold a boxed value that unboxes to ErrorType.
+			this.m_errType = unchecked((ErrorType)errorType);
+			return this;
+		}
+
+		[SpecialName]
+		public Error op_Assign(Error error)
+		{
+			this.m_errType = error.m_errType;
+			return this;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool operator ==(Error error, Enum errorType)
+		{
+			// object.Equals on a boxed enum compares the type as well as the value. An argument of
+			// another enum type with the same number therefore returns false. A null error throws
+			// NullReferenceException.
+			return object.Equals(errorType, error.m_errType);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool operator ==(Error errorA, Error errorB)
+		{
+			// Both operands are dereferenced, so a null on either side throws instead of
+			// comparing.
+			return errorB.m_errType == errorA.m_errType;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool operator !=(Error error, Enum errorType)
+		{
+			if (object.Equals(errorType, error.m_errType))
+			{
+				return false;
+			}
+			return true;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool operator !=(Error errorA, Error errorB)
+		{
+			if (errorB.m_errType == errorA.m_errType)
+			{
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// This hides object.GetType. Called through an object-typed reference, it still returns
+		/// System.Type, not the error code.
+		/// </summary>
+		public ErrorType GetType()
+		{
+			return this.m_errType;
+		}
+
+		public string GetDescription()
+		{
+			ErrorType errorType = this.m_errType;
+			int code = (int)errorType;
+			// Codes fall in three bands: up to 268435456, then up to 536903681, then up to
+			// 536907775. Any code above the last bound, and any code inside a band with no
+			// matching case, falls through to "Unknown Error." at the end. The value -1 lands in
+			// the first band.
+			if (code <= 268435456)
+			{
+				// This named code is tested before the switch, so it wins over any numeric case
+				// below that has the same value.
+				if (errorType == ErrorType.NVT_ERROR_INVALID_CAMERA_INTERFACE)
+				{
+					return "Invalid camera interface.";
+				}
+				switch (code)
+				{
+				case -1:
+					return "Undefined error";
+				case 0:
+					return "OK";
+				case 1:
+					return "General failure";
+				case 2:
+					return "Timeout";
+				case 3:
+					return "No image";
+				case 4:
+					return "This function is not implemented";
+				case 5:
+					return "Camera has not been opened";
+				case 6:
+					return "Camera has not been started";
+				case 7:
+					return "Camera is aleady opened";
+				case 8:
+					return "Camera is aleady started";
+				case 9:
+					return "failed to open";
+				case 10:
+					return "failed to start";
+				case 11:
+					return "failed to get handle";
+				case 12:
+					return "invalid handle";
+				case 13:
+					return "failed to access register";
+				case 14:
+					return "invalid register address";
+				case 15:
+					return "this format not supported";
+				case 16:
+					return "invalid format";
+				case 17:
+					return "failed to save image";
+				case 18:
+					return "invalid channel number";
+				case 19:
+					return "abs control not supported";
+				case 21:
+					return "invalid interface";
+				case 22:
+					return "invalid register response";
+				case 23:
+					return "register fault";
+				case 24:
+					return "Failed to create socket.";
+				case 25:
+					return "Invalid argument.";
+				case 26:
+					return "Failed to load image.";
+				case 27:
+					return "Failed to load xml file.";
+				case 28:
+					return "Failed to extract camera description file.";
+				case 29:
+					return "Invalid value.";
+				case 30:
+					return "Buffer is too small.";
+				case 31:
+					return "Incomplete image.";
+				case 32:
+					return "Invalid operation. Please check function call sequence.";
+				}
+			}
+			else if (code <= 536903681)
+			{
+				if (errorType == ErrorType.NVT_ERROR_GVCP_NOT_IMPLEMENTED)
+				{
+					return "Command is not supported by the device.";
+				}
+				if (errorType == ErrorType.NVT_ERROR_FEATURE_NOT_FOUND)
+				{
+					return "Feature is not found.";
+				}
+				if (errorType == ErrorType.NVT_ERROR_FEATURE_TYPE_MISMATCH)
+				{
+					return "Feature type is mismatched.";
+				}
+				if (errorType == ErrorType.NVT_ERROR_ELEMENT_NOT_FOUND)
+				{
+					return "Element is not found.";
+				}
+				if (errorType == ErrorType.NVT_ERROR_XML_PARSE_ERROR)
+				{
+					return "Failed to parse register description xml file.";
+				}
+			}
+			else if (code <= 536907775)
+			{
+				if (errorType == ErrorType.NVT_ERROR_GVCP_STATUS_ERROR)
+				{
+					return "Generic GVCP error. ";
+				}
+				// The third band is counted from 536903682, one past the second band's upper
+				// bound. For example, 536903687 gives offset 5, which is "Device is busy". New
+				// codes in this band must keep that base.
+				switch (code - 536903682)
+				{
+				case 0:
+					return "At least one parameter provided in the command is invalid(or out of range) for the device.";
+				case 1:
+					return "An attempt was made to access a non-existent address space location.";
+				case 2:
+					return "The addressed register cannot be written to";
+				case 3:
+					return "A badly aligned address offset or data size was specified.";
+				case 4:
+					return "Access denied.";
+				case 5:
+					return "Device is busy";
+				case 10:
+					return "The requested packet is not available anymore. ";
+				case 11:
+					return "Internal memory of GVSP transmitter overrun.";
+				case 12:
+					return "The message header is not valid. Some of its fields do not match the specification.";
+				case 14:
+					return "Not used starting with GigE Vision 2.0.  Consult GigE Vision 1.2 for a detailed list. ";
+				case 15:
+					return "The requested packet and all previous ones are not available anymore and have been discarded from the GVSP transmitter memory.";
+				case 16:
+					return "The requested packet is not available anymore and has been discarded from the GVSP transmitter memory. ";
+				case 17:
+					return "The device is not synchronized to a master clock to be used as time reference. ";
+				case 18:
+					return "The packet cannot be resent at the moment due to temporary bandwidth issues and should be requested again in the future.";
+				case 19:
+					return "A device queue or packet data has overflowed.";
+				case 20:
+					return "The requested scheduled action command was requested at a time that is already past. ";
+				}
+			}
+			return "Unknown Error.";
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.Destroy();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+	public class Image : IDisposable
+	{
+		protected unsafe melvomex.CameraAPI.Image* m_Image;
+
+		/// <summary>
+		/// The native image is passed to Module1.apg before its 64-byte block is deleted. Swapping
+		/// the two would hand freed memory to that call.
+		/// </summary>
+		private unsafe void Destroy()
+		{
+			melvomex.CameraAPI.Image* ptr;
+			melvomex.CameraAPI.Image* ptr2;
+			if ((ptr2 = this.m_Image) != null)
+			{
+				ptr = ptr2;
+				Module1.apg(ptr);
+				Module1.delete((void*)ptr, 64uL);
+			}
+			// Keeps this wrapper reachable until the native calls above have finished with
+			// m_Image.
+			GC.KeepAlive(this);
+		}
+
+		private unsafe void DestroyOnFinalize()
+		{
+			melvomex.CameraAPI.Image* ptr;
+			melvomex.CameraAPI.Image* ptr2;
+			if ((ptr2 = this.m_Image) != null)
+			{
+				ptr = ptr2;
+				Module1.apg(ptr);
+				Module1.delete((void*)ptr, 64uL);
+			}
+			GC.KeepAlive(this);
+		}
+
+		public unsafe int GetWidth()
+		{
+			// Reads the first 32-bit field of the native image as its width. m_Image must be
+			// non-null here.
+			return *(int*)this.m_Image;
+		}
+
+		public unsafe melvomex.CameraAPI.Image* GetCImage()
+		{
+			return this.m_Image;
+		}
+
+		public unsafe void Create(int iWidth, int iHeight, PixelFormat ePixelFormat, uint uiChunkSize)
+		{
+			Module1.aph(this.m_Image, iWidth, iHeight, (melvomex.CameraAPI.PixelFormat)ePixelFormat, uiChunkSize);
+			GC.KeepAlive(this);
+		}
+
+		public unsafe void Create(int iWidth, int iHeight, PixelFormat ePixelFormat)
+		{
+			// Same as the four-argument overload, with a chunk size of 0.
+			Module1.aph(this.m_Image, iWidth, iHeight, (melvomex.CameraAPI.PixelFormat)ePixelFormat, 0u);
+			GC.KeepAlive(this);
+		}
+
+		public unsafe void CreateJPEG(int iWidth, int iHeight, PixelFormat ePixelFormat, uint uiDataSize, uint uiChunkSize)
+		{
+			Module1.api(this.m_Image, iWidth, iHeight, (melvomex.CameraAPI.PixelFormat)ePixelFormat, uiDataSize, uiChunkSize);
+			GC.KeepAlive(this);
+		}
+
+		public unsafe void CreateJPEG(int iWidth, int iHeight, PixelFormat ePixelFormat, uint uiDataSize)
+		{
+			// Same as the five-argument overload, with a chunk size of 0.
+			Module1.api(this.m_Image, iWidth, iHeight, (melvomex.CameraAPI.PixelFormat)ePixelFormat, uiDataSize, 0u);
+			GC.KeepAlive(this);
+		}
+
+		public unsafe void Release()
+		{
+			Module1.apk(this.m_Image);
+			GC.KeepAlive(this);
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			// An explicit Dispose goes through Destroy. A call with disposing false goes through
+			// DestroyOnFinalize, which releases the same native image in the same order.
+			if (disposing)
+			{
+				this.Destroy();
+				return;
+			}
+			this.DestroyOnFinalize();
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+	public class Subnet
+	{
+		public byte[] address;
+
+		public byte[] mask;
+
+		public Subnet()
+		{
+			// Four bytes each, one per IPv4 octet.
+			this.address = new byte[4];
+			this.mask = new byte[4];
+		}
+	}
+	public class MACAddress
+	{
+		public byte[] address;
+
+		public MACAddress()
+		{
+			// Six bytes, one per MAC octet.
+			this.address = new byte[6];
+		}
+	}
+	public class Gateway
+	{
+		public byte[] address;
+
+		public Gateway()
+		{
+			// Four bytes, one per IPv4 octet.
+			this.address = new byte[4];
+		}
+	}
+	public class CameraInfo : IDisposable
+	{
+		protected unsafe melvomex.CameraAPI.CameraInfo* m_CameraInfo;
+
+		private unsafe void Destroy()
+		{
+			melvomex.CameraAPI.CameraInfo* ptr;
+			melvomex.CameraAPI.CameraInfo* ptr2;
+			if ((ptr2 = this.m_CameraInfo) != null)
+			{
+				ptr = ptr2;
+				// The native object is passed to Module1.apx before its 8-byte block is deleted.
+				// Swapping the two would hand freed memory to that call.
+				Module1.apx(ptr);
+				Module1.delete((void*)ptr, 8uL);
+			}
+			GC.KeepAlive(this);
+		}
+
+		public unsafe melvomex.CameraAPI.CameraInfo* GetCCameraInfo()
+		{
+			return this.m_CameraInfo;
+		}
+
+		public unsafe string GetID()
+		{
+			string result = Module1.CvtCharPtrToSystemStr(Module1.apy(this.m_CameraInfo));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe string GetManufacturer()
+		{
+			string result = Module1.CvtCharPtrToSystemStr(Module1.apy(this.m_CameraInfo));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe string GetModelName()
+		{
+			string result = Module1.CvtCharPtrToSystemStr(Module1.apz(this.m_CameraInfo));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe string GetTransportLayer()
+		{
+			string result = Module1.CvtCharPtrToSystemStr(Module1.aqa(this.m_CameraInfo));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe string GetDisplayName()
+		{
+			string result = Module1.CvtCharPtrToSystemStr(Module1.aqb(this.m_CameraInfo));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe int GetAccessStatus()
+		{
+			int result = Module1.aqc(this.m_CameraInfo);
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe string GetUserDefinedName()
+		{
+			string result = Module1.CvtCharPtrToSystemStr(Module1.aqd(this.m_CameraInfo));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe string GetSerialNumber()
+		{
+			string result = Module1.CvtCharPtrToSystemStr(Module1.aqe(this.m_CameraInfo));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe string GetDeviceVersion()
+		{
+			string result = Module1.CvtCharPtrToSystemStr(Module1.aqf(this.m_CameraInfo));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe ulong GetTimestampFrequency()
+		{
+			ulong result = Module1.aqg(this.m_CameraInfo);
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.Destroy();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+	/// <summary>
+	/// Owns a 248-byte native block, allocated in the constructor and deleted on Dispose.
+	/// </summary>
+	public class GEVCameraInfo : IDisposable
+	{
+		public ushort spec_version_major;
+
+		public ushort spec_version_minor;
+
+		public uint device_mode;
+
+		public ushort reserved_0;
+
+		public byte[] device_MAC_address_h;
+
+		public byte[] device_MAC_address_l;
+
+		public uint IP_config_options;
+
+		public uint IP_config_current;
+
+		public uint reserved_1;
+
+		public uint reserved_2;
+
+		public uint reserved_3;
+
+		public byte[] current_IP;
+
+		public uint reserved_4;
+
+		public uint reserved_5;
+
+		public uint reserved_6;
+
+		public byte[] current_subnet_mask;
+
+		public uint reserved_7;
+
+		public uint reserved_8;
+
+		public uint reserved_9;
+
+		public byte[] default_gateway;
+
+		public string manufacturer_name;
+
+		public string model_name;
+
+		public string device_version;
+
+		public string manufacturer_specific_information;
+
+		public string serial_number;
+
+		public string user_defined_name;
+
+		protected unsafe melvomex.CameraAPI.GEVCameraInfo* m_GEVCameraInfo;
+
+		public unsafe GEVCameraInfo()
+		{
+			// This size and the 248 passed to delete in Destroy must stay equal. Changing only one
+			// leaves the sized delete mismatched.
+			this.m_GEVCameraInfo = (melvomex.CameraAPI.GEVCameraInfo*)Module1.@new(248uL);
+			GC.KeepAlive(this);
+		}
+
+		private unsafe void Destroy()
+		{
+			melvomex.CameraAPI.GEVCameraInfo* ptr = this.m_GEVCameraInfo;
+			if (ptr != null)
+			{
+				Module1.delete((void*)ptr, 248uL);
+			}
+			GC.KeepAlive(this);
+		}
+
+		public unsafe melvomex.CameraAPI.GEVCameraInfo* GetCGEVCameraInfo()
+		{
+			return this.m_GEVCameraInfo;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.Destroy();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+	public class U3VCameraInfo : IDisposable
+	{
+		public ushort spec_version_major;
+
+		public ushort spec_version_minor;
+
+		public string manufacturer_name;
+
+		public string model_name;
+
+		public string device_version;
+
+		public string manufacturer_specific_information;
+
+		public string serial_number;
+
+		public string user_defined_name;
+
+		protected unsafe melvomex.CameraAPI.U3VCameraInfo* m_U3VCameraInfo;
+
+		public unsafe U3VCameraInfo()
+		{
+			// This size and the 180 passed to delete in Destroy must stay equal.
+			this.m_U3VCameraInfo = (melvomex.CameraAPI.U3VCameraInfo*)Module1.@new(180uL);
+			GC.KeepAlive(this);
+		}
+
+		private unsafe void Destroy()
+		{
+			melvomex.CameraAPI.U3VCameraInfo* ptr = this.m_U3VCameraInfo;
+			if (ptr != null)
+			{
+				Module1.delete((void*)ptr, 180uL);
+			}
+			GC.KeepAlive(this);
+		}
+
+		public unsafe melvomex.CameraAPI.U3VCameraInfo* GetCU3VCameraInfo()
+		{
+			return this.m_U3VCameraInfo;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.Destroy();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+	public class NU3CameraInfo : IDisposable
+	{
+		public string manufacturer;
+
+		public string model_name;
+
+		public string serial_number;
+
+		public string device_version;
+
+		protected unsafe melvomex.CameraAPI.NU3CameraInfo* m_NU3CameraInfo;
+
+		public unsafe NU3CameraInfo()
+		{
+			// This size and the 114 passed to delete in Destroy must stay equal.
+			this.m_NU3CameraInfo = (melvomex.CameraAPI.NU3CameraInfo*)Module1.@new(114uL);
+			GC.KeepAlive(this);
+		}
+
+		private unsafe void Destroy()
+		{
+			melvomex.CameraAPI.NU3CameraInfo* ptr = this.m_NU3CameraInfo;
+			if (ptr != null)
+			{
+				Module1.delete((void*)ptr, 114uL);
+			}
+			GC.KeepAlive(this);
+		}
+
+		public unsafe melvomex.CameraAPI.NU3CameraInfo* GetCNU3CameraInfo()
+		{
+			return this.m_NU3CameraInfo;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.Destroy();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+	public class TTACameraInfo : IDisposable
+	{
+		public ushort spec_version_major;
+
+		public ushort spec_version_minor;
+
+		public uint device_mode;
+
+		public ushort reserved_0;
+
+		public byte[] device_MAC_address_h;
+
+		public byte[] device_MAC_address_l;
+
+		public uint IP_config_options;
+
+		public uint IP_config_current;
+
+		public uint reserved_1;
+
+		public uint reserved_2;
+
+		public uint reserved_3;
+
+		public byte[] current_IP;
+
+		public uint reserved_4;
+
+		public uint reserved_5;
+
+		public uint reserved_6;
+
+		public byte[] current_subnet_mask;
+
+		public uint reserved_7;
+
+		public uint reserved_8;
+
+		public uint reserved_9;
+
+		public byte[] default_gateway;
+
+		public string manufacturer_name;
+
+		public string model_name;
+
+		public string device_version;
+
+		public string manufacturer_specific_information;
+
+		public string serial_number;
+
+		public string user_defined_name;
+
+		protected unsafe melvomex.CameraAPI.TTACameraInfo* m_TTACameraInfo;
+
+		public unsafe TTACameraInfo()
+		{
+			// This size and the 248 passed to delete in Destroy must stay equal.
+			this.m_TTACameraInfo = (melvomex.CameraAPI.TTACameraInfo*)Module1.@new(248uL);
+			GC.KeepAlive(this);
+		}
+
+		private unsafe void Destroy()
+		{
+			melvomex.CameraAPI.TTACameraInfo* ptr = this.m_TTACameraInfo;
+			if (ptr != null)
+			{
+				Module1.delete((void*)ptr, 248uL);
+			}
+			GC.KeepAlive(this);
+		}
+
+		public unsafe melvomex.CameraAPI.TTACameraInfo* GetCTTACameraInfo()
+		{
+			return this.m_TTACameraInfo;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.Destroy();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+	public partial class NetworkAdapterInfo : IDisposable
+	{
+		protected unsafe melvomex.CameraAPI.NetworkAdapterInfo* m_NetworkAdapterInfo;
+
+		public unsafe melvomex.CameraAPI.NetworkAdapterInfo* GetCNetworkAdapterInfo()
+		{
+			return this.m_NetworkAdapterInfo;
+		}
+
+		public unsafe string GetAdapterName()
+		{
+			string result = Module1.CvtCharPtrToSystemStr(Module1.aqi(this.m_NetworkAdapterInfo));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe string GetFriendlyName()
+		{
+			string result = Module1.CvtCharPtrToSystemStr(Module1.aqj(this.m_NetworkAdapterInfo));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe string GetDescription()
+		{
+			string result = Module1.CvtCharPtrToSystemStr(Module1.aqk(this.m_NetworkAdapterInfo));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe int GetNumberOfSubnets()
+		{
+			int result = Module1.aqm(this.m_NetworkAdapterInfo);
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe int GetNumberOfGateways()
+		{
+			int result = Module1.aqn(this.m_NetworkAdapterInfo);
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.aqy();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+	public class HostControllerInfo : IDisposable
+	{
+		protected unsafe melvomex.CameraAPI.HostControllerInfo* m_HostControllerInfo;
+
+		private unsafe void Destroy()
+		{
+			melvomex.CameraAPI.HostControllerInfo* ptr;
+			melvomex.CameraAPI.HostControllerInfo* ptr2;
+			if ((ptr2 = this.m_HostControllerInfo) != null)
+			{
+				ptr = ptr2;
+				// Module1.apv receives the native object before its 8-byte block is deleted. This
+				// order must hold.
+				Module1.apv(ptr);
+				Module1.delete((void*)ptr, 8uL);
+			}
+			GC.KeepAlive(this);
+		}
+
+		public unsafe melvomex.CameraAPI.HostControllerInfo* GetCHostControllerInfo()
+		{
+			return this.m_HostControllerInfo;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.Destroy();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+	public class Handle : IDisposable
+	{
+		protected unsafe melvomex.CameraAPI.Handle* handle;
+
+		private unsafe void Destroy()
+		{
+			melvomex.CameraAPI.Handle* ptr;
+			melvomex.CameraAPI.Handle* ptr2;
+			if ((ptr2 = this.handle) != null)
+			{
+				ptr = ptr2;
+				// Module1.apb receives the native handle before its 24-byte block is deleted. This
+				// order must hold.
+				Module1.apb(ptr);
+				Module1.delete((void*)ptr, 24uL);
+			}
+			GC.KeepAlive(this);
+		}
+
+		public unsafe melvomex.CameraAPI.Handle* GetCHandle()
+		{
+			return this.handle;
+		}
+
+		public unsafe string GetDescriptor()
+		{
+			string result = Module1.CvtPVoidToSystemStr(Module1.apc(this.handle));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe InterfaceType GetInterfaceType()
+		{
+			InterfaceType result = (InterfaceType)Module1.apd(this.handle);
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe IntPtr GetInterfaceHandle()
+		{
+			// The IntPtr is a plain copy of the native value. Disposing this Handle does not
+			// change it.
+			IntPtr result = new IntPtr(Module1.ape(this.handle));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.Destroy();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+	public partial class Statistics : IDisposable
+	{
+		protected unsafe melvomex.CameraAPI.Statistics* m_Statistics;
+
+		public double frameRate;
+
+		public double dataRate;
+
+		public uint latestImageSize;
+
+		public uint grabbedImages;
+
+		public uint missedImages;
+
+		public byte[] statusQueue;
+
+		public unsafe melvomex.CameraAPI.Statistics* GetCStatistics()
+		{
+			return this.m_Statistics;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.arb();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+	public partial class Camera : IDisposable
+	{
+		private IntPtr deviceEventDelegateHandlerHandle;
+
+		private IntPtr deviceEventIntPtrHandlerHandle;
+
+		protected unsafe melvomex.CameraAPI.Camera* m_Camera;
+
+		protected ImageCallbackHandler m_imageHandler;
+
+		protected DeviceEventCallbackHandler m_deviceEventHandler;
+
+		protected ImageCallbackHandler_impl handler_impl;
+
+		protected IntPtr pHandle_impl;
+
+		protected unsafe void SetImageCallback_impl(melvomex.CameraAPI.Image* pImage, void* pVal)
+		{
+			IntPtr param = (IntPtr)pVal;
+			// Each image callback builds a new Image around the native pointer. m_imageHandler
+			// must be set before callbacks arrive, or this line throws NullReferenceException.
+			Image image = new Image(pImage);
+			m_imageHandler(image, param);
+		}
+
+		protected unsafe void SetDeviceEventCallback_impl(melvomex.CameraAPI.SeverityLevel severity, melvomex.CameraAPI.DeviceEvent deviceEvent, sbyte* message, void* pVal)
+		{
+			IntPtr param;
+			param = (IntPtr)pVal;
+			// Severity and event are cast by number, so the native and managed enums must keep
+			// identical values. The message is copied into a managed string before the handler
+			// runs.
+			m_deviceEventHandler((SeverityLevel)severity, (DeviceEvent)deviceEvent, Module1.CvtCharPtrToSystemStr(message), param);
+			GC.KeepAlive(this);
+		}
+
+		public unsafe melvomex.CameraAPI.Camera* GetCCamera()
+		{
+			return m_Camera;
+		}
+
+		public unsafe string GetXML([MarshalAs(UnmanagedType.U1)] bool forceUpdate)
+		{
+			string result = Module1.CvtCharPtrToSystemStr(Module1.akr(m_Camera, forceUpdate));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe string GetXML()
+		{
+			// Same as GetXML(false), so no forced update is requested.
+			string result = Module1.CvtCharPtrToSystemStr(Module1.akr(m_Camera, false));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.arc();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}
+namespace melvomex.CameraAPI.CLR
+{
+	public abstract class DeviceBase : IDisposable
+	{
+		protected InterfaceType m_interfaceType;
+
+		public abstract Error Connect(Handle pHandle, AccessMode accessMode);
+
+		public abstract Error Disconnect();
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public abstract bool IsConnected();
+
+		public abstract Error Start();
+
+		public abstract Error Stop();
+
+		public abstract Error GetImage([Out] Image pImage, uint uiTimeout);
+
+		public abstract unsafe Error SetImageCallback(ImageCallbackHandler func, void* param);
+
+		public DeviceBase()
+		{
+			// Stays IF_UNDEFINED until a derived class assigns it, and GetInterfaceType returns
+			// whatever is stored.
+			this.m_interfaceType = InterfaceType.IF_UNDEFINED;
+		}
+
+		public InterfaceType GetInterfaceType()
+		{
+			return this.m_interfaceType;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}
+namespace melvomex.CameraAPI.CLR
+{
+	public class DeviceManager : IDisposable
+	{
+		protected unsafe melvomex.CameraAPI.DeviceManager* m_deviceManager;
+
+		private unsafe void Destroy()
+		{
+			melvomex.CameraAPI.DeviceManager* ptr;
+			melvomex.CameraAPI.DeviceManager* ptr2;
+			if ((ptr2 = this.m_deviceManager) != null)
+			{
+				ptr = ptr2;
+				// Module1.aku receives the native manager before its 8-byte block is deleted. This
+				// order must hold.
+				Module1.aku(ptr);
+				Module1.delete((void*)ptr, 8uL);
+			}
+			GC.KeepAlive(this);
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.Destroy();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}
+namespace melvomex.CameraAPI.CLR
+{
+	public class MelvomexException : Exception, IDisposable
+	{
+		public ErrorType errorType;
+
+		/// <summary>
+		/// This public field hides Exception.Message. Code that holds the object as Exception reads
+		/// the base message, not this text. What() returns this field.
+		/// </summary>
+		public string Message;
+
+		public MelvomexException(ErrorType code, string message)
+		{
+			this.errorType = code;
+			this.Message = message;
+		}
+
+		public MelvomexException(ErrorType code)
+		{
+			this.errorType = code;
+			Error error = new Error(code);
+			try
+			{
+				// The text comes from Error.GetDescription, so an unlisted code yields "Unknown
+				// Error.". The temporary Error is disposed even if that call throws.
+				this.Message = error.GetDescription();
+			}
+			finally
+			{
+				error.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Leaves errorType at default(ErrorType) and Message null.
+		/// </summary>
+		public MelvomexException()
+		{
+		}
+
+		private void Destroy()
+		{
+		}
+
+		public string What()
+		{
+			return this.Message;
+		}
+
+		/// <summary>
+		/// Hides object.GetType in the same way as Error.GetType does.
+		/// </summary>
+		public ErrorType GetType()
+		{
+			return this.errorType;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				this.Destroy();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}
