@@ -103,12 +103,12 @@ namespace IP_Configure
             if (m_deviceManager == null) return;
 
             var error = m_deviceManager.Update();
-            if (error.GetType() != melvomex.CameraAPI.CLR.ErrorType.ERR_SUCCESS) return;
+            if (error.GetType() != melvomex.CameraAPI.CLR.ErrorType.NVT_OK) return;
 
             uint numCameras;
             error = m_deviceManager.GetNumberOfCameras(out numCameras);
 
-            if (error.GetType() != melvomex.CameraAPI.CLR.ErrorType.ERR_SUCCESS) return;
+            if (error.GetType() != melvomex.CameraAPI.CLR.ErrorType.NVT_OK) return;
 
             WriteSystemLog(string.Format("<Update Device List> Number of detected cameras: {0}", numCameras));
             
@@ -269,11 +269,11 @@ namespace IP_Configure
                                 var error = m_deviceManager.SendForceIP(ipInfo.Item1, availableIP,
                                 string.Format("255.255.255.0"), string.Format("{0}.{1}.{2}.1", m_subnet.address[0], m_subnet.address[1], m_subnet.address[2]));
 
-                                if (error.GetType() == melvomex.CameraAPI.CLR.ErrorType.ERR_SUCCESS)
+                                if (error.GetType() == melvomex.CameraAPI.CLR.ErrorType.NVT_OK)
                                 {
                                     WriteSystemLog("<Send Force IP> target camera: " + camIpAddress[idx].SubItems[2].Text + " Success");
                                 }
-                                else if(error.GetType() == melvomex.CameraAPI.CLR.ErrorType.INVALID_ID_PW)
+                                else if(error.GetType() == melvomex.CameraAPI.CLR.ErrorType.NVT_ERROR_GVCP_STATUS_ACCESS_DENIED)
                                 {
                                     WriteSystemLog("<Send Force IP> target camera: " + camIpAddress[idx].SubItems[2].Text + " Failed: Invalid ID, PW");
                                 }
@@ -290,7 +290,7 @@ namespace IP_Configure
                 }
             }
             // Per-camera failures are only logged; the caller always gets success.
-            return melvomex.CameraAPI.CLR.ErrorType.ERR_SUCCESS;
+            return melvomex.CameraAPI.CLR.ErrorType.NVT_OK;
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ using melvomex.CameraAPI.CLR;
 namespace NovaFinder
 {
     /// <summary>
-    /// Holds one command connection to a camera; every command method returns ERR_NOT_CONNECTED
+    /// Holds one command connection to a camera; every command method returns NVT_ERROR_NOT_OPENED
     /// until Connect succeeds.
     /// </summary>
     public class IPCamera
@@ -22,23 +22,23 @@ namespace NovaFinder
                 // This constructor connects synchronously and blocks the caller until the
                 // connection succeeds or fails.
                 commandClient = new TcpClient(ip, commandPort);
-                return ErrorType.ERR_NONE;
+                return ErrorType.NVT_OK;
 
             }
             catch (SocketException e)
             {
                 Console.WriteLine($"{e.Message}");
-                return ErrorType.ERR_NOT_CONNECTED;
+                return ErrorType.NVT_ERROR_NOT_OPENED;
             }
             catch (Exception)
             {
-                return ErrorType.ERR_NOT_CONNECTED;
+                return ErrorType.NVT_ERROR_NOT_OPENED;
             }
         }
 
         /// <summary>
         /// Named Dispose, but it does not implement IDisposable, so a using block will not call it.
-        /// Calling it before Connect returns ERR_NONE.
+        /// Calling it before Connect returns NVT_OK.
         /// </summary>
         public ErrorType Dispose()
         {
@@ -49,11 +49,11 @@ namespace NovaFinder
                     commandClient.Close();
                     commandClient.Dispose();
                 }
-                return ErrorType.ERR_NONE;
+                return ErrorType.NVT_OK;
             }
             catch (Exception)
             {
-                return ErrorType.ERR_NOT_CONNECTED;
+                return ErrorType.NVT_ERROR_NOT_OPENED;
             }
         }
 
@@ -68,7 +68,7 @@ namespace NovaFinder
                 if (commandClient == null)
                 {
                     response = "";
-                    return ErrorType.ERR_NOT_CONNECTED; //Command TCP is not connect
+                    return ErrorType.NVT_ERROR_NOT_OPENED; //Command TCP is not connect
                 }
 
                 // The stream belongs to commandClient, so it is not disposed here; disposing it
@@ -81,19 +81,19 @@ namespace NovaFinder
                 byte[] receiveData = new byte[1024];
                 // A single Read returns whatever bytes have arrived so far, up to 1024, so a
                 // longer or split reply is cut short here; a zero count still yields an empty
-                // response with ERR_NONE.
+                // response with NVT_OK.
                 Int32 bytes = stream.Read(receiveData, 0, receiveData.Length);
                 if (bytes <= 0)
                 {
                     Console.WriteLine("Connection closed or Error occurred.");
                 }
                 response = Encoding.ASCII.GetString(receiveData, 0, bytes);
-                return ErrorType.ERR_NONE;
+                return ErrorType.NVT_OK;
             }
             catch (Exception)
             {
                 response = "";
-                return ErrorType.ERR_NOT_CONNECTED;
+                return ErrorType.NVT_ERROR_NOT_OPENED;
             }
         }
 
@@ -124,13 +124,13 @@ namespace NovaFinder
             {
                 if (commandClient == null)
                 {
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
                 if (!IsSafeArgument(ipAddress) || !IsSafeArgument(subnetMask) || !IsSafeArgument(gateway))
                 {
-                    // Bad input reports the same ERR_NOT_CONNECTED as a dropped link, so callers
+                    // Bad input reports the same NVT_ERROR_NOT_OPENED as a dropped link, so callers
                     // cannot tell the two apart.
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
                 // OFF turns automatic addressing off; the three values follow in this order,
                 // separated by spaces, and the trailing newline ends the command.
@@ -138,22 +138,22 @@ namespace NovaFinder
                     $"SetNetworkConfig OFF {ipAddress} {subnetMask} {gateway}\n";
                 string response;
                 ErrorType sendResult = sendCommand(command, out response);
-                if (sendResult != ErrorType.ERR_NONE)
+                if (sendResult != ErrorType.NVT_OK)
                 {
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
                 // Only a reply starting with "OK" counts as success; an empty reply from a closed
                 // connection fails here.
                 if (!response.StartsWith("OK"))
                 {
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
 
-                return ErrorType.ERR_NONE;
+                return ErrorType.NVT_OK;
             }
             catch (Exception)
             {
-                return ErrorType.ERR_NOT_CONNECTED;
+                return ErrorType.NVT_ERROR_NOT_OPENED;
             }
         }
 
@@ -163,26 +163,26 @@ namespace NovaFinder
             {
                 if (commandClient == null)
                 {
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
                 // ON switches the camera to automatic addressing; this form takes no address
                 // arguments.
                 string command = "SetNetworkConfig ON\n";
                 string response;
                 ErrorType sendResult = sendCommand(command, out response);
-                if (sendResult != ErrorType.ERR_NONE)
+                if (sendResult != ErrorType.NVT_OK)
                 {
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
                 if (!response.StartsWith("OK"))
                 {
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
-                return ErrorType.ERR_NONE;
+                return ErrorType.NVT_OK;
             }
             catch (Exception)
             {
-                return ErrorType.ERR_NOT_CONNECTED;
+                return ErrorType.NVT_ERROR_NOT_OPENED;
             }
         }
 
@@ -192,24 +192,24 @@ namespace NovaFinder
             {
                 if (commandClient == null)
                 {
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
                 string command = " Firmware Update??? \n";
                 string response;
                 ErrorType sendResult = sendCommand(command, out response);
-                if (sendResult != ErrorType.ERR_NONE)
+                if (sendResult != ErrorType.NVT_OK)
                 {
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
                 if (!response.StartsWith("OK"))
                 {
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
-                return ErrorType.ERR_NONE;
+                return ErrorType.NVT_OK;
             }
             catch (Exception)
             {
-                return ErrorType.ERR_NOT_CONNECTED;
+                return ErrorType.NVT_ERROR_NOT_OPENED;
             }
         }
 
@@ -219,24 +219,24 @@ namespace NovaFinder
             {
                 if (commandClient == null)
                 {
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
                 string command = "ResetCamera\n";
                 string response;
                 ErrorType sendResult = sendCommand(command, out response);
-                if (sendResult != ErrorType.ERR_NONE)
+                if (sendResult != ErrorType.NVT_OK)
                 {
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
                 if (!response.StartsWith("OK"))
                 {
-                    return ErrorType.ERR_NOT_CONNECTED;
+                    return ErrorType.NVT_ERROR_NOT_OPENED;
                 }
-                return ErrorType.ERR_NONE;
+                return ErrorType.NVT_OK;
             }
             catch (Exception)
             {
-                return ErrorType.ERR_NOT_CONNECTED;
+                return ErrorType.NVT_ERROR_NOT_OPENED;
             }
         }
     }

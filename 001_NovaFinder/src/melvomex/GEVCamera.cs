@@ -39,14 +39,14 @@ namespace melvomex
 
         // Stop before creating the camera if no device answers at this address, so no connect is
         // tried on an empty handle.
-        if (err.GetType() != ErrorType.SUCCESS) return err.GetType();
+        if (err.GetType() != ErrorType.NVT_OK) return err.GetType();
 
         m_camera = new Camera();
 
         // カメラに接続する
         err = m_camera.Connect(m_deviceHandle);
 
-        if (err.GetType() != ErrorType.SUCCESS) return err.GetType();
+        if (err.GetType() != ErrorType.NVT_OK) return err.GetType();
 
         // Feature access needs a connected camera, so the interface is built only after Connect
         // succeeds.
@@ -54,10 +54,10 @@ namespace melvomex
       }
       catch (Exception)
       {
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
     public ErrorType Disconnect()
     {
@@ -66,14 +66,14 @@ namespace melvomex
         // カメラを切断する
         Error err = m_camera.Disconnect();
 
-        if (err.GetType() != ErrorType.SUCCESS) return err.GetType();
+        if (err.GetType() != ErrorType.NVT_OK) return err.GetType();
       }
       catch (Exception)
       {
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
 
     /// <summary>
@@ -101,10 +101,10 @@ namespace melvomex
       }
       catch (Exception)
       {
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
       
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
 
     /// <summary>
@@ -123,15 +123,15 @@ namespace melvomex
       try
       {
         Error err = m_camera.Start();
-        if (err.GetType() != ErrorType.SUCCESS) return err.GetType();
+        if (err.GetType() != ErrorType.NVT_OK) return err.GetType();
       }
       catch (Exception e)
       {
         Console.WriteLine("Start failed : " + e.Message);
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
     
     /// <summary>
@@ -142,15 +142,15 @@ namespace melvomex
       try
       {
         Error err = m_camera.Stop();
-        if (err.GetType() != ErrorType.SUCCESS) return err.GetType();
+        if (err.GetType() != ErrorType.NVT_OK) return err.GetType();
       }
       catch (Exception e)
       {
         Console.WriteLine("Stop failed : " + e.Message);
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
 
     /// <summary>
@@ -158,7 +158,7 @@ namespace melvomex
     /// </summary>
     public ErrorType DeviceReset()
     {
-      if (!m_camera.IsConnected()) return ErrorType.NOT_CONNECTED;
+      if (!m_camera.IsConnected()) return ErrorType.NVT_ERROR_NOT_OPENED;
 
       try
       {
@@ -170,20 +170,20 @@ namespace melvomex
       }
       catch (Exception)
       {
-        return ErrorType.SUCCESS;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
       
-      return ErrorType.UNKNOWN;
+      return ErrorType.NVT_OK;
     }
 
     /// <summary>
-    /// The out value is false whenever the result is not SUCCESS.
+    /// The out value is false whenever the result is not NVT_OK.
     /// </summary>
     public ErrorType GetDHCP(out bool enable)
     {
       enable = false;
 
-      if (!m_camera.IsConnected()) return ErrorType.NOT_CONNECTED;
+      if (!m_camera.IsConnected()) return ErrorType.NVT_ERROR_NOT_OPENED;
 
       try
       {
@@ -199,15 +199,15 @@ namespace melvomex
       catch (Exception e)
       {
         Console.WriteLine("Get DHCP failed : " + e.Message);
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
 
     public ErrorType SetDHCP(bool enable)
     {
-      if (!m_camera.IsConnected()) return ErrorType.NOT_CONNECTED;
+      if (!m_camera.IsConnected()) return ErrorType.NVT_ERROR_NOT_OPENED;
 
       try
       {
@@ -221,10 +221,10 @@ namespace melvomex
       catch (Exception e)
       {
         Console.WriteLine("Set DHCP failed : " + e.Message);
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
 
     /// <summary>
@@ -235,7 +235,7 @@ namespace melvomex
     {
       enable = false;
 
-      if (!m_camera.IsConnected()) return ErrorType.NOT_CONNECTED;
+      if (!m_camera.IsConnected()) return ErrorType.NVT_ERROR_NOT_OPENED;
 
       try
       {
@@ -250,15 +250,15 @@ namespace melvomex
       catch (Exception e)
       {
         Console.WriteLine("Get persistent ip failed : " + e.Message);
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
 
     public ErrorType SetStaticIP(bool enable)
     {
-      if (!m_camera.IsConnected()) return ErrorType.NOT_CONNECTED;
+      if (!m_camera.IsConnected()) return ErrorType.NVT_ERROR_NOT_OPENED;
 
       try
       {
@@ -273,10 +273,10 @@ namespace melvomex
       catch (Exception e)
       {
         Console.WriteLine("Set persistent ip failed : " + e.Message);
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
 
     /// <summary>
@@ -285,7 +285,7 @@ namespace melvomex
     /// </summary>
     public ErrorType SetPersistentIPAddress(long ipAddress)
     {
-      if (!m_camera.IsConnected()) return ErrorType.NOT_CONNECTED;
+      if (!m_camera.IsConnected()) return ErrorType.NVT_ERROR_NOT_OPENED;
 
       try
       {
@@ -300,15 +300,15 @@ namespace melvomex
       catch (Exception e)
       {
         Console.WriteLine("Set persistent ip address failed : " + e.Message);
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
 
     public ErrorType SetPersistentSubnetMask(long subnetMask)
     {
-      if (!m_camera.IsConnected()) return ErrorType.NOT_CONNECTED;
+      if (!m_camera.IsConnected()) return ErrorType.NVT_ERROR_NOT_OPENED;
 
       try
       {
@@ -323,15 +323,15 @@ namespace melvomex
       catch (Exception e)
       {
         Console.WriteLine("Set persistent subnet mask failed : " + e.Message);
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
 
     public ErrorType SetPersistentGateway(long gateway)
     {
-      if (!m_camera.IsConnected()) return ErrorType.NOT_CONNECTED;
+      if (!m_camera.IsConnected()) return ErrorType.NVT_ERROR_NOT_OPENED;
 
       try
       {
@@ -346,10 +346,10 @@ namespace melvomex
       catch (Exception e)
       {
         Console.WriteLine("Set persistent default gateway failed : " + e.Message);
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
 
     /// <summary>
@@ -359,7 +359,7 @@ namespace melvomex
     {
       firmwareVersion = null;
 
-      if (!m_camera.IsConnected()) return ErrorType.NOT_CONNECTED;
+      if (!m_camera.IsConnected()) return ErrorType.NVT_ERROR_NOT_OPENED;
 
       try
       {
@@ -375,10 +375,10 @@ namespace melvomex
       catch (Exception e)
       {
         Console.WriteLine("Get firmware version failed : " + e.Message);
-        return ErrorType.UNKNOWN;
+        return ErrorType.NVT_ERROR_UNDEFINED;
       }
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
 
     /// <summary>
@@ -392,13 +392,13 @@ namespace melvomex
       //-----------------------------------------------------------------------
       // 接続されていない場合はエラーを返す
       //-----------------------------------------------------------------------
-      if (!m_camera.IsConnected()) return ErrorType.NOT_CONNECTED;
+      if (!m_camera.IsConnected()) return ErrorType.NVT_ERROR_NOT_OPENED;
 
       Error err = m_camera.UpdateFirmware(data, length);
 
-      if (err.GetType() != ErrorType.SUCCESS) return err.GetType();
+      if (err.GetType() != ErrorType.NVT_OK) return err.GetType();
 
-      return ErrorType.SUCCESS;
+      return ErrorType.NVT_OK;
     }
   }
 }

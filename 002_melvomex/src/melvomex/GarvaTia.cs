@@ -563,7 +563,7 @@ namespace melvomex
 			/// </summary>
 			[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 			[System.Runtime.CompilerServices.NativeCppClassAttribute()]
-			public struct CameraInterface
+			public partial struct CameraInterface
 			{
 				private long nativeData;	// off:0 len:8
 			}
@@ -574,56 +574,56 @@ namespace melvomex
 			/// </summary>
 			[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 			[System.Runtime.CompilerServices.NativeCppClassAttribute()]
-			public struct IBoolean
+			public partial struct IBoolean
 			{
 				private long nativeData;	// off:0 len:8
 			}
 
 			[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 			[System.Runtime.CompilerServices.NativeCppClassAttribute()]
-			public struct ICategory
+			public partial struct ICategory
 			{
 				private long nativeData;	// off:0 len:8
 			}
 
 			[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 			[System.Runtime.CompilerServices.NativeCppClassAttribute()]
-			public struct ICommand
+			public partial struct ICommand
 			{
 				private long nativeData;	// off:0 len:8
 			}
 
 			[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 			[System.Runtime.CompilerServices.NativeCppClassAttribute()]
-			public struct IEnumEntry
+			public partial struct IEnumEntry
 			{
 				private long nativeData;	// off:0 len:8
 			}
 
 			[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 			[System.Runtime.CompilerServices.NativeCppClassAttribute()]
-			public struct IEnumeration
+			public partial struct IEnumeration
 			{
 				private long nativeData;	// off:0 len:8
 			}
 
 			[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 			[System.Runtime.CompilerServices.NativeCppClassAttribute()]
-			public struct IFloat
+			public partial struct IFloat
 			{
 				private long nativeData;	// off:0 len:8
 			}
 
 			[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 			[System.Runtime.CompilerServices.NativeCppClassAttribute()]
-			public struct IInteger
+			public partial struct IInteger
 			{
 				private long nativeData;	// off:0 len:8
 			}
 
 			[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 			[System.Runtime.CompilerServices.NativeCppClassAttribute()]
-			public struct IString
+			public partial struct IString
 			{
 				private long nativeData;	// off:0 len:8
 			}
@@ -642,7 +642,7 @@ namespace melvomex
 		/// </summary>
 		[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 64)]
 		[System.Runtime.CompilerServices.NativeCppClassAttribute()]
-		public struct Image
+		public partial struct Image
 		{
 			private long nativeData;	// off:0 len:8
 		}
@@ -661,7 +661,7 @@ namespace melvomex
 
 		[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 		[System.Runtime.CompilerServices.NativeCppClassAttribute()]
-		public struct NetworkAdapterInfo
+		public partial struct NetworkAdapterInfo
 		{
 			private long nativeData;	// off:0 len:8
 		}

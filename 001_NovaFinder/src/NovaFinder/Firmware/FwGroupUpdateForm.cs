@@ -210,7 +210,7 @@ namespace NovaFinder.Firmware
 
         private IP_Configure.NovaFinderErrorType UpdateDeviceManger()
         {
-            if (m_deviceManager.Update().GetType() != ErrorType.NOE_SUCCESS)
+            if (m_deviceManager.Update().GetType() != ErrorType.NVT_OK)
             {
                 return IP_Configure.NovaFinderErrorType.ERROR_DEVICE_MANAGER_UPDATE_FAILED;
             }
@@ -363,7 +363,7 @@ namespace NovaFinder.Firmware
                 m_log.WriteLog(modelName, "Connect start");
                 UpdateDeviceListViewProgress(index, "Connecting...", inProgressColor);
 
-                if (device.Connect(ipAddress) != ErrorType.NOE_SUCCESS)
+                if (device.Connect(ipAddress) != ErrorType.NVT_OK)
                 {
                     m_log.WriteLog(modelName, Log.ToDescription(IP_Configure.NovaFinderErrorType.ERROR_FAILED_TO_CONNECT));
                     UpdateDeviceListViewProgress(index, "Connect Failed", failedColor);
@@ -374,7 +374,7 @@ namespace NovaFinder.Firmware
                 m_log.WriteLog(modelName, "Firmware update start");
                 UpdateDeviceListViewProgress(index, "Updating...", inProgressColor);
 
-                if (device.UpdateFirmware(m_fwData, m_fwData.Length) != ErrorType.NOE_SUCCESS)
+                if (device.UpdateFirmware(m_fwData, m_fwData.Length) != ErrorType.NVT_OK)
                 {
                     m_log.WriteLog(modelName, Log.ToDescription(IP_Configure.NovaFinderErrorType.ERROR_FIRMWARE_UPDATE_FAILED));
                     UpdateDeviceListViewProgress(index, "Fw update failed", failedColor);
@@ -391,7 +391,7 @@ namespace NovaFinder.Firmware
                 m_log.WriteLog(modelName, "Reset start");
                 // A failed reset still returns true. The camera counts as updated, and its row
                 // turns Khaki, asking the user to reset it.
-                if (device.DeviceReset() != ErrorType.NOE_SUCCESS)
+                if (device.DeviceReset() != ErrorType.NVT_OK)
                 {
                     m_log.WriteLog(modelName, Log.ToDescription(IP_Configure.NovaFinderErrorType.ERROR_FAILED_TO_DEVICE_RESET));
                     UpdateDeviceListViewProgress(index, "Reset your device", resetFailedColor);
@@ -445,7 +445,7 @@ namespace NovaFinder.Firmware
                 m_log.WriteLog(modelName, "Connect start");
                 UpdateDeviceListViewProgress(index, "Connecting...", inProgressColor);
 
-                if (device.Connect(ipAddress) != ErrorType.NOE_SUCCESS)
+                if (device.Connect(ipAddress) != ErrorType.NVT_OK)
                 {
                     m_log.WriteLog(modelName, Log.ToDescription(IP_Configure.NovaFinderErrorType.ERROR_FAILED_TO_CONNECT));
                     UpdateDeviceListViewProgress(index, "Failed", failedColor);
@@ -456,7 +456,7 @@ namespace NovaFinder.Firmware
                 m_log.WriteLog(modelName, "Firmware update start");
                 UpdateDeviceListViewProgress(index, "Updating...", inProgressColor);
 
-                if (device.UpdateFirmware() != ErrorType.NOE_SUCCESS)
+                if (device.UpdateFirmware() != ErrorType.NVT_OK)
                 {
                     m_log.WriteLog(modelName, Log.ToDescription(IP_Configure.NovaFinderErrorType.ERROR_FIRMWARE_UPDATE_FAILED));
                     UpdateDeviceListViewProgress(index, "Failed", failedColor);
@@ -467,7 +467,7 @@ namespace NovaFinder.Firmware
                 UpdateDeviceListViewProgress(index, "Success", successColor);
 
                 m_log.WriteLog(modelName, "Reset start");
-                if (device.ResetCamera() != ErrorType.NOE_SUCCESS)
+                if (device.ResetCamera() != ErrorType.NVT_OK)
                 {
                     m_log.WriteLog(modelName, Log.ToDescription(IP_Configure.NovaFinderErrorType.ERROR_FAILED_TO_DEVICE_RESET));
                     UpdateDeviceListViewProgress(index, "Reset your device", resetFailedColor);
@@ -508,11 +508,11 @@ namespace NovaFinder.Firmware
             {
                 pattern = @"v(\d+_\d+_\d+)";
             }
-            else if (fwFileName.Contains("iN3"))
+            else if (fwFileName.Contains("iN3") || fwFileName.Contains("i-Nova3"))
             {
                 pattern = @"v(\d+\.\d+\.\d+\.\d+)";
             }
-            else if (fwFileName.Contains("iN4"))
+            else if (fwFileName.Contains("iN4") || fwFileName.Contains("i-Nova4"))
             {
                 pattern = @"v(\d+\.\d+\.\d+)";
             }

@@ -263,6 +263,23 @@ namespace melvomex.CameraAPI.CLR
 	{
 		protected unsafe melvomex.CameraAPI.Image* m_Image;
 
+		public unsafe Image()
+		{
+			this.m_Image = (melvomex.CameraAPI.Image*)Module1.@new(64uL);
+			GC.KeepAlive(this);
+		}
+
+		/// <summary>
+		/// Copies the native image, buffer included, since the native block is only lent for the
+		/// length of a callback.
+		/// </summary>
+		public unsafe Image(melvomex.CameraAPI.Image* pImage)
+		{
+			this.m_Image = (melvomex.CameraAPI.Image*)Module1.@new(64uL);
+			melvomex.CameraAPI.Image.Copy(this.m_Image, pImage);
+			GC.KeepAlive(this);
+		}
+
 		/// <summary>
 		/// The native image is passed to Module1.apg before its 64-byte block is deleted. Swapping
 		/// the two would hand freed memory to that call.
@@ -394,6 +411,12 @@ namespace melvomex.CameraAPI.CLR
 	public class CameraInfo : IDisposable
 	{
 		protected unsafe melvomex.CameraAPI.CameraInfo* m_CameraInfo;
+
+		public unsafe CameraInfo()
+		{
+			this.m_CameraInfo = (melvomex.CameraAPI.CameraInfo*)Module1.@new(8uL);
+			GC.KeepAlive(this);
+		}
 
 		private unsafe void Destroy()
 		{
@@ -795,6 +818,38 @@ namespace melvomex.CameraAPI.CLR
 	{
 		protected unsafe melvomex.CameraAPI.NetworkAdapterInfo* m_NetworkAdapterInfo;
 
+		public unsafe NetworkAdapterInfo()
+		{
+			this.m_NetworkAdapterInfo = (melvomex.CameraAPI.NetworkAdapterInfo*)Module1.@new(16uL);
+			GC.KeepAlive(this);
+		}
+
+		private unsafe void aqy()
+		{
+			melvomex.CameraAPI.NetworkAdapterInfo* ptr = this.m_NetworkAdapterInfo;
+			if (ptr != null)
+			{
+				Module1.delete((void*)ptr, 16uL);
+			}
+			GC.KeepAlive(this);
+		}
+
+		public unsafe Subnet GetSubnet(int index)
+		{
+			Subnet subnet = new Subnet();
+			ErrorType error;
+			fixed (byte* address = subnet.address, mask = subnet.mask)
+			{
+				error = (ErrorType)melvomex.CameraAPI.NetworkAdapterInfo.GetSubnet(this.m_NetworkAdapterInfo, index, address, mask);
+			}
+			GC.KeepAlive(this);
+			if (error != ErrorType.NVT_OK)
+			{
+				throw new MelvomexException(error);
+			}
+			return subnet;
+		}
+
 		public unsafe melvomex.CameraAPI.NetworkAdapterInfo* GetCNetworkAdapterInfo()
 		{
 			return this.m_NetworkAdapterInfo;
@@ -891,6 +946,12 @@ namespace melvomex.CameraAPI.CLR
 	{
 		protected unsafe melvomex.CameraAPI.Handle* handle;
 
+		public unsafe Handle()
+		{
+			this.handle = (melvomex.CameraAPI.Handle*)Module1.@new(24uL);
+			GC.KeepAlive(this);
+		}
+
 		private unsafe void Destroy()
 		{
 			melvomex.CameraAPI.Handle* ptr;
@@ -964,6 +1025,16 @@ namespace melvomex.CameraAPI.CLR
 
 		public byte[] statusQueue;
 
+		private unsafe void arb()
+		{
+			melvomex.CameraAPI.Statistics* ptr = this.m_Statistics;
+			if (ptr != null)
+			{
+				Module1.delete((void*)ptr, 2552uL);
+			}
+			GC.KeepAlive(this);
+		}
+
 		public unsafe melvomex.CameraAPI.Statistics* GetCStatistics()
 		{
 			return this.m_Statistics;
@@ -983,7 +1054,7 @@ namespace melvomex.CameraAPI.CLR
 			GC.SuppressFinalize(this);
 		}
 	}
-	public partial class Camera : IDisposable
+	public partial class Camera : DeviceBase, IDisposable
 	{
 		private IntPtr deviceEventDelegateHandlerHandle;
 
@@ -998,6 +1069,124 @@ namespace melvomex.CameraAPI.CLR
 		protected ImageCallbackHandler_impl handler_impl;
 
 		protected IntPtr pHandle_impl;
+
+		public unsafe Camera()
+		{
+			this.m_Camera = (melvomex.CameraAPI.Camera*)Module1.@new(8uL);
+			GC.KeepAlive(this);
+		}
+
+		private unsafe void arc()
+		{
+			melvomex.CameraAPI.Camera* ptr = this.m_Camera;
+			if (ptr != null)
+			{
+				// Disconnects before the 8-byte block is deleted.
+				melvomex.CameraAPI.Camera.Disconnect(ptr);
+				Module1.delete((void*)ptr, 8uL);
+			}
+			if (this.deviceEventDelegateHandlerHandle != IntPtr.Zero)
+			{
+				GCHandle.FromIntPtr(this.deviceEventDelegateHandlerHandle).Free();
+			}
+			GC.KeepAlive(this);
+		}
+
+		public Error Connect(Handle pHandle)
+		{
+			return this.Connect(pHandle, AccessMode.AM_CONTROL);
+		}
+
+		public override unsafe Error Connect(Handle pHandle, AccessMode accessMode)
+		{
+			Error result = new Error((ErrorType)melvomex.CameraAPI.Camera.Connect(this.m_Camera, pHandle.GetCHandle(), (int)accessMode));
+			if (result == ErrorType.NVT_OK)
+			{
+				this.m_interfaceType = pHandle.GetInterfaceType();
+			}
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public override unsafe Error Disconnect()
+		{
+			Error result = new Error((ErrorType)melvomex.CameraAPI.Camera.Disconnect(this.m_Camera));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public override unsafe bool IsConnected()
+		{
+			bool result = melvomex.CameraAPI.Camera.IsConnected(this.m_Camera);
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public override unsafe Error Start()
+		{
+			Error result = new Error((ErrorType)melvomex.CameraAPI.Camera.Start(this.m_Camera));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public override unsafe Error Stop()
+		{
+			Error result = new Error((ErrorType)melvomex.CameraAPI.Camera.Stop(this.m_Camera));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public override unsafe Error GetImage([Out] Image pImage, uint uiTimeout)
+		{
+			Error result = new Error((ErrorType)melvomex.CameraAPI.Camera.GetImage(this.m_Camera, pImage.GetCImage(), uiTimeout));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		/// <summary>
+		/// Each frame reaches func through SetImageCallback_impl. handler_impl holds the delegate
+		/// whose pointer the native side calls, so it lives as long as this Camera.
+		/// </summary>
+		public override unsafe Error SetImageCallback(ImageCallbackHandler func, void* param)
+		{
+			this.m_imageHandler = func;
+			this.handler_impl = new ImageCallbackHandler_impl(this.SetImageCallback_impl);
+			this.pHandle_impl = Marshal.GetFunctionPointerForDelegate(this.handler_impl);
+			Error result = new Error((ErrorType)melvomex.CameraAPI.Camera.SetImageCallback(this.m_Camera, this.pHandle_impl.ToPointer(), param));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		/// <summary>
+		/// Device events reach func through SetDeviceEventCallback_impl. The delegate is pinned by
+		/// a GCHandle until this Camera is disposed.
+		/// </summary>
+		public unsafe Error SetDeviceEventCallback(DeviceEventCallbackHandler func, IntPtr param)
+		{
+			this.m_deviceEventHandler = func;
+			DeviceEventCallbackHandler_impl impl = new DeviceEventCallbackHandler_impl(this.SetDeviceEventCallback_impl);
+			if (this.deviceEventDelegateHandlerHandle != IntPtr.Zero)
+			{
+				GCHandle.FromIntPtr(this.deviceEventDelegateHandlerHandle).Free();
+			}
+			this.deviceEventDelegateHandlerHandle = GCHandle.ToIntPtr(GCHandle.Alloc(impl));
+			this.deviceEventIntPtrHandlerHandle = Marshal.GetFunctionPointerForDelegate(impl);
+			Error result = new Error((ErrorType)melvomex.CameraAPI.Camera.SetDeviceEventCallback(this.m_Camera, this.deviceEventIntPtrHandlerHandle.ToPointer(), param.ToPointer()));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe Error UpdateFirmware(byte[] data, int length)
+		{
+			Error result;
+			fixed (byte* p = data)
+			{
+				result = new Error((ErrorType)melvomex.CameraAPI.Camera.UpdateFirmware(this.m_Camera, p, length));
+			}
+			GC.KeepAlive(this);
+			return result;
+		}
 
 		protected unsafe void SetImageCallback_impl(melvomex.CameraAPI.Image* pImage, void* pVal)
 		{
@@ -1103,6 +1292,119 @@ namespace melvomex.CameraAPI.CLR
 	public class DeviceManager : IDisposable
 	{
 		protected unsafe melvomex.CameraAPI.DeviceManager* m_deviceManager;
+
+		public unsafe DeviceManager()
+		{
+			this.m_deviceManager = (melvomex.CameraAPI.DeviceManager*)Module1.@new(8uL);
+			GC.KeepAlive(this);
+		}
+
+		/// <summary>
+		/// Scans the network. The camera indexes of the other calls count in the latest scan.
+		/// </summary>
+		public unsafe Error Update()
+		{
+			Error result = new Error((ErrorType)melvomex.CameraAPI.DeviceManager.Update(this.m_deviceManager));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe Error GetNumberOfCameras(out uint number)
+		{
+			uint count = 0;
+			Error result = new Error((ErrorType)melvomex.CameraAPI.DeviceManager.GetNumberOfCameras(this.m_deviceManager, &count));
+			number = count;
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		/// <summary>
+		/// The native block is a GigE Vision discovery acknowledge. Its fields are copied as they
+		/// are stored, so multi-byte numbers keep network byte order.
+		/// </summary>
+		public unsafe Error GetCameraInfo(uint index, GEVCameraInfo cameraInfo, NetworkAdapterInfo adapterInfo)
+		{
+			byte* p = (byte*)cameraInfo.GetCGEVCameraInfo();
+			Error result = new Error((ErrorType)melvomex.CameraAPI.DeviceManager.GetCameraInfo(this.m_deviceManager, index, cameraInfo.GetCGEVCameraInfo(), adapterInfo.GetCNetworkAdapterInfo()));
+			if (result == ErrorType.NVT_OK)
+			{
+				cameraInfo.spec_version_major = *(ushort*)p;
+				cameraInfo.spec_version_minor = *(ushort*)(p + 2);
+				cameraInfo.device_mode = *(uint*)(p + 4);
+				cameraInfo.reserved_0 = *(ushort*)(p + 8);
+				cameraInfo.device_MAC_address_h = Bytes(p + 10, 2);
+				cameraInfo.device_MAC_address_l = Bytes(p + 12, 4);
+				cameraInfo.IP_config_options = *(uint*)(p + 16);
+				cameraInfo.IP_config_current = *(uint*)(p + 20);
+				cameraInfo.reserved_1 = *(uint*)(p + 24);
+				cameraInfo.reserved_2 = *(uint*)(p + 28);
+				cameraInfo.reserved_3 = *(uint*)(p + 32);
+				cameraInfo.current_IP = Bytes(p + 36, 4);
+				cameraInfo.reserved_4 = *(uint*)(p + 40);
+				cameraInfo.reserved_5 = *(uint*)(p + 44);
+				cameraInfo.reserved_6 = *(uint*)(p + 48);
+				cameraInfo.current_subnet_mask = Bytes(p + 52, 4);
+				cameraInfo.reserved_7 = *(uint*)(p + 56);
+				cameraInfo.reserved_8 = *(uint*)(p + 60);
+				cameraInfo.reserved_9 = *(uint*)(p + 64);
+				cameraInfo.default_gateway = Bytes(p + 68, 4);
+				cameraInfo.manufacturer_name = Text(p + 72, 32);
+				cameraInfo.model_name = Text(p + 104, 32);
+				cameraInfo.device_version = Text(p + 136, 32);
+				cameraInfo.manufacturer_specific_information = Text(p + 168, 48);
+				cameraInfo.serial_number = Text(p + 216, 16);
+				cameraInfo.user_defined_name = Text(p + 232, 16);
+			}
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe Error GetCameraInfo(uint index, CameraInfo cameraInfo)
+		{
+			Error result = new Error((ErrorType)melvomex.CameraAPI.DeviceManager.GetCameraInfo(this.m_deviceManager, index, cameraInfo.GetCCameraInfo()));
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		public unsafe Error GetCameraHandleByIPAddress(string ipAddress, Handle handle)
+		{
+			sbyte* ip = Module1.CvtSystemStrToCharPtr(ipAddress);
+			Error result = new Error((ErrorType)melvomex.CameraAPI.DeviceManager.GetCameraHandleByIPAddress(this.m_deviceManager, ip, handle.GetCHandle()));
+			Marshal.FreeHGlobal((IntPtr)ip);
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		/// <summary>
+		/// Gives the camera at index this address, mask and gateway as a static setting.
+		/// </summary>
+		public unsafe Error SendForceIP(uint index, string ipAddress, string subnetMask, string gateway)
+		{
+			sbyte* ip = Module1.CvtSystemStrToCharPtr(ipAddress);
+			sbyte* mask = Module1.CvtSystemStrToCharPtr(subnetMask);
+			sbyte* gw = Module1.CvtSystemStrToCharPtr(gateway);
+			Error result = new Error((ErrorType)melvomex.CameraAPI.DeviceManager.SendForceIP(this.m_deviceManager, index, ip, mask, gw));
+			Marshal.FreeHGlobal((IntPtr)ip);
+			Marshal.FreeHGlobal((IntPtr)mask);
+			Marshal.FreeHGlobal((IntPtr)gw);
+			GC.KeepAlive(this);
+			return result;
+		}
+
+		private static unsafe byte[] Bytes(byte* p, int length)
+		{
+			byte[] bytes = new byte[length];
+			Marshal.Copy((IntPtr)p, bytes, 0, length);
+			return bytes;
+		}
+
+		/// <summary>
+		/// A string field of the acknowledge, cut at its first null.
+		/// </summary>
+		private static unsafe string Text(byte* p, int length)
+		{
+			return new string((sbyte*)p, 0, length).Split('\0')[0];
+		}
 
 		private unsafe void Destroy()
 		{

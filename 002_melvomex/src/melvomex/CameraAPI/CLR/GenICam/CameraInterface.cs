@@ -3,6 +3,8 @@ using melvomex.CameraAPI;
 
 namespace melvomex.CameraAPI.CLR.GenICam
 {
+    using melvomex.CameraAPI.GenICam;
+
     public partial class CameraInterface : IDisposable
     {
         /// <summary>
@@ -10,6 +12,52 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// remain valid until ReleaseNative runs.
         /// </summary>
         protected unsafe melvomex.CameraAPI.GenICam.CameraInterface* m_CameraInterface;
+
+        /// <summary>
+        /// Features of a connected camera: the node map reads and writes that camera's values and
+        /// is loaded with the description the camera reports.
+        /// </summary>
+        public unsafe CameraInterface(Camera camera)
+        {
+            m_CameraInterface = (melvomex.CameraAPI.GenICam.CameraInterface*)Module1.@new(16uL);
+            melvomex.CameraAPI.GenICam.CameraInterface.Create(m_CameraInterface, camera.GetCCamera());
+            int result = OpenFromMem(camera.GetXML());
+            GC.KeepAlive(camera);
+            if (result != 0) throw new MelvomexException((ErrorType)result);
+        }
+
+        /// <summary>
+        /// No camera: a description is loaded with Open or OpenFromMem, and the values live in this
+        /// interface only.
+        /// </summary>
+        public unsafe CameraInterface()
+        {
+            m_CameraInterface = (melvomex.CameraAPI.GenICam.CameraInterface*)Module1.@new(16uL);
+            melvomex.CameraAPI.GenICam.CameraInterface.Create(m_CameraInterface, null);
+        }
+
+        /// <summary>
+        /// The named feature as wrapper T, which the caller disposes; ITypeBase takes a node of any
+        /// type. Throws MelvomexException with NVT_ERROR_FEATURE_NOT_FOUND, or with
+        /// NVT_ERROR_FEATURE_TYPE_MISMATCH when the node is not of T's type.
+        /// </summary>
+        public unsafe T GetFeature<T>(string name)
+        {
+            // The wrapper's name without its leading I is the node type it wraps.
+            void* p = melvomex.CameraAPI.GenICam.CameraInterface.GetFeature(m_CameraInterface, Module1.CvtSystemStrToCharPtr(name), Module1.CvtSystemStrToCharPtr(typeof(T).Name.Substring(1)));
+            GC.KeepAlive(this);
+            object feature;
+            if (typeof(T) == typeof(IBoolean)) feature = new IBoolean((melvomex.CameraAPI.GenICam.IBoolean*)p);
+            else if (typeof(T) == typeof(ICategory)) feature = new ICategory((melvomex.CameraAPI.GenICam.ICategory*)p);
+            else if (typeof(T) == typeof(ICommand)) feature = new ICommand((melvomex.CameraAPI.GenICam.ICommand*)p);
+            else if (typeof(T) == typeof(IEnumEntry)) feature = new IEnumEntry((melvomex.CameraAPI.GenICam.IEnumEntry*)p);
+            else if (typeof(T) == typeof(IEnumeration)) feature = new IEnumeration((melvomex.CameraAPI.GenICam.IEnumeration*)p);
+            else if (typeof(T) == typeof(IFloat)) feature = new IFloat((melvomex.CameraAPI.GenICam.IFloat*)p);
+            else if (typeof(T) == typeof(IInteger)) feature = new IInteger((melvomex.CameraAPI.GenICam.IInteger*)p);
+            else if (typeof(T) == typeof(IString)) feature = new IString((melvomex.CameraAPI.GenICam.IString*)p);
+            else feature = new ITypeBase((melvomex.CameraAPI.GenICam.ITypeBase*)p);
+            return (T)feature;
+        }
 
         public unsafe int Open(string XMLFilePath)
         {
@@ -124,6 +172,12 @@ namespace melvomex.CameraAPI.CLR.GenICam
             string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.CameraInterface.GetLocker(m_CameraInterface, Module1.CvtSystemStrToCharPtr(featureName), idx));
             GC.KeepAlive(this);
             return result;
+        }
+
+        private unsafe void ReleaseNative()
+        {
+            Module1.delete(m_CameraInterface, 16uL);
+            m_CameraInterface = null;
         }
 
         /// <summary>

@@ -3,6 +3,8 @@ using melvomex.CameraAPI;
 
 namespace melvomex.CameraAPI.CLR.GenICam
 {
+    using melvomex.CameraAPI.GenICam;
+
     public partial class IBoolean : IDisposable
     {
         /// <summary>
@@ -10,6 +12,14 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// until ReleaseNative runs.
         /// </summary>
         protected unsafe melvomex.CameraAPI.GenICam.IBoolean* m_IBoolean;
+
+        /// <summary>
+        /// Takes over a 16-byte native block that refers to the node; ReleaseNative() frees it.
+        /// </summary>
+        public unsafe IBoolean(melvomex.CameraAPI.GenICam.IBoolean* pIBoolean)
+        {
+            m_IBoolean = pIBoolean;
+        }
 
         /// <summary>
         /// The pointer outlives nothing. Keep the wrapper alive and undisposed while using it.
@@ -140,6 +150,12 @@ namespace melvomex.CameraAPI.CLR.GenICam
             string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IBoolean), Module1.CvtSystemStrToCharPtr(elementName)));
             GC.KeepAlive(this);
             return result;
+        }
+
+        private unsafe void ReleaseNative()
+        {
+            Module1.delete(m_IBoolean, 16uL);
+            m_IBoolean = null;
         }
 
         /// <summary>

@@ -37,6 +37,14 @@ namespace melvomex.CameraAPI.CLR.GenICam
         protected unsafe melvomex.CameraAPI.GenICam.ICategory* m_ICategory;
 
         /// <summary>
+        /// Takes over a 16-byte native block that refers to the node; aun() frees it.
+        /// </summary>
+        public unsafe ICategory(melvomex.CameraAPI.GenICam.ICategory* pICategory)
+        {
+            m_ICategory = pICategory;
+        }
+
+        /// <summary>
         /// Gets a pointer to the unmanaged ICategory interface.
         /// </summary>
         /// <returns>A pointer to the unmanaged ICategory interface.</returns>
@@ -238,6 +246,12 @@ namespace melvomex.CameraAPI.CLR.GenICam
             String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)), Module1.CvtSystemStrToCharPtr(elementName)));
             GC.KeepAlive(this);
             return result;
+        }
+
+        private unsafe void aun()
+        {
+            Module1.delete(m_ICategory, 16uL);
+            m_ICategory = null;
         }
 
         /// <summary>

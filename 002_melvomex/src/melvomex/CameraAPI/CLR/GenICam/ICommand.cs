@@ -3,6 +3,8 @@ using melvomex.CameraAPI;
 
 namespace melvomex.CameraAPI.CLR.GenICam
 {
+    using melvomex.CameraAPI.GenICam;
+
     public partial class ICommand : IDisposable
     {
         /// <summary>
@@ -10,6 +12,14 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// valid until ReleaseNative runs.
         /// </summary>
         protected unsafe melvomex.CameraAPI.GenICam.ICommand* m_ICommand;
+
+        /// <summary>
+        /// Takes over a 16-byte native block that refers to the node; ReleaseNative() frees it.
+        /// </summary>
+        public unsafe ICommand(melvomex.CameraAPI.GenICam.ICommand* pICommand)
+        {
+            m_ICommand = pICommand;
+        }
 
         /// <summary>
         /// No KeepAlive here. The caller keeps this wrapper undisposed for as long as it uses the
@@ -132,6 +142,12 @@ namespace melvomex.CameraAPI.CLR.GenICam
             string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICommand), Module1.CvtSystemStrToCharPtr(elementName)));
             GC.KeepAlive(this);
             return result;
+        }
+
+        private unsafe void ReleaseNative()
+        {
+            Module1.delete(m_ICommand, 16uL);
+            m_ICommand = null;
         }
 
         /// <summary>

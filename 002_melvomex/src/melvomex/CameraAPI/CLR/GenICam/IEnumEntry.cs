@@ -36,6 +36,14 @@ namespace melvomex.CameraAPI.CLR.GenICam
         protected unsafe melvomex.CameraAPI.GenICam.IEnumEntry* m_IEnumEntry;
 
         /// <summary>
+        /// Takes over a 16-byte native block that refers to the node; aur() frees it.
+        /// </summary>
+        public unsafe IEnumEntry(melvomex.CameraAPI.GenICam.IEnumEntry* pIEnumEntry)
+        {
+            m_IEnumEntry = pIEnumEntry;
+        }
+
+        /// <summary>
         /// Gets a pointer to the unmanaged IEnumEntry interface.
         /// </summary>
         /// <returns>A pointer to the unmanaged IEnumEntry interface.</returns>
@@ -251,6 +259,12 @@ namespace melvomex.CameraAPI.CLR.GenICam
             String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)), Module1.CvtSystemStrToCharPtr(elementName)));
             GC.KeepAlive(this);
             return result;
+        }
+
+        private unsafe void aur()
+        {
+            Module1.delete(m_IEnumEntry, 16uL);
+            m_IEnumEntry = null;
         }
 
         /// <summary>

@@ -3,6 +3,8 @@ using melvomex.CameraAPI;
 
 namespace melvomex.CameraAPI.CLR.GenICam
 {   
+    using melvomex.CameraAPI.GenICam;
+
     public partial class IEnumeration : IDisposable
     {
         /// <summary>
@@ -10,6 +12,14 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// must stay valid until ReleaseNative runs.
         /// </summary>
         protected unsafe melvomex.CameraAPI.GenICam.IEnumeration* m_IEnumeration;
+
+        /// <summary>
+        /// Takes over a 16-byte native block that refers to the node; ReleaseNative() frees it.
+        /// </summary>
+        public unsafe IEnumeration(melvomex.CameraAPI.GenICam.IEnumeration* pIEnumeration)
+        {
+            m_IEnumeration = pIEnumeration;
+        }
 
         /// <summary>
         /// The pointer is returned without keeping this wrapper alive. The caller must hold the
@@ -165,6 +175,12 @@ namespace melvomex.CameraAPI.CLR.GenICam
             string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumeration), Module1.CvtSystemStrToCharPtr(elementName)));
             GC.KeepAlive(this);
             return result;
+        }
+
+        private unsafe void ReleaseNative()
+        {
+            Module1.delete(m_IEnumeration, 16uL);
+            m_IEnumeration = null;
         }
 
         /// <summary>

@@ -36,6 +36,14 @@ namespace melvomex.CameraAPI.CLR.GenICam
         protected unsafe melvomex.CameraAPI.GenICam.IFloat* m_IFloat;
 
         /// <summary>
+        /// Takes over a 16-byte native block that refers to the node; aup() frees it.
+        /// </summary>
+        public unsafe IFloat(melvomex.CameraAPI.GenICam.IFloat* pIFloat)
+        {
+            m_IFloat = pIFloat;
+        }
+
+        /// <summary>
         /// Gets a pointer to the unmanaged IFloat interface.
         /// </summary>
         /// <returns>A pointer to the unmanaged IFloat interface.</returns>
@@ -511,6 +519,12 @@ namespace melvomex.CameraAPI.CLR.GenICam
             String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)), Module1.CvtSystemStrToCharPtr(elementName)));
             GC.KeepAlive(this);
             return result;
+        }
+
+        private unsafe void aup()
+        {
+            Module1.delete(m_IFloat, 16uL);
+            m_IFloat = null;
         }
 
         /// <summary>

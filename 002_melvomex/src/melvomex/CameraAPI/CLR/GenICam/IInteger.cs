@@ -36,6 +36,14 @@ namespace melvomex.CameraAPI.CLR.GenICam
         protected unsafe melvomex.CameraAPI.GenICam.IInteger* m_IInteger;
 
         /// <summary>
+        /// Takes over a 16-byte native block that refers to the node; auo() frees it.
+        /// </summary>
+        public unsafe IInteger(melvomex.CameraAPI.GenICam.IInteger* pIInteger)
+        {
+            m_IInteger = pIInteger;
+        }
+
+        /// <summary>
         /// Gets a pointer to the unmanaged IInteger interface.
         /// </summary>
         /// <returns>A pointer to the unmanaged IInteger interface.</returns>
@@ -513,6 +521,12 @@ namespace melvomex.CameraAPI.CLR.GenICam
             String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)), Module1.CvtSystemStrToCharPtr(elementName)));
             GC.KeepAlive(this);
             return result;
+        }
+
+        private unsafe void auo()
+        {
+            Module1.delete(m_IInteger, 16uL);
+            m_IInteger = null;
         }
 
         /// <summary>

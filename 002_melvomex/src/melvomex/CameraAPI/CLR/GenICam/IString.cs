@@ -36,6 +36,14 @@ namespace melvomex.CameraAPI.CLR.GenICam
         protected unsafe melvomex.CameraAPI.GenICam.IString* m_IString;
 
         /// <summary>
+        /// Takes over a 16-byte native block that refers to the node; auq() frees it.
+        /// </summary>
+        public unsafe IString(melvomex.CameraAPI.GenICam.IString* pIString)
+        {
+            m_IString = pIString;
+        }
+
+        /// <summary>
         /// Gets a pointer to the unmanaged IString interface.
         /// </summary>
         /// <returns>A pointer to the unmanaged IString interface.</returns>
@@ -313,6 +321,12 @@ namespace melvomex.CameraAPI.CLR.GenICam
             String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)), Module1.CvtSystemStrToCharPtr(elementName)));
             GC.KeepAlive(this);
             return result;
+        }
+
+        private unsafe void auq()
+        {
+            Module1.delete(m_IString, 16uL);
+            m_IString = null;
         }
 
         /// <summary>

@@ -35,6 +35,14 @@ namespace melvomex.CameraAPI.CLR.GenICam
         protected unsafe melvomex.CameraAPI.GenICam.ITypeBase* m_ITypeBase;
 
         /// <summary>
+        /// Takes over a 16-byte native block that refers to the node; aum() frees it.
+        /// </summary>
+        public unsafe ITypeBase(melvomex.CameraAPI.GenICam.ITypeBase* pITypeBase)
+        {
+            m_ITypeBase = pITypeBase;
+        }
+
+        /// <summary>
         /// Gets a pointer to the unmanaged ITypeBase interface.
         /// </summary>
         /// <returns>A pointer to the unmanaged ITypeBase interface.</returns>
@@ -237,6 +245,12 @@ namespace melvomex.CameraAPI.CLR.GenICam
             String result = Module1.CvtCharPtrToSystemStr(Module1.aos(m_ITypeBase, Module1.CvtSystemStrToCharPtr(elementName)));
             GC.KeepAlive(this);
             return result;
+        }
+
+        private unsafe void aum()
+        {
+            Module1.delete(m_ITypeBase, 16uL);
+            m_ITypeBase = null;
         }
 
         /// <summary>

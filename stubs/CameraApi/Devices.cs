@@ -1,0 +1,611 @@
+// Stand-in for the device side of the native camera library (not the real one; the real one is
+// not here): the native types the CLR layer holds by pointer, the Module1 functions it calls and
+// the static calls on the native structs. They work on the simulated cameras of Network.cs.
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Threading;
+using melvomex.CameraAPI.CLR;
+
+internal partial class Module1
+{
+    internal static unsafe sbyte* akr(melvomex.CameraAPI.Camera* camera, bool forceUpdate)
+    {
+        melvomex.CameraAPI.SimCamera device = melvomex.CameraAPI.Link.Of(camera).Camera;
+        if (device == null)
+        {
+            throw new MelvomexException(ErrorType.NVT_ERROR_NOT_OPENED);
+        }
+        if (forceUpdate)
+        {
+            device.Xml = File.ReadAllText(Path.Combine(melvomex.CameraAPI.SimNetwork.Folder, "camera.xml"));
+        }
+        return melvomex.CameraAPI.NativeBlock.Str(device.Xml);
+    }
+
+    internal static unsafe void aku(melvomex.CameraAPI.DeviceManager* deviceManager)
+    {
+        melvomex.CameraAPI.NativeBlock.Detach(deviceManager);
+    }
+
+    internal static unsafe void apb(melvomex.CameraAPI.Handle* handle)
+    {
+        melvomex.CameraAPI.NativeBlock.Detach(handle);
+    }
+
+    /// <summary>The descriptor a handle was found by: the camera's address.</summary>
+    internal static unsafe void* apc(melvomex.CameraAPI.Handle* handle)
+    {
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimNetwork.Ip(melvomex.CameraAPI.Handle.Device(handle).Ip));
+    }
+
+    internal static unsafe int apd(melvomex.CameraAPI.Handle* handle)
+    {
+        return (int)(melvomex.CameraAPI.Handle.Device(handle).Interface == "TTA" ? InterfaceType.TTA : InterfaceType.GEV);
+    }
+
+    /// <summary>The interface a handle's camera is reached through, named by its text.</summary>
+    internal static unsafe void* ape(melvomex.CameraAPI.Handle* handle)
+    {
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.Handle.Device(handle).Interface);
+    }
+
+    internal static unsafe void apg(melvomex.CameraAPI.Image* image)
+    {
+        apk(image);
+    }
+
+    /// <summary>A buffer of width × height × the format's bits per pixel (bits 16-23 of its code), plus the chunk.</summary>
+    internal static unsafe void aph(melvomex.CameraAPI.Image* image, int width, int height, melvomex.CameraAPI.PixelFormat pixelFormat, uint chunkSize)
+    {
+        ulong size = (ulong)width * (ulong)height * (((uint)pixelFormat >> 16) & 0xFF) / 8 + chunkSize;
+        melvomex.CameraAPI.Image.Create(image, width, height, pixelFormat, size);
+    }
+
+    internal static unsafe void api(melvomex.CameraAPI.Image* image, int width, int height, melvomex.CameraAPI.PixelFormat pixelFormat, uint dataSize, uint chunkSize)
+    {
+        melvomex.CameraAPI.Image.Create(image, width, height, pixelFormat, (ulong)dataSize + chunkSize);
+    }
+
+    internal static unsafe void apk(melvomex.CameraAPI.Image* image)
+    {
+        melvomex.CameraAPI.ImageBlock* block = (melvomex.CameraAPI.ImageBlock*)image;
+        if (block->Data != null)
+        {
+            delete(block->Data, block->Size);
+        }
+        *block = default(melvomex.CameraAPI.ImageBlock);
+    }
+
+    internal static unsafe void apv(melvomex.CameraAPI.HostControllerInfo* hostControllerInfo)
+    {
+        melvomex.CameraAPI.NativeBlock.Detach(hostControllerInfo);
+    }
+
+    internal static unsafe void apx(melvomex.CameraAPI.CameraInfo* cameraInfo)
+    {
+        melvomex.CameraAPI.NativeBlock.Detach(cameraInfo);
+    }
+
+    internal static unsafe sbyte* apy(melvomex.CameraAPI.CameraInfo* cameraInfo)
+    {
+        melvomex.CameraAPI.CameraInfo.Device(cameraInfo);
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.GEVCameraInfo.Manufacturer);
+    }
+
+    internal static unsafe sbyte* apz(melvomex.CameraAPI.CameraInfo* cameraInfo)
+    {
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.CameraInfo.Device(cameraInfo).Model);
+    }
+
+    internal static unsafe sbyte* aqa(melvomex.CameraAPI.CameraInfo* cameraInfo)
+    {
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.CameraInfo.Device(cameraInfo).Interface);
+    }
+
+    internal static unsafe sbyte* aqb(melvomex.CameraAPI.CameraInfo* cameraInfo)
+    {
+        melvomex.CameraAPI.SimCamera device = melvomex.CameraAPI.CameraInfo.Device(cameraInfo);
+        return melvomex.CameraAPI.NativeBlock.Str(device.Model + " (" + device.Serial + ")");
+    }
+
+    /// <summary>1 while the camera is free, 4 (busy) while a Camera is connected to it.</summary>
+    internal static unsafe int aqc(melvomex.CameraAPI.CameraInfo* cameraInfo)
+    {
+        return melvomex.CameraAPI.CameraInfo.Device(cameraInfo).Link == null ? 1 : 4;
+    }
+
+    /// <summary>The cameras file gives no user-defined names.</summary>
+    internal static unsafe sbyte* aqd(melvomex.CameraAPI.CameraInfo* cameraInfo)
+    {
+        melvomex.CameraAPI.CameraInfo.Device(cameraInfo);
+        return melvomex.CameraAPI.NativeBlock.Str("");
+    }
+
+    internal static unsafe sbyte* aqe(melvomex.CameraAPI.CameraInfo* cameraInfo)
+    {
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.CameraInfo.Device(cameraInfo).Serial);
+    }
+
+    internal static unsafe sbyte* aqf(melvomex.CameraAPI.CameraInfo* cameraInfo)
+    {
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.CameraInfo.Device(cameraInfo).Version);
+    }
+
+    /// <summary>GigE Vision timestamps count nanoseconds.</summary>
+    internal static unsafe ulong aqg(melvomex.CameraAPI.CameraInfo* cameraInfo)
+    {
+        melvomex.CameraAPI.CameraInfo.Device(cameraInfo);
+        return 1000000000uL;
+    }
+
+    internal static unsafe sbyte* aqi(melvomex.CameraAPI.NetworkAdapterInfo* networkAdapterInfo)
+    {
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.NetworkAdapterInfo.Of(networkAdapterInfo).Name);
+    }
+
+    internal static unsafe sbyte* aqj(melvomex.CameraAPI.NetworkAdapterInfo* networkAdapterInfo)
+    {
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.NetworkAdapterInfo.Of(networkAdapterInfo).Name);
+    }
+
+    internal static unsafe sbyte* aqk(melvomex.CameraAPI.NetworkAdapterInfo* networkAdapterInfo)
+    {
+        melvomex.CameraAPI.Adapter adapter = melvomex.CameraAPI.NetworkAdapterInfo.Of(networkAdapterInfo);
+        return melvomex.CameraAPI.NativeBlock.Str(adapter.Name + " " + melvomex.CameraAPI.SimNetwork.Ip(adapter.Address) + "/" + melvomex.CameraAPI.SimNetwork.Ip(adapter.Mask));
+    }
+
+    /// <summary>The adapter line holds one subnet and no gateway.</summary>
+    internal static unsafe int aqm(melvomex.CameraAPI.NetworkAdapterInfo* networkAdapterInfo)
+    {
+        melvomex.CameraAPI.NetworkAdapterInfo.Of(networkAdapterInfo);
+        return 1;
+    }
+
+    internal static unsafe int aqn(melvomex.CameraAPI.NetworkAdapterInfo* networkAdapterInfo)
+    {
+        melvomex.CameraAPI.NetworkAdapterInfo.Of(networkAdapterInfo);
+        return 0;
+    }
+}
+
+namespace melvomex.CameraAPI
+{
+    /// <summary>Only the members the stand-in raises; the numbers are the CLR enum's.</summary>
+    public enum SeverityLevel
+    {
+        SL_WARNING = 536870912
+    }
+
+    public enum DeviceEvent
+    {
+        NVT_DEVICE_DISCONNECTED = 1073741825
+    }
+
+    /// <summary>The stand-in names no format: it reads the bits per pixel from the code.</summary>
+    public enum PixelFormat
+    {
+    }
+
+    [System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 24)]
+    [System.Runtime.CompilerServices.NativeCppClassAttribute()]
+    public struct Handle
+    {
+        private long nativeData;	// off:0 len:8
+
+        /// <summary>The camera a handle was filled with by GetCameraHandleByIPAddress.</summary>
+        internal static unsafe SimCamera Device(Handle* handle)
+        {
+            SimCamera device = NativeBlock.Get<SimCamera>(handle);
+            if (device == null)
+            {
+                throw new MelvomexException(ErrorType.NVT_ERROR_INVALID_HANDLE);
+            }
+            return device;
+        }
+    }
+
+    [System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
+    [System.Runtime.CompilerServices.NativeCppClassAttribute()]
+    public struct CameraInfo
+    {
+        private long nativeData;	// off:0 len:8
+
+        internal static unsafe SimCamera Device(CameraInfo* cameraInfo)
+        {
+            SimCamera device = NativeBlock.Get<SimCamera>(cameraInfo);
+            if (device == null)
+            {
+                throw new MelvomexException(ErrorType.NVT_ERROR_INVALID_HANDLE);
+            }
+            return device;
+        }
+    }
+
+    /// <summary>
+    /// A GigE Vision discovery acknowledge, multi-byte fields in network byte order: spec version
+    /// 0/2, device mode 4, MAC 10/12, IP config options/current 16/20, reserved 24-35 (a TTA camera
+    /// marks the byte at 32 with 0xFF), current IP 36, subnet mask 52, gateway 68, then the strings
+    /// manufacturer 72 (32), model 104 (32), device version 136 (32), manufacturer info 168 (48),
+    /// serial 216 (16), user-defined name 232 (16).
+    /// </summary>
+    [System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 248)]
+    [System.Runtime.CompilerServices.NativeCppClassAttribute()]
+    [System.Runtime.CompilerServices.UnsafeValueTypeAttribute()]
+    public struct GEVCameraInfo
+    {
+        private int nativeData;	// off:0 len:4
+
+        internal const string Manufacturer = "Simulated camera";
+
+        internal static unsafe void Fill(GEVCameraInfo* info, SimCamera device)
+        {
+            byte* p = (byte*)info;
+            for (int i = 0; i < 248; i++)
+            {
+                p[i] = 0;
+            }
+            Put(p, 0, 0x00020000u);
+            Put(p, 4, 0x80000001u);
+            string[] mac = device.Mac.Split(':');
+            for (int i = 0; i < 6; i++)
+            {
+                p[10 + i] = Convert.ToByte(mac[i], 16);
+            }
+            Put(p, 16, 7u);
+            Put(p, 20, device.Config == "static" ? 1u : device.Config == "dhcp" ? 2u : 4u);
+            if (device.Interface == "TTA")
+            {
+                p[32] = 0xFF;
+            }
+            Put(p, 36, device.Ip);
+            Put(p, 52, device.Mask);
+            Put(p, 68, device.Gateway);
+            Put(p, 72, 32, Manufacturer);
+            Put(p, 104, 32, device.Model);
+            Put(p, 136, 32, device.Version);
+            Put(p, 168, 48, device.Interface);
+            Put(p, 216, 16, device.Serial);
+        }
+
+        private static unsafe void Put(byte* p, int offset, uint value)
+        {
+            p[offset] = (byte)(value >> 24);
+            p[offset + 1] = (byte)(value >> 16);
+            p[offset + 2] = (byte)(value >> 8);
+            p[offset + 3] = (byte)value;
+        }
+
+        private static unsafe void Put(byte* p, int offset, int length, string text)
+        {
+            for (int i = 0; i < text.Length && i < length - 1; i++)
+            {
+                p[offset + i] = (byte)text[i];
+            }
+        }
+    }
+
+    [System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
+    [System.Runtime.CompilerServices.NativeCppClassAttribute()]
+    public struct DeviceManager
+    {
+        private long nativeData;	// off:0 len:8
+
+        /// <summary>Reads the network again; the manager keeps what it found until the next Update.</summary>
+        internal static unsafe int Update(DeviceManager* deviceManager)
+        {
+            NativeBlock.Attach(deviceManager, SimNetwork.Read());
+            return (int)ErrorType.NVT_OK;
+        }
+
+        internal static unsafe int GetNumberOfCameras(DeviceManager* deviceManager, uint* number)
+        {
+            Scan scan = NativeBlock.Get<Scan>(deviceManager);
+            if (scan == null)
+            {
+                return (int)ErrorType.NVT_ERROR_INVALID_OPERATION;
+            }
+            *number = (uint)scan.Cameras.Count;
+            return (int)ErrorType.NVT_OK;
+        }
+
+        internal static unsafe int GetCameraInfo(DeviceManager* deviceManager, uint index, GEVCameraInfo* info, NetworkAdapterInfo* adapterInfo)
+        {
+            SimCamera device;
+            int error = Find(deviceManager, index, out device);
+            if (error == (int)ErrorType.NVT_OK)
+            {
+                GEVCameraInfo.Fill(info, device);
+                NativeBlock.Attach(adapterInfo, NativeBlock.Get<Scan>(deviceManager).Adapter);
+            }
+            return error;
+        }
+
+        internal static unsafe int GetCameraInfo(DeviceManager* deviceManager, uint index, CameraInfo* info)
+        {
+            SimCamera device;
+            int error = Find(deviceManager, index, out device);
+            if (error == (int)ErrorType.NVT_OK)
+            {
+                NativeBlock.Attach(info, device);
+            }
+            return error;
+        }
+
+        internal static unsafe int GetCameraHandleByIPAddress(DeviceManager* deviceManager, sbyte* ipAddress, Handle* handle)
+        {
+            Scan scan = NativeBlock.Get<Scan>(deviceManager);
+            if (scan == null)
+            {
+                return (int)ErrorType.NVT_ERROR_INVALID_OPERATION;
+            }
+            foreach (SimCamera device in scan.Cameras)
+            {
+                if (SimNetwork.Ip(device.Ip) == new string(ipAddress))
+                {
+                    NativeBlock.Attach(handle, device);
+                    return (int)ErrorType.NVT_OK;
+                }
+            }
+            return (int)ErrorType.NVT_ERROR_FAILED_TO_GET_HANDLE;
+        }
+
+        internal static unsafe int SendForceIP(DeviceManager* deviceManager, uint index, sbyte* ipAddress, sbyte* subnetMask, sbyte* gateway)
+        {
+            SimCamera device;
+            int error = Find(deviceManager, index, out device);
+            if (error == (int)ErrorType.NVT_OK)
+            {
+                try
+                {
+                    device.ForceIP(SimNetwork.Ip(new string(ipAddress)), SimNetwork.Ip(new string(subnetMask)), SimNetwork.Ip(new string(gateway)));
+                }
+                catch (FormatException)
+                {
+                    error = (int)ErrorType.NVT_ERROR_INVALID_ARGUMENT;
+                }
+            }
+            return error;
+        }
+
+        private static unsafe int Find(DeviceManager* deviceManager, uint index, out SimCamera device)
+        {
+            Scan scan = NativeBlock.Get<Scan>(deviceManager);
+            device = scan != null && index < scan.Cameras.Count ? scan.Cameras[(int)index] : null;
+            if (scan == null)
+            {
+                return (int)ErrorType.NVT_ERROR_INVALID_OPERATION;
+            }
+            return device == null ? (int)ErrorType.NVT_ERROR_INVALID_ARGUMENT : (int)ErrorType.NVT_OK;
+        }
+    }
+
+    public partial struct NetworkAdapterInfo
+    {
+        internal static unsafe Adapter Of(NetworkAdapterInfo* networkAdapterInfo)
+        {
+            Adapter adapter = NativeBlock.Get<Adapter>(networkAdapterInfo);
+            if (adapter == null)
+            {
+                throw new MelvomexException(ErrorType.NVT_ERROR_INVALID_HANDLE);
+            }
+            return adapter;
+        }
+
+        internal static unsafe int GetSubnet(NetworkAdapterInfo* networkAdapterInfo, int index, byte* address, byte* mask)
+        {
+            Adapter adapter = Of(networkAdapterInfo);
+            if (index != 0)
+            {
+                return (int)ErrorType.NVT_ERROR_INVALID_ARGUMENT;
+            }
+            for (int i = 0; i < 4; i++)
+            {
+                address[i] = (byte)(adapter.Address >> (24 - 8 * i));
+                mask[i] = (byte)(adapter.Mask >> (24 - 8 * i));
+            }
+            return (int)ErrorType.NVT_OK;
+        }
+    }
+
+    /// <summary>The stand-in's layout of the 64-byte image block; the width comes first.</summary>
+    internal unsafe struct ImageBlock
+    {
+        public int Width;
+        public int Height;
+        public PixelFormat PixelFormat;
+        public byte* Data;
+        public ulong Size;
+    }
+
+    public partial struct Image
+    {
+        internal static unsafe void Create(Image* image, int width, int height, PixelFormat pixelFormat, ulong size)
+        {
+            Module1.apk(image);
+            ImageBlock* block = (ImageBlock*)image;
+            block->Width = width;
+            block->Height = height;
+            block->PixelFormat = pixelFormat;
+            block->Data = (byte*)Module1.@new(size);
+            block->Size = size;
+        }
+
+        internal static unsafe void Copy(Image* image, Image* source)
+        {
+            ImageBlock* from = (ImageBlock*)source;
+            Create(image, from->Width, from->Height, from->PixelFormat, from->Size);
+            Buffer.MemoryCopy(from->Data, ((ImageBlock*)image)->Data, from->Size, from->Size);
+        }
+
+        /// <summary>One frame of the camera's Width × Height × PixelFormat; frame n's bytes count up from n.</summary>
+        internal static unsafe void Frame(Image* image, SimCamera device, int n)
+        {
+            PixelFormat pixelFormat = (PixelFormat)(int)Enum.Parse(typeof(melvomex.CameraAPI.CLR.PixelFormat), device.Store.Values["PixelFormat"]);
+            Module1.aph(image, int.Parse(device.Store.Values["Width"]), int.Parse(device.Store.Values["Height"]), pixelFormat, 0u);
+            ImageBlock* block = (ImageBlock*)image;
+            for (ulong i = 0; i < block->Size; i++)
+            {
+                block->Data[i] = (byte)(i + (ulong)n);
+            }
+        }
+    }
+
+    [System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
+    [System.Runtime.CompilerServices.NativeCppClassAttribute()]
+    public struct Camera
+    {
+        private long nativeData;	// off:0 len:8
+
+        /// <summary>The connected camera's feature values, or null when this Camera is not connected.</summary>
+        internal static unsafe FeatureStore GetFeatureStore(Camera* camera)
+        {
+            SimCamera device = Link.Of(camera).Camera;
+            return device == null ? null : device.Store;
+        }
+
+        /// <summary>Every access mode takes control here; a camera another Camera holds denies access.</summary>
+        internal static unsafe int Connect(Camera* camera, Handle* handle, int accessMode)
+        {
+            Link link = Link.Of(camera);
+            SimCamera device = NativeBlock.Get<SimCamera>(handle);
+            lock (SimNetwork.Sync)
+            {
+                if (device == null)
+                {
+                    return (int)ErrorType.NVT_ERROR_INVALID_HANDLE;
+                }
+                if (link.Camera != null)
+                {
+                    return (int)ErrorType.NVT_ERROR_ALREADY_OPENED;
+                }
+                if (device.Link != null)
+                {
+                    return (int)ErrorType.NVT_ERROR_GVCP_STATUS_ACCESS_DENIED;
+                }
+                link.Camera = device;
+                device.Link = link;
+            }
+            return (int)ErrorType.NVT_OK;
+        }
+
+        internal static unsafe int Disconnect(Camera* camera)
+        {
+            Link link = Link.Of(camera);
+            lock (SimNetwork.Sync)
+            {
+                if (link.Camera == null)
+                {
+                    return (int)ErrorType.NVT_ERROR_NOT_OPENED;
+                }
+                link.Started = false;
+                link.Camera.Link = null;
+                link.Camera = null;
+            }
+            return (int)ErrorType.NVT_OK;
+        }
+
+        internal static unsafe bool IsConnected(Camera* camera)
+        {
+            return Link.Of(camera).Camera != null;
+        }
+
+        /// <summary>Starts acquisition; while it runs, a registered image callback gets a frame every 40 ms.</summary>
+        internal static unsafe int Start(Camera* camera)
+        {
+            Link link = Link.Of(camera);
+            if (link.Camera == null)
+            {
+                return (int)ErrorType.NVT_ERROR_NOT_OPENED;
+            }
+            if (link.Started)
+            {
+                return (int)ErrorType.NVT_ERROR_ALREADY_STARTED;
+            }
+            link.Started = true;
+            int run = ++link.Run;
+            new Thread(() => Deliver(link, run)) { IsBackground = true }.Start();
+            return (int)ErrorType.NVT_OK;
+        }
+
+        private static unsafe void Deliver(Link link, int run)
+        {
+            for (int n = 0; link.Started && link.Run == run; n++)
+            {
+                SimCamera device = link.Camera;
+                if (device != null && link.ImageCallback != IntPtr.Zero)
+                {
+                    Image* image = (Image*)Module1.@new(64uL);
+                    Image.Frame(image, device, n);
+                    Marshal.GetDelegateForFunctionPointer<ImageCallbackHandler_impl>(link.ImageCallback)(image, link.ImageParam.ToPointer());
+                    Module1.apg(image);
+                    Module1.delete(image, 64uL);
+                }
+                Thread.Sleep(40);
+            }
+        }
+
+        internal static unsafe int Stop(Camera* camera)
+        {
+            Link link = Link.Of(camera);
+            if (link.Camera == null)
+            {
+                return (int)ErrorType.NVT_ERROR_NOT_OPENED;
+            }
+            if (!link.Started)
+            {
+                return (int)ErrorType.NVT_ERROR_NOT_STARTED;
+            }
+            link.Started = false;
+            return (int)ErrorType.NVT_OK;
+        }
+
+        internal static unsafe int GetImage(Camera* camera, Image* image, uint timeout)
+        {
+            Link link = Link.Of(camera);
+            SimCamera device = link.Camera;
+            if (device == null)
+            {
+                return (int)ErrorType.NVT_ERROR_NOT_OPENED;
+            }
+            if (!link.Started)
+            {
+                return (int)ErrorType.NVT_ERROR_NOT_STARTED;
+            }
+            Image.Frame(image, device, link.Frames++);
+            return (int)ErrorType.NVT_OK;
+        }
+
+        internal static unsafe int SetImageCallback(Camera* camera, void* callback, void* param)
+        {
+            Link link = Link.Of(camera);
+            link.ImageCallback = new IntPtr(callback);
+            link.ImageParam = new IntPtr(param);
+            return (int)ErrorType.NVT_OK;
+        }
+
+        internal static unsafe int SetDeviceEventCallback(Camera* camera, void* callback, void* param)
+        {
+            Link link = Link.Of(camera);
+            link.EventCallback = new IntPtr(callback);
+            link.EventParam = new IntPtr(param);
+            return (int)ErrorType.NVT_OK;
+        }
+
+        /// <summary>Flashes the image; its first text line is the version the camera reports after a reset.</summary>
+        internal static unsafe int UpdateFirmware(Camera* camera, byte* data, int length)
+        {
+            SimCamera device = Link.Of(camera).Camera;
+            if (device == null)
+            {
+                return (int)ErrorType.NVT_ERROR_NOT_OPENED;
+            }
+            if (length <= 0)
+            {
+                return (int)ErrorType.NVT_ERROR_INVALID_ARGUMENT;
+            }
+            device.Flashed = new string((sbyte*)data, 0, length).Split('\r', '\n')[0].Trim();
+            return (int)ErrorType.NVT_OK;
+        }
+    }
+}
