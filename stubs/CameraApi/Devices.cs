@@ -18,7 +18,7 @@ internal partial class Module1
         }
         if (forceUpdate)
         {
-            device.Xml = File.ReadAllText(Path.Combine(melvomex.CameraAPI.SimNetwork.Folder, "camera.xml"));
+            device.Xml = melvomex.CameraAPI.SimNetwork.Description();
         }
         return melvomex.CameraAPI.NativeBlock.Str(device.Xml);
     }
@@ -36,18 +36,18 @@ internal partial class Module1
     /// <summary>The descriptor a handle was found by: the camera's address.</summary>
     internal static unsafe void* apc(melvomex.CameraAPI.Handle* handle)
     {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimNetwork.Ip(melvomex.CameraAPI.Handle.Device(handle).Ip));
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimNetwork.Ip(melvomex.CameraAPI.SimCamera.Of(handle).Ip));
     }
 
     internal static unsafe int apd(melvomex.CameraAPI.Handle* handle)
     {
-        return (int)(melvomex.CameraAPI.Handle.Device(handle).Interface == "TTA" ? InterfaceType.TTA : InterfaceType.GEV);
+        return (int)(melvomex.CameraAPI.SimCamera.Of(handle).Interface == "TTA" ? InterfaceType.TTA : InterfaceType.GEV);
     }
 
     /// <summary>The interface a handle's camera is reached through, named by its text.</summary>
     internal static unsafe void* ape(melvomex.CameraAPI.Handle* handle)
     {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.Handle.Device(handle).Interface);
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimCamera.Of(handle).Interface);
     }
 
     internal static unsafe void apg(melvomex.CameraAPI.Image* image)
@@ -89,53 +89,53 @@ internal partial class Module1
 
     internal static unsafe sbyte* apy(melvomex.CameraAPI.CameraInfo* cameraInfo)
     {
-        melvomex.CameraAPI.CameraInfo.Device(cameraInfo);
+        melvomex.CameraAPI.SimCamera.Of(cameraInfo);
         return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.GEVCameraInfo.Manufacturer);
     }
 
     internal static unsafe sbyte* apz(melvomex.CameraAPI.CameraInfo* cameraInfo)
     {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.CameraInfo.Device(cameraInfo).Model);
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimCamera.Of(cameraInfo).Model);
     }
 
     internal static unsafe sbyte* aqa(melvomex.CameraAPI.CameraInfo* cameraInfo)
     {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.CameraInfo.Device(cameraInfo).Interface);
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimCamera.Of(cameraInfo).Interface);
     }
 
     internal static unsafe sbyte* aqb(melvomex.CameraAPI.CameraInfo* cameraInfo)
     {
-        melvomex.CameraAPI.SimCamera device = melvomex.CameraAPI.CameraInfo.Device(cameraInfo);
+        melvomex.CameraAPI.SimCamera device = melvomex.CameraAPI.SimCamera.Of(cameraInfo);
         return melvomex.CameraAPI.NativeBlock.Str(device.Model + " (" + device.Serial + ")");
     }
 
     /// <summary>1 while the camera is free, 4 (busy) while a Camera is connected to it.</summary>
     internal static unsafe int aqc(melvomex.CameraAPI.CameraInfo* cameraInfo)
     {
-        return melvomex.CameraAPI.CameraInfo.Device(cameraInfo).Link == null ? 1 : 4;
+        return melvomex.CameraAPI.SimCamera.Of(cameraInfo).Link == null ? 1 : 4;
     }
 
     /// <summary>The cameras file gives no user-defined names.</summary>
     internal static unsafe sbyte* aqd(melvomex.CameraAPI.CameraInfo* cameraInfo)
     {
-        melvomex.CameraAPI.CameraInfo.Device(cameraInfo);
+        melvomex.CameraAPI.SimCamera.Of(cameraInfo);
         return melvomex.CameraAPI.NativeBlock.Str("");
     }
 
     internal static unsafe sbyte* aqe(melvomex.CameraAPI.CameraInfo* cameraInfo)
     {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.CameraInfo.Device(cameraInfo).Serial);
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimCamera.Of(cameraInfo).Serial);
     }
 
     internal static unsafe sbyte* aqf(melvomex.CameraAPI.CameraInfo* cameraInfo)
     {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.CameraInfo.Device(cameraInfo).Version);
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimCamera.Of(cameraInfo).Version);
     }
 
     /// <summary>GigE Vision timestamps count nanoseconds.</summary>
     internal static unsafe ulong aqg(melvomex.CameraAPI.CameraInfo* cameraInfo)
     {
-        melvomex.CameraAPI.CameraInfo.Device(cameraInfo);
+        melvomex.CameraAPI.SimCamera.Of(cameraInfo);
         return 1000000000uL;
     }
 
@@ -192,17 +192,6 @@ namespace melvomex.CameraAPI
     public struct Handle
     {
         private long nativeData;	// off:0 len:8
-
-        /// <summary>The camera a handle was filled with by GetCameraHandleByIPAddress.</summary>
-        internal static unsafe SimCamera Device(Handle* handle)
-        {
-            SimCamera device = NativeBlock.Get<SimCamera>(handle);
-            if (device == null)
-            {
-                throw new MelvomexException(ErrorType.NVT_ERROR_INVALID_HANDLE);
-            }
-            return device;
-        }
     }
 
     [System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
@@ -210,16 +199,6 @@ namespace melvomex.CameraAPI
     public struct CameraInfo
     {
         private long nativeData;	// off:0 len:8
-
-        internal static unsafe SimCamera Device(CameraInfo* cameraInfo)
-        {
-            SimCamera device = NativeBlock.Get<SimCamera>(cameraInfo);
-            if (device == null)
-            {
-                throw new MelvomexException(ErrorType.NVT_ERROR_INVALID_HANDLE);
-            }
-            return device;
-        }
     }
 
     /// <summary>

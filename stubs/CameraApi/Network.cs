@@ -46,6 +46,12 @@ namespace melvomex.CameraAPI
             get { return Path.GetDirectoryName(new Uri(typeof(SimNetwork).Assembly.CodeBase).LocalPath); }
         }
 
+        /// <summary>The GenICam description every simulated camera reports (camera.xml beside melvomex.dll).</summary>
+        internal static string Description()
+        {
+            return File.ReadAllText(Path.Combine(Folder, "camera.xml"));
+        }
+
         internal static Scan Read()
         {
             string path = Path.GetFullPath(Environment.GetEnvironmentVariable("MELVOMEX_CAMERAS") ?? Path.Combine(Folder, "cameras.txt"));
@@ -210,10 +216,21 @@ namespace melvomex.CameraAPI
         // The Camera connected to this one, if any.
         public Link Link;
 
+        /// <summary>The camera a handle or camera info block was filled with.</summary>
+        internal static unsafe SimCamera Of(void* block)
+        {
+            SimCamera device = NativeBlock.Get<SimCamera>(block);
+            if (device == null)
+            {
+                throw new MelvomexException(ErrorType.NVT_ERROR_INVALID_HANDLE);
+            }
+            return device;
+        }
+
         public SimCamera(string file)
         {
             File = file;
-            Xml = System.IO.File.ReadAllText(Path.Combine(SimNetwork.Folder, "camera.xml"));
+            Xml = SimNetwork.Description();
             foreach (KeyValuePair<string, string> value in melvomex.CameraAPI.GenICam.NodeMap.Defaults(Xml))
             {
                 Store.Values[value.Key] = value.Value;
