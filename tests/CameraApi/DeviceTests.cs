@@ -17,20 +17,13 @@ namespace Tests.CameraApi
     /// </summary>
     public class DeviceTests : IDisposable
     {
-        private readonly string file = Path.GetTempFileName();
+        private readonly CameraList cameras = new CameraList();
         private readonly DeviceManager manager = new DeviceManager();
-
-        public DeviceTests()
-        {
-            File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(typeof(DeviceManager).Assembly.CodeBase).LocalPath), "cameras.txt"), file, true);
-            Environment.SetEnvironmentVariable("MELVOMEX_CAMERAS", file);
-        }
 
         public void Dispose()
         {
             manager.Dispose();
-            Environment.SetEnvironmentVariable("MELVOMEX_CAMERAS", null);
-            File.Delete(file);
+            cameras.Dispose();
         }
 
         private GEVCameraInfo Info(uint index, NetworkAdapterInfo adapter = null)
@@ -52,7 +45,7 @@ namespace Tests.CameraApi
 
         private string Line(string serial)
         {
-            return File.ReadAllLines(file).Single(l => l.Contains(" " + serial + " "));
+            return File.ReadAllLines(cameras.FileName).Single(l => l.Contains(" " + serial + " "));
         }
 
         private static bool Until(Func<bool> done)
@@ -101,9 +94,9 @@ namespace Tests.CameraApi
                 features.GetFeature<IInteger>("Width").SetValue(320);
                 camera.Disconnect();
             }
-            List<string> lines = File.ReadAllLines(file).Where(l => !l.Contains(" I3S0002 ")).Select(l => l.Replace("127.0.0.10 ", "127.0.0.12 ")).ToList();
+            List<string> lines = File.ReadAllLines(cameras.FileName).Where(l => !l.Contains(" I3S0002 ")).Select(l => l.Replace("127.0.0.10 ", "127.0.0.12 ")).ToList();
             lines.Add("camera iN3-GC1300 I3S0009 02:4E:46:00:00:09 127.0.0.40 255.255.255.0 127.0.0.1 lla GEV 1.2.3.4");
-            File.WriteAllLines(file, lines);
+            File.WriteAllLines(cameras.FileName, lines);
 
             uint number;
             manager.Update();

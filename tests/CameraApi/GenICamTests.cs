@@ -264,42 +264,32 @@ namespace Tests.CameraApi
         [Fact]
         public void ConnectedCameraInterfaceWorksOnThatCamerasValues()
         {
-            string cameras = Path.GetTempFileName();
-            File.Copy(Path.Combine(Folder, "cameras.txt"), cameras, true);
-            Environment.SetEnvironmentVariable("MELVOMEX_CAMERAS", cameras);
-            try
+            using (CameraList cameras = new CameraList())
+            using (DeviceManager manager = new DeviceManager())
+            using (Handle handle = new Handle())
+            using (Camera camera = new Camera())
             {
-                using (DeviceManager manager = new DeviceManager())
-                using (Handle handle = new Handle())
-                using (Camera camera = new Camera())
+                Assert.Equal(ErrorType.NVT_ERROR_NOT_OPENED, Fails(() => new CameraInterface(camera)));
+                manager.Update();
+                Assert.Equal(ErrorType.NVT_OK, manager.GetCameraHandleByIPAddress("127.0.0.11", handle).GetType());
+                Assert.Equal(ErrorType.NVT_OK, camera.Connect(handle).GetType());
+                using (CameraInterface ci = new CameraInterface(camera))
+                using (IString version = ci.GetFeature<IString>("DeviceFirmwareVersion"))
+                using (IBoolean persistent = ci.GetFeature<IBoolean>("GevCurrentIPConfigurationPersistentIP"))
+                using (IInteger address = ci.GetFeature<IInteger>("GevPersistentIPAddress"))
+                using (IEnumeration format = ci.GetFeature<IEnumeration>("PixelFormat"))
+                using (ICommand reset = ci.GetFeature<ICommand>("DeviceReset"))
                 {
-                    Assert.Equal(ErrorType.NVT_ERROR_NOT_OPENED, Fails(() => new CameraInterface(camera)));
-                    manager.Update();
-                    Assert.Equal(ErrorType.NVT_OK, manager.GetCameraHandleByIPAddress("127.0.0.11", handle).GetType());
-                    Assert.Equal(ErrorType.NVT_OK, camera.Connect(handle).GetType());
-                    using (CameraInterface ci = new CameraInterface(camera))
-                    using (IString version = ci.GetFeature<IString>("DeviceFirmwareVersion"))
-                    using (IBoolean persistent = ci.GetFeature<IBoolean>("GevCurrentIPConfigurationPersistentIP"))
-                    using (IInteger address = ci.GetFeature<IInteger>("GevPersistentIPAddress"))
-                    using (IEnumeration format = ci.GetFeature<IEnumeration>("PixelFormat"))
-                    using (ICommand reset = ci.GetFeature<ICommand>("DeviceReset"))
-                    {
-                        Assert.Equal("1.0.0.0", version.GetValue());
-                        Assert.False(persistent.GetValue());
-                        Assert.Equal(0x7F00000B, address.GetValue());
-                        Assert.Equal("Mono8", format.GetSymbolicValue());
-                        persistent.SetValue(true);
-                        address.SetValue(0x7F00000C);
-                        reset.Execute();
-                    }
-                    Assert.Contains("I3S0002 02:4E:46:00:00:02 127.0.0.12 255.255.255.0 127.0.0.1 static", File.ReadAllText(cameras));
-                    Assert.False(camera.IsConnected());
+                    Assert.Equal("1.0.0.0", version.GetValue());
+                    Assert.False(persistent.GetValue());
+                    Assert.Equal(0x7F00000B, address.GetValue());
+                    Assert.Equal("Mono8", format.GetSymbolicValue());
+                    persistent.SetValue(true);
+                    address.SetValue(0x7F00000C);
+                    reset.Execute();
                 }
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("MELVOMEX_CAMERAS", null);
-                File.Delete(cameras);
+                Assert.Contains("I3S0002 02:4E:46:00:00:02 127.0.0.12 255.255.255.0 127.0.0.1 static", File.ReadAllText(cameras.FileName));
+                Assert.False(camera.IsConnected());
             }
         }
     }

@@ -22,7 +22,7 @@ namespace Tests.NovaFinder
     public class NovaFinderTests : IDisposable
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-        private readonly string cameras = Path.GetTempFileName();
+        private readonly CameraList cameras = new CameraList();
         private readonly string folder = Path.Combine(Path.GetTempPath(), "nf-" + Guid.NewGuid().ToString("N"));
         private readonly List<string> messages = new List<string>();
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -34,8 +34,6 @@ namespace Tests.NovaFinder
 
         public NovaFinderTests()
         {
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cameras.txt"), cameras, true);
-            Environment.SetEnvironmentVariable("MELVOMEX_CAMERAS", cameras);
             Directory.CreateDirectory(folder);
             timer.Tick += Answer;
             // Logs of earlier tests are cleared, but only under a temporary HOME (Tests.runsettings).
@@ -52,7 +50,7 @@ namespace Tests.NovaFinder
             {
                 form.Dispose();
             }
-            File.Delete(cameras);
+            cameras.Dispose();
             Directory.Delete(folder, true);
         }
 
@@ -185,8 +183,8 @@ namespace Tests.NovaFinder
         public void UpdateDeviceList_ShowsAddedChangedAndRemovedCameras_NoneTwice()
         {
             Form1 form = Open();
-            string[] lines = File.ReadAllLines(cameras);
-            File.WriteAllLines(cameras, lines.Where(l => !l.Contains("I2S0004")).Select(l => l.Replace("1.0.0.0", "1.0.0.7"))
+            string[] lines = File.ReadAllLines(cameras.FileName);
+            File.WriteAllLines(cameras.FileName, lines.Where(l => !l.Contains("I2S0004")).Select(l => l.Replace("1.0.0.0", "1.0.0.7"))
                 .Concat(new[] { "camera iN4-GC2000 I4S0009 02:4E:46:00:00:09 127.0.0.9 255.255.255.0 127.0.0.1 static GEV 1.0.0" }));
 
             Click(form, "btnUpdateDeviceList");
@@ -222,7 +220,7 @@ namespace Tests.NovaFinder
         [Fact]
         public void Sort_HeaderCyclesAscendingDescendingUnsorted_ByAddress_IndexChecksAll()
         {
-            File.AppendAllText(cameras, "camera iN4-GC2000 I4S0009 02:4E:46:00:00:09 127.0.0.9 255.255.255.0 127.0.0.1 static GEV 1.0.0\n");
+            File.AppendAllText(cameras.FileName, "camera iN4-GC2000 I4S0009 02:4E:46:00:00:09 127.0.0.9 255.255.255.0 127.0.0.1 static GEV 1.0.0\n");
             Form1 form = Open();
             ListView list = Get<ListView>(form, "deviceListView");
             Func<string> order = () => string.Join(" ", Items(form).Select(i => i.SubItems[6].Text.Split('.')[3]));

@@ -22,17 +22,16 @@ namespace Tests.NovaFinder
         [InlineData("lla", "GEV", "127.0.1.10", "255.255.0.0", "LLA", "GEV", true)]
         public void Scan_DescribesConfigurationInterfaceMacAndLink(string config, string kind, string ip, string mask, string configText, string kindText, bool linked)
         {
-            string cameras = Path.GetTempFileName();
-            File.WriteAllLines(cameras, new[] { "adapter lo 127.0.0.1 255.255.255.0",
-                $"camera iN4-GC2000 I4S0001 02:4E:46:0A:0B:FC {ip} {mask} 127.0.0.1 {config} {kind} 1.0.0" });
-            Environment.SetEnvironmentVariable("MELVOMEX_CAMERAS", cameras);
             List<GEVUtil.IpUpdatedEventArgs> found = new List<GEVUtil.IpUpdatedEventArgs>();
-            GEVUtil util = new GEVUtil();
-            util.IpUpdated += (s, e) => found.Add(e);
+            using (new CameraList("adapter lo 127.0.0.1 255.255.255.0",
+                $"camera iN4-GC2000 I4S0001 02:4E:46:0A:0B:FC {ip} {mask} 127.0.0.1 {config} {kind} 1.0.0"))
+            {
+                GEVUtil util = new GEVUtil();
+                util.IpUpdated += (s, e) => found.Add(e);
 
-            util.StartUpdateDeviceList();
-            util.Dispose();
-            File.Delete(cameras);
+                util.StartUpdateDeviceList();
+                util.Dispose();
+            }
 
             GEVUtil.IpUpdatedEventArgs camera = Assert.Single(found);
             Assert.Equal(new object[] { configText, kindText, "02:4E:46:0A:0B:FC", ip, linked },
