@@ -297,6 +297,42 @@ namespace Tests.NovaFinder
         }
 
         [Fact]
+        public void FirmwareUpdate_FileGoneBeforeStart_SaysWhy_ButtonsBackOn()
+        {
+            fileToOpen = Path.Combine(folder, "i-Nova4_firmware_v1.2.3.nfw");
+            File.WriteAllText(fileToOpen, "1.2.3\nimage");
+            Form1 form = Open();
+            Check(form, "I4S0001");
+            int step = 0;
+            DateTime giveUp = DateTime.MaxValue;
+            bool[] enabled = null;
+            onDialog = d =>
+            {
+                if (step == 0 && ++step == 1)
+                {
+                    Later(d, () => Click(d, "btnSelectFirmware"));
+                }
+                else if (step == 1 && Get<NSolidButton>(d, "btnOK").Enabled && ++step == 2)
+                {
+                    File.Delete(fileToOpen);
+                    giveUp = DateTime.Now.AddSeconds(10);
+                    Later(d, () => Click(d, "btnOK"));
+                }
+                else if (step == 2 && (messages.Count == 2 || giveUp < DateTime.Now) && ++step == 3)
+                {
+                    enabled = new[] { "btnOK", "btnCancel", "btnSelectFirmware" }.Select(b => Get<NSolidButton>(d, b).Enabled).ToArray();
+                    Later(d, d.Close);
+                }
+            };
+
+            Click(form, "btnFwUpdate");
+
+            Assert.Equal(new[] { "Invalid firmware file" }, messages.Skip(1));
+            Assert.Equal(new[] { true, true, true }, enabled);
+            Assert.Equal("1.0.0", Row(form, "I4S0001").SubItems[9].Text);
+        }
+
+        [Fact]
         public void FirmwareUpdate_IN2File_SaysNotYetAvailable_UpdateStaysOff()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());

@@ -38,6 +38,22 @@ namespace Tests.NovaFinder
                          new object[] { camera.ipconfiguration, camera.interfaceType, camera.macAddress, camera.ipAddress, camera.linkError });
         }
 
+        [Fact]
+        public void SendForceIPs_SkipsCameraTheScanDidNotList_NextGetsFirstFreeAddress()
+        {
+            using (CameraList cameras = new CameraList())
+            {
+                GEVUtil util = new GEVUtil();
+                util.StartUpdateDeviceList();
+
+                util.SendForceIPs(new List<ListViewItem> { new ListViewItem(new[] { "", "", "I4S0099", "", "", "", "127.0.0.99" }),
+                                                           new ListViewItem(new[] { "", "", "I4S0003", "", "", "", "127.0.1.20" }) });
+                util.Dispose();
+
+                Assert.Contains(" I4S0003 02:4E:46:00:00:03 127.0.0.128 ", File.ReadAllText(cameras.FileName));
+            }
+        }
+
         [Theory]
         [InlineData(0x01000000u, "Static IP")]
         [InlineData(0x03000000u, "Static IP")]

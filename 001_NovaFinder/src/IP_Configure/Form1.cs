@@ -82,13 +82,13 @@ namespace IP_Configure
             
             // spareListViewItem is the full, unfiltered and unsorted snapshot. Filtering and the
             // return to unsorted order rebuild the view from it, so it is re-taken after every
-            // scan.
-            spareListViewItem.Clear();
+            // scan, on the UI thread that reads it.
             if (deviceListView.InvokeRequired)
             {
                 deviceListView.Invoke(new Action(() =>
                 {
                     deviceListView.EndUpdate();
+                    spareListViewItem.Clear();
                     foreach (ListViewItem item in deviceListView.Items)
                     {
                         spareListViewItem.Add(item);
@@ -98,6 +98,7 @@ namespace IP_Configure
             else
             {
                 deviceListView.EndUpdate();
+                spareListViewItem.Clear();
                 foreach (ListViewItem item in deviceListView.Items)
                 {
                     spareListViewItem.Add(item);

@@ -252,18 +252,19 @@ namespace IP_Configure
             {
                 for (int idx = 0; idx < camIpAddress.Count(); idx++)
                 {
-                    // Candidates stop at .255; once the counter reaches 255, any remaining cameras
-                    // are skipped without being logged.
-                    while (sequance_IP_Dclass < 255)
+                    // A camera the last scan did not list is skipped before any candidate is tried.
+                    if (!ipList.ContainsKey(camIpAddress[idx].SubItems[6].Text)) continue;
+
+                    // Candidates stop at .254, below the subnet's broadcast address; once the
+                    // counter reaches 254, any remaining cameras are skipped without being logged.
+                    while (sequance_IP_Dclass < 254)
                     {
                         sequance_IP_Dclass++;
                         string availableIP = null;
 
                         if (FindAvailableIP(sequance_IP_Dclass, out availableIP))
                         {
-                            // Column 6 of the list row is used as the address key into ipList; if
-                            // it is not found, the loop moves on to the next candidate address for
-                            // the same camera.
+                            // Column 6 of the list row is used as the address key into ipList.
                             if (ipList.TryGetValue(camIpAddress[idx].SubItems[6].Text, out var ipInfo))
                             {
                                 var error = m_deviceManager.SendForceIP(ipInfo.Item1, availableIP,
@@ -317,7 +318,7 @@ namespace IP_Configure
         {
             try
             {
-                Ping ping = new Ping();
+                using Ping ping = new Ping();
                 // Any reply within one second marks the address as taken; a timeout or other
                 // non-success status counts as free.
                 PingReply reply = ping.Send(ipAddress, 1000);

@@ -25,13 +25,15 @@ namespace melvomex
     }
 
     /// <summary>
-    /// Each call builds a fresh handle and camera object. On failure the error from the device
-    /// manager or the camera is returned as is, and m_camIf keeps its earlier value.
+    /// Each call releases the earlier handle and camera object and builds fresh ones. On failure
+    /// the error from the device manager or the camera is returned as is, and m_camIf keeps its
+    /// earlier value.
     /// </summary>
     public ErrorType Connect(string ipAddress)
     {
       try
       {
+        m_deviceHandle.Dispose();
         m_deviceHandle = new Handle();
 
         // DeviceManagerからカメラのハンドルを取得
@@ -41,6 +43,7 @@ namespace melvomex
         // tried on an empty handle.
         if (err.GetType() != ErrorType.NVT_OK) return err.GetType();
 
+        m_camera.Dispose();
         m_camera = new Camera();
 
         // カメラに接続する
@@ -50,6 +53,7 @@ namespace melvomex
 
         // Feature access needs a connected camera, so the interface is built only after Connect
         // succeeds.
+        m_camIf?.Dispose();
         m_camIf = new CameraInterface(m_camera);
       }
       catch (Exception)

@@ -559,8 +559,8 @@ namespace NovaFinder.Firmware
                     if (0 <= index && index < deviceListView.Items.Count)
                     {
                         var item = deviceListView.Items[index];
-                        // Only the index cell is recolored. The row BackColor set at file
-                        // selection stays as it is.
+                        // The index cell's colour is the row's BackColor, so the progress colour
+                        // replaces the one set at file selection.
                         item.SubItems[0].BackColor = color;
                         item.SubItems[5].Text = status;
 
@@ -620,6 +620,10 @@ namespace NovaFinder.Firmware
                         string modeName = GetDeviceListViewItem(index).SubItems[2].Text;
                         m_log.WriteLog(modeName, Log.ToDescription(errore));
                     }
+                    // Nothing was written to a camera, so the error is shown and the dialog can be
+                    // retried or closed.
+                    MessageBox.Show(Log.ToDescription(errore), "❌ Task ended", MessageBoxButtons.OK);
+                    AllBtnEnable(true);
                 }
             }
         }
