@@ -87,10 +87,10 @@ internal partial class Module1
         melvomex.CameraAPI.NativeBlock.Detach(cameraInfo);
     }
 
+    /// <summary>A GigE Vision camera is identified by its MAC address.</summary>
     internal static unsafe sbyte* apy(melvomex.CameraAPI.CameraInfo* cameraInfo)
     {
-        melvomex.CameraAPI.SimCamera.Of(cameraInfo);
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.GEVCameraInfo.Manufacturer);
+        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimCamera.Of(cameraInfo).Mac);
     }
 
     internal static unsafe sbyte* apz(melvomex.CameraAPI.CameraInfo* cameraInfo)
@@ -199,6 +199,12 @@ namespace melvomex.CameraAPI
     public struct CameraInfo
     {
         private long nativeData;	// off:0 len:8
+
+        internal static unsafe sbyte* GetManufacturer(CameraInfo* cameraInfo)
+        {
+            SimCamera.Of(cameraInfo);
+            return NativeBlock.Str(GEVCameraInfo.Manufacturer);
+        }
     }
 
     /// <summary>

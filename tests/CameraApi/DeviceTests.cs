@@ -82,6 +82,7 @@ namespace Tests.CameraApi
             {
                 Assert.Equal(ErrorType.NVT_OK, manager.GetCameraInfo(3, cameraInfo).GetType());
                 Assert.Equal("iN2-IP1000|I2S0004|1_0_0|TTA|iN2-IP1000 (I2S0004)|1", string.Join("|", cameraInfo.GetModelName(), cameraInfo.GetSerialNumber(), cameraInfo.GetDeviceVersion(), cameraInfo.GetTransportLayer(), cameraInfo.GetDisplayName(), cameraInfo.GetAccessStatus()));
+                Assert.Equal("02:4E:46:00:00:04|Simulated camera", cameraInfo.GetID() + "|" + cameraInfo.GetManufacturer());
             }
         }
 

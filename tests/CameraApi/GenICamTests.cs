@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.InteropServices;
 using melvomex.CameraAPI.CLR;
 using melvomex.CameraAPI.CLR.GenICam;
 using Xunit;
@@ -229,6 +230,50 @@ namespace Tests.CameraApi
                 Assert.Equal(ErrorType.NVT_ERROR_FEATURE_NOT_FOUND, Fails(() => ci.GetFeature<IInteger>("Gain")));
                 Assert.Equal(ErrorType.NVT_ERROR_FEATURE_TYPE_MISMATCH, Fails(() => ci.GetFeature<IInteger>("PixelFormat")));
                 Assert.Equal(ErrorType.NVT_ERROR_FEATURE_TYPE_MISMATCH, Fails(() => ci.GetFeature<IBoolean>("DeviceReset")));
+            }
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct MallInfo2
+        {
+            public UIntPtr arena, ordblks, smblks, hblks, hblkhd, usmblks, fsmblks, uordblks, fordblks, keepcost;
+        }
+
+        [DllImport("libc")]
+        private static extern MallInfo2 mallinfo2();
+
+        /// <summary>Bytes the C allocator holds for the process, where unmanaged strings are kept.</summary>
+        private static long Allocated()
+        {
+            MallInfo2 info = mallinfo2();
+            return (long)info.uordblks + (long)info.hblkhd;
+        }
+
+        [Fact]
+        public void NamesAndTextsPassedInAreReleasedAfterEachCall()
+        {
+            using (CameraInterface ci = Load())
+            using (IBoolean locked = ci.GetFeature<IBoolean>("TLParamsLocked"))
+            using (ICategory category = ci.GetFeature<ICategory>("ImageFormatControl"))
+            {
+                string xml = File.ReadAllText(Xml);
+                foreach (Action call in new Action[] { () => ci.OpenFromMem(xml), () => ci.GetFeatureType("Width"),
+                    () => ci.GetNumberOfInvalidator("Width"), () => ci.GetInvalidator("Width", 0), () => ci.GetNumberOfLocker("Width"),
+                    () => ci.GetLocker("Width", 0), () => locked.GetElement("ToolTip"), () => category.GetElement("DisplayName") })
+                {
+                    // The first 2000 calls settle the allocator; the next 2000 must not grow it (a
+                    // name left behind each call would add at least 64 KB).
+                    long before = 0;
+                    for (int i = 0; i < 4000; i++)
+                    {
+                        if (i == 2000)
+                        {
+                            before = Allocated();
+                        }
+                        call();
+                    }
+                    Assert.InRange(Allocated() - before, long.MinValue, 16 * 1024);
+                }
             }
         }
 

@@ -447,7 +447,7 @@ namespace melvomex.CameraAPI.CLR
 
 		public unsafe string GetManufacturer()
 		{
-			string result = Module1.CvtCharPtrToSystemStr(Module1.apy(this.m_CameraInfo));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.CameraInfo.GetManufacturer(this.m_CameraInfo));
 			GC.KeepAlive(this);
 			return result;
 		}

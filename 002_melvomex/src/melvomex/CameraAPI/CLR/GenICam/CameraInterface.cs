@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using melvomex.CameraAPI;
 
 namespace melvomex.CameraAPI.CLR.GenICam
@@ -44,7 +45,11 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe T GetFeature<T>(string name)
         {
             // The wrapper's name without its leading I is the node type it wraps.
-            void* p = melvomex.CameraAPI.GenICam.CameraInterface.GetFeature(m_CameraInterface, Module1.CvtSystemStrToCharPtr(name), Module1.CvtSystemStrToCharPtr(typeof(T).Name.Substring(1)));
+            sbyte* nodeName = Module1.CvtSystemStrToCharPtr(name);
+            sbyte* type = Module1.CvtSystemStrToCharPtr(typeof(T).Name.Substring(1));
+            void* p = melvomex.CameraAPI.GenICam.CameraInterface.GetFeature(m_CameraInterface, nodeName, type);
+            Marshal.FreeHGlobal((IntPtr)nodeName);
+            Marshal.FreeHGlobal((IntPtr)type);
             GC.KeepAlive(this);
             object feature;
             if (typeof(T) == typeof(IBoolean)) feature = new IBoolean((melvomex.CameraAPI.GenICam.IBoolean*)p);
@@ -63,7 +68,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The native status is returned unchecked. Callers must test the int themselves,
             // because no exception is raised here.
-            int result = melvomex.CameraAPI.GenICam.CameraInterface.Open(m_CameraInterface, Module1.CvtSystemStrToCharPtr(XMLFilePath));
+            sbyte* path = Module1.CvtSystemStrToCharPtr(XMLFilePath);
+            int result = melvomex.CameraAPI.GenICam.CameraInterface.Open(m_CameraInterface, path);
+            Marshal.FreeHGlobal((IntPtr)path);
             GC.KeepAlive(this);
             return result;
 
@@ -74,7 +81,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </summary>
         public unsafe int OpenFromMem(string xml)
         {
-            int result = melvomex.CameraAPI.GenICam.CameraInterface.OpenFromMem(m_CameraInterface, Module1.CvtSystemStrToCharPtr(xml));
+            sbyte* text = Module1.CvtSystemStrToCharPtr(xml);
+            int result = melvomex.CameraAPI.GenICam.CameraInterface.OpenFromMem(m_CameraInterface, text);
+            Marshal.FreeHGlobal((IntPtr)text);
             GC.KeepAlive(this);
             return result;
 
@@ -123,7 +132,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
 
         public unsafe string GetFeatureType(string featureName)
         {
-            string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.CameraInterface.GetFeatureType(m_CameraInterface, Module1.CvtSystemStrToCharPtr(featureName)));
+            sbyte* name = Module1.CvtSystemStrToCharPtr(featureName);
+            string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.CameraInterface.GetFeatureType(m_CameraInterface, name));
+            Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
         }
@@ -140,7 +151,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
 
         public unsafe uint GetNumberOfInvalidator(string featureName)
         {
-            uint result = melvomex.CameraAPI.GenICam.CameraInterface.GetNumberOfInvalidator(m_CameraInterface, Module1.CvtSystemStrToCharPtr(featureName));
+            sbyte* name = Module1.CvtSystemStrToCharPtr(featureName);
+            uint result = melvomex.CameraAPI.GenICam.CameraInterface.GetNumberOfInvalidator(m_CameraInterface, name);
+            Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
         }
@@ -152,14 +165,18 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </summary>
         public unsafe string GetInvalidator(string featureName, int idx)
         {
-            string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.CameraInterface.GetInvalidator(m_CameraInterface, Module1.CvtSystemStrToCharPtr(featureName), idx));
+            sbyte* name = Module1.CvtSystemStrToCharPtr(featureName);
+            string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.CameraInterface.GetInvalidator(m_CameraInterface, name, idx));
+            Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe uint GetNumberOfLocker(string featureName)
         {
-            uint result = melvomex.CameraAPI.GenICam.CameraInterface.GetNumberOfLocker(m_CameraInterface, Module1.CvtSystemStrToCharPtr(featureName));
+            sbyte* name = Module1.CvtSystemStrToCharPtr(featureName);
+            uint result = melvomex.CameraAPI.GenICam.CameraInterface.GetNumberOfLocker(m_CameraInterface, name);
+            Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
         }
@@ -169,7 +186,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </summary>
         public unsafe string GetLocker(string featureName, int idx)
         {
-            string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.CameraInterface.GetLocker(m_CameraInterface, Module1.CvtSystemStrToCharPtr(featureName), idx));
+            sbyte* name = Module1.CvtSystemStrToCharPtr(featureName);
+            string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.CameraInterface.GetLocker(m_CameraInterface, name, idx));
+            Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
         }

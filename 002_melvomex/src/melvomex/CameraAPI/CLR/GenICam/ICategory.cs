@@ -243,7 +243,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The element name goes to the native side as a character pointer, and the result
             // comes back as a managed string. Both conversions happen before KeepAlive runs.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)), Module1.CvtSystemStrToCharPtr(elementName)));
+            sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)), name));
+            Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
         }

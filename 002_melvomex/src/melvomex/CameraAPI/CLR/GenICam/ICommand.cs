@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using melvomex.CameraAPI;
 
 namespace melvomex.CameraAPI.CLR.GenICam
@@ -139,7 +140,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
 
         public unsafe string GetElement(string elementName)
         {
-            string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICommand), Module1.CvtSystemStrToCharPtr(elementName)));
+            sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
+            string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICommand), name));
+            Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
         }

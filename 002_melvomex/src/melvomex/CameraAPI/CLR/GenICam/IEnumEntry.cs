@@ -256,7 +256,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The element name is converted to a character pointer for the native call, and the
             // answer is converted back to a managed string before KeepAlive.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)), Module1.CvtSystemStrToCharPtr(elementName)));
+            sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)), name));
+            Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
         }

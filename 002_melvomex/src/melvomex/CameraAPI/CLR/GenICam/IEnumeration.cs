@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using melvomex.CameraAPI;
 
 namespace melvomex.CameraAPI.CLR.GenICam
@@ -66,7 +67,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
 
         public unsafe void SetSymbolicValue(string value)
         {
-            melvomex.CameraAPI.GenICam.IEnumeration.SetSymbolicValue(m_IEnumeration, Module1.CvtSystemStrToCharPtr(value));
+            sbyte* text = Module1.CvtSystemStrToCharPtr(value);
+            melvomex.CameraAPI.GenICam.IEnumeration.SetSymbolicValue(m_IEnumeration, text);
+            Marshal.FreeHGlobal((IntPtr)text);
             GC.KeepAlive(this);
         }
 
@@ -172,7 +175,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
 
         public unsafe string GetElement(string elementName)
         {
-            string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumeration), Module1.CvtSystemStrToCharPtr(elementName)));
+            sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
+            string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumeration), name));
+            Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
         }

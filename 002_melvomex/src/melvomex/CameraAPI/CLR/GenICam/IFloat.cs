@@ -516,7 +516,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The element name is converted to a character pointer for the native call, and the
             // answer is converted back to a managed string.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)), Module1.CvtSystemStrToCharPtr(elementName)));
+            sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)), name));
+            Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
         }

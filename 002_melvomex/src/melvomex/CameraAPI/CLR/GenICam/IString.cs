@@ -108,7 +108,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The managed string is converted to a character pointer and passed on as given. This
             // wrapper does no length check against GetMaxLength, so any limit is enforced only by
             // the native call.
-            Module1.anq(m_IString, Module1.CvtSystemStrToCharPtr(value));
+            sbyte* text = Module1.CvtSystemStrToCharPtr(value);
+            Module1.anq(m_IString, text);
+            Marshal.FreeHGlobal((IntPtr)text);
             GC.KeepAlive(this);
         }
 
@@ -318,7 +320,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The element name is converted to a character pointer for the native call, and the
             // answer is converted back to a managed string.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)), Module1.CvtSystemStrToCharPtr(elementName)));
+            sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)), name));
+            Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
         }

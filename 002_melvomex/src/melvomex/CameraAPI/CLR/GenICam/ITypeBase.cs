@@ -242,7 +242,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The element name is converted to a character pointer for the native call, and the
             // native answer is converted back to a managed string.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(m_ITypeBase, Module1.CvtSystemStrToCharPtr(elementName)));
+            sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
+            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(m_ITypeBase, name));
+            Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
         }
