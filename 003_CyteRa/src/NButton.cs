@@ -70,18 +70,23 @@ namespace CyteRa
 			// Painting the parent's colour first makes the area outside the rounded corners match
 			// the surroundings, so the control must have a parent when it paints.
 			graphics.Clear(Parent.BackColor);
-			StringFormat stringFormat = new StringFormat
+			Color color = (enterFlag ? Color.LightGray : Color.Transparent);
+			using (StringFormat stringFormat = new StringFormat
 			{
 				LineAlignment = StringAlignment.Center,
 				Alignment = StringAlignment.Center
-			};
+			})
 			// Insetting by 1 keeps the 2-pixel pen, which is centred on the path, inside the
 			// client area.
-			GraphicsPath path = RoundedRectangle(new Rectangle(1, 1, Width - 2, Height - 2), 12f);
-			Color color = (enterFlag ? Color.LightGray : Color.Transparent);
-			graphics.FillPath(new SolidBrush(clickFlag ? Color.FromArgb(64, 121, 216) : color), path);
-			graphics.DrawPath(new Pen(Color.FromArgb(68, 138, 255), 2f), path);
-			graphics.DrawString(Text, Font, new SolidBrush(enterFlag ? Color.White : Color.FromArgb(68, 138, 255)), new RectangleF(0f, 0f, Width, Height), stringFormat);
+			using (GraphicsPath path = RoundedRectangle(new Rectangle(1, 1, Width - 2, Height - 2), 12f))
+			using (SolidBrush fillBrush = new SolidBrush(clickFlag ? Color.FromArgb(64, 121, 216) : color))
+			using (Pen pen = new Pen(Color.FromArgb(68, 138, 255), 2f))
+			using (SolidBrush textBrush = new SolidBrush(enterFlag ? Color.White : Color.FromArgb(68, 138, 255)))
+			{
+				graphics.FillPath(fillBrush, path);
+				graphics.DrawPath(pen, path);
+				graphics.DrawString(Text, Font, textBrush, new RectangleF(0f, 0f, Width, Height), stringFormat);
+			}
 		}
 
 		/// <summary>

@@ -57,9 +57,13 @@ namespace CyteRa
 			bool isHovered = (e.State & DrawItemState.Selected) == DrawItemState.Selected;
 			Color backgroundColor = (isHovered ? hoverSelectionColor : BackColor);
 			Color textColor = (isHovered ? ForeColor : Color.DimGray);
-			e.Graphics.FillRectangle(new SolidBrush(backgroundColor), e.Bounds);
 			string text = GetItemText(Items[e.Index]);
-			e.Graphics.DrawString(text, e.Font, new SolidBrush(textColor), e.Bounds);
+			using (SolidBrush backgroundBrush = new SolidBrush(backgroundColor))
+			using (SolidBrush textBrush = new SolidBrush(textColor))
+			{
+				e.Graphics.FillRectangle(backgroundBrush, e.Bounds);
+				e.Graphics.DrawString(text, e.Font, textBrush, e.Bounds);
+			}
 		}
 
 		protected override void OnSelectedIndexChanged(EventArgs e)
@@ -84,19 +88,25 @@ namespace CyteRa
 					graphics.SetClip(path);
 					graphics.FillRectangle(brush, ClientRectangle);
 					graphics.ResetClip();
-					graphics.DrawPath(new Pen(Color.FromArgb(204, 204, 204)), path);
+					using (Pen borderPen = new Pen(Color.FromArgb(204, 204, 204)))
+					{
+						graphics.DrawPath(borderPen, path);
+					}
 					if (SelectedIndex >= 0 && Items.Count > 0)
 					{
 						string selectedText = GetItemText(Items[SelectedIndex]);
-						StringFormat sf = new StringFormat
-						{
-							LineAlignment = StringAlignment.Center,
-							Alignment = StringAlignment.Near
-						};
 						// Width minus 20 keeps the text clear of the chevron drawn near the right
 						// edge.
 						Rectangle textRect = new Rectangle(3, 0, Width - 20, Height);
-						graphics.DrawString(selectedText, Font, new SolidBrush(ForeColor), textRect, sf);
+						using (StringFormat sf = new StringFormat
+						{
+							LineAlignment = StringAlignment.Center,
+							Alignment = StringAlignment.Near
+						})
+						using (SolidBrush textBrush = new SolidBrush(ForeColor))
+						{
+							graphics.DrawString(selectedText, Font, textBrush, textRect, sf);
+						}
 					}
 					// The chevron is fixed at y 10, suited to the default height of 25. With width
 					// 135 the strokes run 117,10 to 121,14 to 125,10.
@@ -104,11 +114,14 @@ namespace CyteRa
 					int arrowY = 10;
 					int arrowWidth = 4;
 					int arrowHeight = 4;
-					Pen arrowPen = new Pen(Color.FromArgb(160, 160, 160), 2f);
-					graphics.DrawLine(arrowPen, new Point(arrowX, arrowY), new Point(arrowX + arrowWidth, arrowY + arrowHeight));
-					graphics.DrawLine(arrowPen, new Point(arrowX + arrowWidth, arrowY + arrowHeight), new Point(arrowX + arrowWidth * 2, arrowY));
-					// One-pixel stroke below the chevron's tip.
-					graphics.DrawLine(new Pen(Color.FromArgb(160, 160, 160)), new Point(arrowX + arrowWidth, arrowY + arrowHeight + 1), new Point(arrowX + arrowWidth, arrowY + arrowHeight));
+					using (Pen arrowPen = new Pen(Color.FromArgb(160, 160, 160), 2f))
+					using (Pen tipPen = new Pen(Color.FromArgb(160, 160, 160)))
+					{
+						graphics.DrawLine(arrowPen, new Point(arrowX, arrowY), new Point(arrowX + arrowWidth, arrowY + arrowHeight));
+						graphics.DrawLine(arrowPen, new Point(arrowX + arrowWidth, arrowY + arrowHeight), new Point(arrowX + arrowWidth * 2, arrowY));
+						// One-pixel stroke below the chevron's tip.
+						graphics.DrawLine(tipPen, new Point(arrowX + arrowWidth, arrowY + arrowHeight + 1), new Point(arrowX + arrowWidth, arrowY + arrowHeight));
+					}
 				}
 			}
 		}

@@ -14,6 +14,8 @@ namespace CyteRa
 
 		private readonly Label groupName = new Label();
 
+		private readonly Font groupNameFont = new Font("Arial", 10f);
+
 		public Color BorderColor
 		{
 			get
@@ -39,7 +41,7 @@ namespace CyteRa
 			// to them show at the next repaint.
 			groupName.BackColor = BackColor;
 			groupName.Text = Text;
-			groupName.Font = new Font("Arial", 10f);
+			groupName.Font = groupNameFont;
 			groupName.Location = new Point(9, 5);
 			groupName.AutoSize = true;
 			groupName.ForeColor = ForeColor;
@@ -47,8 +49,11 @@ namespace CyteRa
 			int borderWidth = 2;
 			// Half the border width is inset so the centred pen stays inside. A 200 by 100 client
 			// area gives the rectangle 1,1,198,98.
-			GraphicsPath path = RoundedRectangle(new Rectangle(borderWidth / 2, borderWidth / 2, base.ClientSize.Width - borderWidth, base.ClientSize.Height - borderWidth), 12f);
-			e.Graphics.DrawPath(new Pen(BorderColor, borderWidth), path);
+			using (GraphicsPath path = RoundedRectangle(new Rectangle(borderWidth / 2, borderWidth / 2, base.ClientSize.Width - borderWidth, base.ClientSize.Height - borderWidth), 12f))
+			using (Pen pen = new Pen(BorderColor, borderWidth))
+			{
+				e.Graphics.DrawPath(pen, path);
+			}
 		}
 
 		private GraphicsPath RoundedRectangle(Rectangle rectangle, float value_angle)

@@ -46,7 +46,10 @@ namespace CyteRa
 		{
 			Color backColor = BackColor;
 			Color foreColor = ForeColor;
-			e.Graphics.FillRectangle(new SolidBrush(backColor), e.Bounds);
+			using (SolidBrush brush = new SolidBrush(backColor))
+			{
+				e.Graphics.FillRectangle(brush, e.Bounds);
+			}
 			TextFormatFlags flags = TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter;
 			switch (e.Header.TextAlign)
 			{
@@ -85,7 +88,10 @@ namespace CyteRa
 			}
 			Color backgroundColor = (e.Item.Selected ? Color.FromArgb(240, 240, 240) : e.SubItem.BackColor);
 			Color textColor = e.SubItem.ForeColor;
-			e.Graphics.FillRectangle(new SolidBrush(backgroundColor), cellBounds);
+			using (SolidBrush brush = new SolidBrush(backgroundColor))
+			{
+				e.Graphics.FillRectangle(brush, cellBounds);
+			}
 			TextFormatFlags flags = TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter;
 			switch (e.Header.TextAlign)
 			{

@@ -42,10 +42,13 @@ namespace CyteRa
 			// The parent's colour stands in for transparency, including outside the corners, so a
 			// parent must be set when painting.
 			graphics.Clear(Parent.BackColor);
-			Pen pen = new Pen(BorderColor, 2f);
 			// The 1-pixel inset keeps the centred 2-pixel pen inside the panel.
 			Rectangle rectangle = new Rectangle(1, 1, base.Width - 2, base.Height - 2);
-			graphics.DrawPath(pen, RoundedRectangle(rectangle, 12f));
+			using (Pen pen = new Pen(BorderColor, 2f))
+			using (GraphicsPath path = RoundedRectangle(rectangle, 12f))
+			{
+				graphics.DrawPath(pen, path);
+			}
 		}
 
 		private GraphicsPath RoundedRectangle(Rectangle rectangle, float value_angle)

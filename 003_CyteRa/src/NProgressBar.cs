@@ -52,12 +52,13 @@ namespace CyteRa
 			Graphics graphics = e.Graphics;
 			graphics.Clear(Parent.BackColor);
 			graphics.SmoothingMode = SmoothingMode.AntiAlias;
-			// Fill width is Value over Maximum of the full width: width 300, Value 50, Maximum 100
-			// gives 150.
-			int progressWidth = (int)((double)base.Width * ((double)Value / (double)Maximum));
+			// Fill width is Value's share of the Minimum to Maximum range of the full width: width
+			// 300, Value 50, Minimum 0, Maximum 100 gives 150.
+			int progressWidth = (int)((double)base.Width * ((double)(Value - Minimum) / (double)(Maximum - Minimum)));
 			using (GraphicsPath path = RoundedRectangle(new Rectangle(0, 0, Width - 1, Height - 1), 3f))
+			using (SolidBrush brush = new SolidBrush(BackgroundColor))
 			{
-				graphics.FillPath(new SolidBrush(BackgroundColor), path);
+				graphics.FillPath(brush, path);
 			}
 			// With no progress nothing is drawn over the track.
 			if (progressWidth > 0)
@@ -65,8 +66,9 @@ namespace CyteRa
 				// The fill path is 2 pixels narrower than the computed width, so 150 gives a
 				// 148-pixel path.
 				using (GraphicsPath pathProgress = RoundedRectangle(new Rectangle(0, 0, progressWidth - 2, Height - 1), 3f))
+				using (SolidBrush brush = new SolidBrush(progressBarColor))
 				{
-					graphics.FillPath(new SolidBrush(progressBarColor), pathProgress);
+					graphics.FillPath(brush, pathProgress);
 				}
 			}
 		}

@@ -61,12 +61,6 @@ namespace CyteRa
 			graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
 			graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
 			graphics.Clear(Parent.BackColor);
-			StringFormat stringFormat = new StringFormat
-			{
-				LineAlignment = StringAlignment.Center,
-				Alignment = StringAlignment.Center
-			};
-			GraphicsPath path = RoundedRectangle(new Rectangle(1, 1, Width - 2, Height - 2), 12f);
 			Color color = BackColor;
 			Color color2 = ForeColor;
 			// A disabled button lightens both colours by 70 percent.
@@ -81,11 +75,23 @@ namespace CyteRa
 			{
 				color = ControlPaint.Light(BackColor, 0.2f);
 			}
-			graphics.FillPath(new SolidBrush(color), path);
-			// The border uses the fill colour, so it only smooths the rounded edge.
-			graphics.DrawPath(new Pen(color, 2f), path);
-			// While pressed the text is drawn bold.
-			graphics.DrawString(Text, clickFlag ? new Font(Font, FontStyle.Bold) : Font, new SolidBrush(color2), new RectangleF(0f, 0f, Width, Height), stringFormat);
+			using (StringFormat stringFormat = new StringFormat
+			{
+				LineAlignment = StringAlignment.Center,
+				Alignment = StringAlignment.Center
+			})
+			using (GraphicsPath path = RoundedRectangle(new Rectangle(1, 1, Width - 2, Height - 2), 12f))
+			using (SolidBrush fillBrush = new SolidBrush(color))
+			using (Pen pen = new Pen(color, 2f))
+			using (Font boldFont = new Font(Font, FontStyle.Bold))
+			using (SolidBrush textBrush = new SolidBrush(color2))
+			{
+				graphics.FillPath(fillBrush, path);
+				// The border uses the fill colour, so it only smooths the rounded edge.
+				graphics.DrawPath(pen, path);
+				// While pressed the text is drawn bold.
+				graphics.DrawString(Text, clickFlag ? boldFont : Font, textBrush, new RectangleF(0f, 0f, Width, Height), stringFormat);
+			}
 		}
 
 		private GraphicsPath RoundedRectangle(Rectangle rectangle, float value_angle)

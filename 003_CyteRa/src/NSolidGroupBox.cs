@@ -62,9 +62,13 @@ namespace CyteRa
 			Controls.Add(groupName);
 			// A value of 20 gives 10-pixel corner radii; the 1-pixel inset keeps the border inside
 			// the control.
-			GraphicsPath path = RoundedRectangle(new Rectangle(1, 1, Width - 2, Height - 2), 20f);
-			e.Graphics.FillPath(new SolidBrush(GroupBoxColor), path);
-			e.Graphics.DrawPath(new Pen(BorderColor, 1f), path);
+			using (GraphicsPath path = RoundedRectangle(new Rectangle(1, 1, Width - 2, Height - 2), 20f))
+			using (SolidBrush brush = new SolidBrush(GroupBoxColor))
+			using (Pen pen = new Pen(BorderColor, 1f))
+			{
+				e.Graphics.FillPath(brush, path);
+				e.Graphics.DrawPath(pen, path);
+			}
 		}
 
 		private GraphicsPath RoundedRectangle(Rectangle rectangle, float value_angle)

@@ -253,9 +253,13 @@ namespace CyteRa
 			// Disabled wins over read-only.
 			Color backgroundColor = (!Enabled ? DisabledBackgroundColor : (ReadOnly ? ReadOnlyBackgroundColor : CustomBGColor));
 			Color color = (!Enabled ? DisabledBorderColor : (ReadOnly ? ReadOnlyBorderColor : BorderColor));
-			GraphicsPath path = RoundedRectangle(new Rectangle(1, 1, Width - 2, Height - 2), 10f);
-			graphics.FillPath(new SolidBrush(backgroundColor), path);
-			graphics.DrawPath(new Pen(color, 1f), path);
+			using (GraphicsPath path = RoundedRectangle(new Rectangle(1, 1, Width - 2, Height - 2), 10f))
+			using (SolidBrush brush = new SolidBrush(backgroundColor))
+			using (Pen pen = new Pen(color, 1f))
+			{
+				graphics.FillPath(brush, path);
+				graphics.DrawPath(pen, path);
+			}
 			// The inner box is refreshed on every paint. It can't be transparent, so a transparent
 			// fill gives it the parent's colour.
 			textBox.BackColor = (backgroundColor.A == 255 ? backgroundColor : Parent.BackColor);
