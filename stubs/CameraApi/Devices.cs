@@ -1,173 +1,11 @@
 // Stand-in for the device side of the native camera library (not the real one; the real one is
-// not here): the native types the CLR layer holds by pointer, the Module1 functions it calls and
-// the static calls on the native structs. They work on the simulated cameras of Network.cs.
+// not here): the native types the CLR layer holds by pointer and the static calls on them that it
+// makes. They work on the simulated cameras of Network.cs.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 using melvomex.CameraAPI.CLR;
-
-internal partial class Module1
-{
-    internal static unsafe sbyte* akr(melvomex.CameraAPI.Camera* camera, bool forceUpdate)
-    {
-        melvomex.CameraAPI.SimCamera device = melvomex.CameraAPI.Link.Of(camera).Camera;
-        if (device == null)
-        {
-            throw new MelvomexException(ErrorType.NVT_ERROR_NOT_OPENED);
-        }
-        if (forceUpdate)
-        {
-            device.Xml = melvomex.CameraAPI.SimNetwork.Description();
-        }
-        return melvomex.CameraAPI.NativeBlock.Str(device.Xml);
-    }
-
-    internal static unsafe void aku(melvomex.CameraAPI.DeviceManager* deviceManager)
-    {
-        melvomex.CameraAPI.NativeBlock.Detach(deviceManager);
-    }
-
-    internal static unsafe void apb(melvomex.CameraAPI.Handle* handle)
-    {
-        melvomex.CameraAPI.NativeBlock.Detach(handle);
-    }
-
-    /// <summary>The descriptor a handle was found by: the camera's address.</summary>
-    internal static unsafe void* apc(melvomex.CameraAPI.Handle* handle)
-    {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimNetwork.Ip(melvomex.CameraAPI.SimCamera.Of(handle).Ip));
-    }
-
-    internal static unsafe int apd(melvomex.CameraAPI.Handle* handle)
-    {
-        return (int)(melvomex.CameraAPI.SimCamera.Of(handle).Interface == "TTA" ? InterfaceType.TTA : InterfaceType.GEV);
-    }
-
-    /// <summary>The interface a handle's camera is reached through, named by its text.</summary>
-    internal static unsafe void* ape(melvomex.CameraAPI.Handle* handle)
-    {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimCamera.Of(handle).Interface);
-    }
-
-    internal static unsafe void apg(melvomex.CameraAPI.Image* image)
-    {
-        apk(image);
-    }
-
-    /// <summary>A buffer of width × height × the format's bits per pixel (bits 16-23 of its code), plus the chunk.</summary>
-    internal static unsafe void aph(melvomex.CameraAPI.Image* image, int width, int height, melvomex.CameraAPI.PixelFormat pixelFormat, uint chunkSize)
-    {
-        ulong size = (ulong)width * (ulong)height * (((uint)pixelFormat >> 16) & 0xFF) / 8 + chunkSize;
-        melvomex.CameraAPI.Image.Create(image, width, height, pixelFormat, size);
-    }
-
-    internal static unsafe void api(melvomex.CameraAPI.Image* image, int width, int height, melvomex.CameraAPI.PixelFormat pixelFormat, uint dataSize, uint chunkSize)
-    {
-        melvomex.CameraAPI.Image.Create(image, width, height, pixelFormat, (ulong)dataSize + chunkSize);
-    }
-
-    internal static unsafe void apk(melvomex.CameraAPI.Image* image)
-    {
-        melvomex.CameraAPI.ImageBlock* block = (melvomex.CameraAPI.ImageBlock*)image;
-        if (block->Data != null)
-        {
-            delete(block->Data, block->Size);
-        }
-        *block = default(melvomex.CameraAPI.ImageBlock);
-    }
-
-    internal static unsafe void apv(melvomex.CameraAPI.HostControllerInfo* hostControllerInfo)
-    {
-        melvomex.CameraAPI.NativeBlock.Detach(hostControllerInfo);
-    }
-
-    internal static unsafe void apx(melvomex.CameraAPI.CameraInfo* cameraInfo)
-    {
-        melvomex.CameraAPI.NativeBlock.Detach(cameraInfo);
-    }
-
-    /// <summary>A GigE Vision camera is identified by its MAC address.</summary>
-    internal static unsafe sbyte* apy(melvomex.CameraAPI.CameraInfo* cameraInfo)
-    {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimCamera.Of(cameraInfo).Mac);
-    }
-
-    internal static unsafe sbyte* apz(melvomex.CameraAPI.CameraInfo* cameraInfo)
-    {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimCamera.Of(cameraInfo).Model);
-    }
-
-    internal static unsafe sbyte* aqa(melvomex.CameraAPI.CameraInfo* cameraInfo)
-    {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimCamera.Of(cameraInfo).Interface);
-    }
-
-    internal static unsafe sbyte* aqb(melvomex.CameraAPI.CameraInfo* cameraInfo)
-    {
-        melvomex.CameraAPI.SimCamera device = melvomex.CameraAPI.SimCamera.Of(cameraInfo);
-        return melvomex.CameraAPI.NativeBlock.Str(device.Model + " (" + device.Serial + ")");
-    }
-
-    /// <summary>1 while the camera is free, 4 (busy) while a Camera is connected to it.</summary>
-    internal static unsafe int aqc(melvomex.CameraAPI.CameraInfo* cameraInfo)
-    {
-        return melvomex.CameraAPI.SimCamera.Of(cameraInfo).Link == null ? 1 : 4;
-    }
-
-    /// <summary>The cameras file gives no user-defined names.</summary>
-    internal static unsafe sbyte* aqd(melvomex.CameraAPI.CameraInfo* cameraInfo)
-    {
-        melvomex.CameraAPI.SimCamera.Of(cameraInfo);
-        return melvomex.CameraAPI.NativeBlock.Str("");
-    }
-
-    internal static unsafe sbyte* aqe(melvomex.CameraAPI.CameraInfo* cameraInfo)
-    {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimCamera.Of(cameraInfo).Serial);
-    }
-
-    internal static unsafe sbyte* aqf(melvomex.CameraAPI.CameraInfo* cameraInfo)
-    {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.SimCamera.Of(cameraInfo).Version);
-    }
-
-    /// <summary>GigE Vision timestamps count nanoseconds.</summary>
-    internal static unsafe ulong aqg(melvomex.CameraAPI.CameraInfo* cameraInfo)
-    {
-        melvomex.CameraAPI.SimCamera.Of(cameraInfo);
-        return 1000000000uL;
-    }
-
-    internal static unsafe sbyte* aqi(melvomex.CameraAPI.NetworkAdapterInfo* networkAdapterInfo)
-    {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.NetworkAdapterInfo.Of(networkAdapterInfo).Name);
-    }
-
-    internal static unsafe sbyte* aqj(melvomex.CameraAPI.NetworkAdapterInfo* networkAdapterInfo)
-    {
-        return melvomex.CameraAPI.NativeBlock.Str(melvomex.CameraAPI.NetworkAdapterInfo.Of(networkAdapterInfo).Name);
-    }
-
-    internal static unsafe sbyte* aqk(melvomex.CameraAPI.NetworkAdapterInfo* networkAdapterInfo)
-    {
-        melvomex.CameraAPI.Adapter adapter = melvomex.CameraAPI.NetworkAdapterInfo.Of(networkAdapterInfo);
-        return melvomex.CameraAPI.NativeBlock.Str(adapter.Name + " " + melvomex.CameraAPI.SimNetwork.Ip(adapter.Address) + "/" + melvomex.CameraAPI.SimNetwork.Ip(adapter.Mask));
-    }
-
-    /// <summary>The adapter line holds one subnet and no gateway.</summary>
-    internal static unsafe int aqm(melvomex.CameraAPI.NetworkAdapterInfo* networkAdapterInfo)
-    {
-        melvomex.CameraAPI.NetworkAdapterInfo.Of(networkAdapterInfo);
-        return 1;
-    }
-
-    internal static unsafe int aqn(melvomex.CameraAPI.NetworkAdapterInfo* networkAdapterInfo)
-    {
-        melvomex.CameraAPI.NetworkAdapterInfo.Of(networkAdapterInfo);
-        return 0;
-    }
-}
 
 namespace melvomex.CameraAPI
 {
@@ -192,6 +30,28 @@ namespace melvomex.CameraAPI
     public struct Handle
     {
         private long nativeData;	// off:0 len:8
+
+        internal static unsafe void Destroy(Handle* handle)
+        {
+            NativeBlock.Detach(handle);
+        }
+
+        /// <summary>The descriptor a handle was found by: the camera's address.</summary>
+        internal static unsafe void* GetDescriptor(Handle* handle)
+        {
+            return NativeBlock.Str(SimNetwork.Ip(SimCamera.Of(handle).Ip));
+        }
+
+        internal static unsafe int GetInterfaceType(Handle* handle)
+        {
+            return (int)(SimCamera.Of(handle).Interface == "TTA" ? InterfaceType.TTA : InterfaceType.GEV);
+        }
+
+        /// <summary>The interface a handle's camera is reached through, named by its text.</summary>
+        internal static unsafe void* GetInterfaceHandle(Handle* handle)
+        {
+            return NativeBlock.Str(SimCamera.Of(handle).Interface);
+        }
     }
 
     [System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
@@ -200,10 +60,67 @@ namespace melvomex.CameraAPI
     {
         private long nativeData;	// off:0 len:8
 
+        internal static unsafe void Destroy(CameraInfo* cameraInfo)
+        {
+            NativeBlock.Detach(cameraInfo);
+        }
+
+        /// <summary>A GigE Vision camera is identified by its MAC address.</summary>
+        internal static unsafe sbyte* GetID(CameraInfo* cameraInfo)
+        {
+            return NativeBlock.Str(SimCamera.Of(cameraInfo).Mac);
+        }
+
         internal static unsafe sbyte* GetManufacturer(CameraInfo* cameraInfo)
         {
             SimCamera.Of(cameraInfo);
             return NativeBlock.Str(GEVCameraInfo.Manufacturer);
+        }
+
+        internal static unsafe sbyte* GetModelName(CameraInfo* cameraInfo)
+        {
+            return NativeBlock.Str(SimCamera.Of(cameraInfo).Model);
+        }
+
+        internal static unsafe sbyte* GetTransportLayer(CameraInfo* cameraInfo)
+        {
+            return NativeBlock.Str(SimCamera.Of(cameraInfo).Interface);
+        }
+
+        internal static unsafe sbyte* GetDisplayName(CameraInfo* cameraInfo)
+        {
+            SimCamera device = SimCamera.Of(cameraInfo);
+            return NativeBlock.Str(device.Model + " (" + device.Serial + ")");
+        }
+
+        /// <summary>1 while the camera is free, 4 (busy) while a Camera is connected to it.</summary>
+        internal static unsafe int GetAccessStatus(CameraInfo* cameraInfo)
+        {
+            return SimCamera.Of(cameraInfo).Link == null ? 1 : 4;
+        }
+
+        /// <summary>The cameras file gives no user-defined names.</summary>
+        internal static unsafe sbyte* GetUserDefinedName(CameraInfo* cameraInfo)
+        {
+            SimCamera.Of(cameraInfo);
+            return NativeBlock.Str("");
+        }
+
+        internal static unsafe sbyte* GetSerialNumber(CameraInfo* cameraInfo)
+        {
+            return NativeBlock.Str(SimCamera.Of(cameraInfo).Serial);
+        }
+
+        internal static unsafe sbyte* GetDeviceVersion(CameraInfo* cameraInfo)
+        {
+            return NativeBlock.Str(SimCamera.Of(cameraInfo).Version);
+        }
+
+        /// <summary>GigE Vision timestamps count nanoseconds.</summary>
+        internal static unsafe ulong GetTimestampFrequency(CameraInfo* cameraInfo)
+        {
+            SimCamera.Of(cameraInfo);
+            return 1000000000uL;
         }
     }
 
@@ -281,6 +198,11 @@ namespace melvomex.CameraAPI
         {
             NativeBlock.Attach(deviceManager, SimNetwork.Read());
             return (int)ErrorType.NVT_OK;
+        }
+
+        internal static unsafe void Destroy(DeviceManager* deviceManager)
+        {
+            NativeBlock.Detach(deviceManager);
         }
 
         internal static unsafe int GetNumberOfCameras(DeviceManager* deviceManager, uint* number)
@@ -391,6 +313,43 @@ namespace melvomex.CameraAPI
             }
             return (int)ErrorType.NVT_OK;
         }
+
+        internal static unsafe sbyte* GetAdapterName(NetworkAdapterInfo* networkAdapterInfo)
+        {
+            return NativeBlock.Str(Of(networkAdapterInfo).Name);
+        }
+
+        internal static unsafe sbyte* GetFriendlyName(NetworkAdapterInfo* networkAdapterInfo)
+        {
+            return NativeBlock.Str(Of(networkAdapterInfo).Name);
+        }
+
+        internal static unsafe sbyte* GetDescription(NetworkAdapterInfo* networkAdapterInfo)
+        {
+            Adapter adapter = Of(networkAdapterInfo);
+            return NativeBlock.Str(adapter.Name + " " + SimNetwork.Ip(adapter.Address) + "/" + SimNetwork.Ip(adapter.Mask));
+        }
+
+        /// <summary>The adapter line holds one subnet and no gateway.</summary>
+        internal static unsafe int GetNumberOfSubnets(NetworkAdapterInfo* networkAdapterInfo)
+        {
+            Of(networkAdapterInfo);
+            return 1;
+        }
+
+        internal static unsafe int GetNumberOfGateways(NetworkAdapterInfo* networkAdapterInfo)
+        {
+            Of(networkAdapterInfo);
+            return 0;
+        }
+    }
+
+    public partial struct HostControllerInfo
+    {
+        internal static unsafe void Destroy(HostControllerInfo* hostControllerInfo)
+        {
+            NativeBlock.Detach(hostControllerInfo);
+        }
     }
 
     /// <summary>The stand-in's layout of the 64-byte image block; the width comes first.</summary>
@@ -405,9 +364,36 @@ namespace melvomex.CameraAPI
 
     public partial struct Image
     {
-        internal static unsafe void Create(Image* image, int width, int height, PixelFormat pixelFormat, ulong size)
+        internal static unsafe void Destroy(Image* image)
         {
-            Module1.apk(image);
+            Release(image);
+        }
+
+        /// <summary>A buffer of width × height × the format's bits per pixel (bits 16-23 of its code), plus the chunk.</summary>
+        internal static unsafe void Create(Image* image, int width, int height, PixelFormat pixelFormat, uint chunkSize)
+        {
+            ulong size = (ulong)width * (ulong)height * (((uint)pixelFormat >> 16) & 0xFF) / 8 + chunkSize;
+            Allocate(image, width, height, pixelFormat, size);
+        }
+
+        internal static unsafe void CreateJPEG(Image* image, int width, int height, PixelFormat pixelFormat, uint dataSize, uint chunkSize)
+        {
+            Allocate(image, width, height, pixelFormat, (ulong)dataSize + chunkSize);
+        }
+
+        internal static unsafe void Release(Image* image)
+        {
+            ImageBlock* block = (ImageBlock*)image;
+            if (block->Data != null)
+            {
+                Module1.delete(block->Data, block->Size);
+            }
+            *block = default(ImageBlock);
+        }
+
+        private static unsafe void Allocate(Image* image, int width, int height, PixelFormat pixelFormat, ulong size)
+        {
+            Release(image);
             ImageBlock* block = (ImageBlock*)image;
             block->Width = width;
             block->Height = height;
@@ -419,7 +405,7 @@ namespace melvomex.CameraAPI
         internal static unsafe void Copy(Image* image, Image* source)
         {
             ImageBlock* from = (ImageBlock*)source;
-            Create(image, from->Width, from->Height, from->PixelFormat, from->Size);
+            Allocate(image, from->Width, from->Height, from->PixelFormat, from->Size);
             Buffer.MemoryCopy(from->Data, ((ImageBlock*)image)->Data, from->Size, from->Size);
         }
 
@@ -427,7 +413,7 @@ namespace melvomex.CameraAPI
         internal static unsafe void Frame(Image* image, SimCamera device, int n)
         {
             PixelFormat pixelFormat = (PixelFormat)(int)Enum.Parse(typeof(melvomex.CameraAPI.CLR.PixelFormat), device.Store.Values["PixelFormat"]);
-            Module1.aph(image, int.Parse(device.Store.Values["Width"]), int.Parse(device.Store.Values["Height"]), pixelFormat, 0u);
+            Create(image, int.Parse(device.Store.Values["Width"]), int.Parse(device.Store.Values["Height"]), pixelFormat, 0u);
             ImageBlock* block = (ImageBlock*)image;
             for (ulong i = 0; i < block->Size; i++)
             {
@@ -447,6 +433,20 @@ namespace melvomex.CameraAPI
         {
             SimCamera device = Link.Of(camera).Camera;
             return device == null ? null : device.Store;
+        }
+
+        internal static unsafe sbyte* GetXML(Camera* camera, bool forceUpdate)
+        {
+            SimCamera device = Link.Of(camera).Camera;
+            if (device == null)
+            {
+                throw new MelvomexException(ErrorType.NVT_ERROR_NOT_OPENED);
+            }
+            if (forceUpdate)
+            {
+                device.Xml = SimNetwork.Description();
+            }
+            return NativeBlock.Str(device.Xml);
         }
 
         /// <summary>Every access mode takes control here; a camera another Camera holds denies access.</summary>
@@ -523,7 +523,7 @@ namespace melvomex.CameraAPI
                     Image* image = (Image*)Module1.@new(64uL);
                     Image.Frame(image, device, n);
                     Marshal.GetDelegateForFunctionPointer<ImageCallbackHandler_impl>(link.ImageCallback)(image, link.ImageParam.ToPointer());
-                    Module1.apg(image);
+                    Image.Destroy(image);
                     Module1.delete(image, 64uL);
                 }
                 Thread.Sleep(40);

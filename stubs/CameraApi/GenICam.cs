@@ -1,8 +1,8 @@
 // Stand-in for the native GenICam layer of the camera library (not the real one; the real one is
 // not here). A node map holds one GenICam description (stubs/camera.xml, or any text in that shape)
-// and keeps its features' values in a FeatureStore; the native GenICam structs' static calls and
-// the Module1 functions that the CLR wrappers make work on it. Each wrapper's 16-byte native block
-// has a Node attached (NativeBlock), each CameraInterface block its NodeMap.
+// and keeps its features' values in a FeatureStore; the native GenICam structs' static calls that
+// the CLR wrappers make work on it. Each wrapper's 16-byte native block has a Node attached
+// (NativeBlock), each CameraInterface block its NodeMap.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -415,67 +415,57 @@ namespace melvomex.CameraAPI.GenICam
             return Node.Of(p).X.Elements("EnumEntry").Count();
         }
     }
-}
 
-internal partial class Module1
-{
-    // IFloat
-    internal static unsafe double amt(IFloat* p) => XmlConvert.ToDouble(Node.Of(p).Value);
-    internal static unsafe double amu(IFloat* p) => amt(p);
-    internal static unsafe void amv(IFloat* p, double value) => Node.Of(p).Set(XmlConvert.ToString(value), value >= amz(p) && value <= ana(p)
-        && (anb(p) != IncMode.IM_Step || Math.Abs(Math.IEEERemainder(value - amz(p), anc(p))) <= anc(p) * 1e-9)
-        && (anb(p) != IncMode.IM_List || Node.Of(p).Listed(value)));
-    internal static unsafe bool amw(IFloat* p) => Node.Of(p).X.Element("Min") != null;
-    internal static unsafe bool amx(IFloat* p) => Node.Of(p).X.Element("Max") != null;
-    internal static unsafe bool amy(IFloat* p) => Node.Of(p).X.Element("Inc") != null;
-    internal static unsafe double amz(IFloat* p) => (double?)Node.Of(p).X.Element("Min") ?? double.MinValue;
-    internal static unsafe double ana(IFloat* p) => (double?)Node.Of(p).X.Element("Max") ?? double.MaxValue;
-    internal static unsafe IncMode anb(IFloat* p) => Node.Of(p).IncMode;
-    internal static unsafe double anc(IFloat* p) => (double?)Node.Of(p).X.Element("Inc") ?? 0;
-    internal static unsafe int ane(IFloat* p) => Node.Of(p).X.Elements("ValidValue").Count();
-    internal static unsafe double anf(IFloat* p, int index) => (double)Node.Of(p).X.Elements("ValidValue").ElementAt(index);
-    internal static unsafe FloatRepresentation ang(IFloat* p) => Node.Of(p).Enum("Representation", "FR_", FloatRepresentation.FR_PureNumber);
-    internal static unsafe sbyte* anh(IFloat* p) => NativeBlock.Str((string)Node.Of(p).X.Element("Unit"));
+    partial struct IFloat
+    {
+        internal static unsafe double GetValue(IFloat* p) => XmlConvert.ToDouble(Node.Of(p).Value);
+        internal static unsafe double GetCacheValue(IFloat* p) => GetValue(p);
+        internal static unsafe void SetValue(IFloat* p, double value) => Node.Of(p).Set(XmlConvert.ToString(value), value >= GetMin(p) && value <= GetMax(p)
+            && (GetIncMode(p) != IncMode.IM_Step || Math.Abs(Math.IEEERemainder(value - GetMin(p), GetInc(p))) <= GetInc(p) * 1e-9)
+            && (GetIncMode(p) != IncMode.IM_List || Node.Of(p).Listed(value)));
+        internal static unsafe bool HasMin(IFloat* p) => Node.Of(p).X.Element("Min") != null;
+        internal static unsafe bool HasMax(IFloat* p) => Node.Of(p).X.Element("Max") != null;
+        internal static unsafe bool HasInc(IFloat* p) => Node.Of(p).X.Element("Inc") != null;
+        internal static unsafe double GetMin(IFloat* p) => (double?)Node.Of(p).X.Element("Min") ?? double.MinValue;
+        internal static unsafe double GetMax(IFloat* p) => (double?)Node.Of(p).X.Element("Max") ?? double.MaxValue;
+        internal static unsafe IncMode GetIncMode(IFloat* p) => Node.Of(p).IncMode;
+        internal static unsafe double GetInc(IFloat* p) => (double?)Node.Of(p).X.Element("Inc") ?? 0;
+        internal static unsafe int GetNumberOfValidValues(IFloat* p) => Node.Of(p).X.Elements("ValidValue").Count();
+        internal static unsafe double GetValidValue(IFloat* p, int index) => (double)Node.Of(p).X.Elements("ValidValue").ElementAt(index);
+        internal static unsafe FloatRepresentation GetRepresentation(IFloat* p) => Node.Of(p).Enum("Representation", "FR_", FloatRepresentation.FR_PureNumber);
+        internal static unsafe sbyte* GetUnit(IFloat* p) => NativeBlock.Str((string)Node.Of(p).X.Element("Unit"));
+    }
 
-    // IEnumEntry
-    internal static unsafe long ani(IEnumEntry* p) => (long)Node.Of(p).X.Element("Value");
+    partial struct IEnumEntry
+    {
+        internal static unsafe long GetValue(IEnumEntry* p) => (long)Node.Of(p).X.Element("Value");
+    }
 
-    // IString
-    internal static unsafe sbyte* ano(IString* p) => NativeBlock.Str(Node.Of(p).Value);
-    internal static unsafe sbyte* anp(IString* p) => ano(p);
-    internal static unsafe void anq(IString* p, sbyte* value) => Node.Of(p).Set(new string(value), new string(value).Length <= anr(p));
-    internal static unsafe int anr(IString* p) => (int?)Node.Of(p).X.Element("MaxLength") ?? int.MaxValue;
+    partial struct IString
+    {
+        internal static unsafe sbyte* GetValue(IString* p) => NativeBlock.Str(Node.Of(p).Value);
+        internal static unsafe sbyte* GetCacheValue(IString* p) => GetValue(p);
+        internal static unsafe void SetValue(IString* p, sbyte* value) => Node.Of(p).Set(new string(value), new string(value).Length <= GetMaxLength(p));
+        internal static unsafe int GetMaxLength(IString* p) => (int?)Node.Of(p).X.Element("MaxLength") ?? int.MaxValue;
+    }
 
-    // IInteger
-    internal static unsafe long ans(IInteger* p) => XmlConvert.ToInt64(Node.Of(p).Value);
-    internal static unsafe long ant(IInteger* p) => ans(p);
-    internal static unsafe void anu(IInteger* p, long value) => Node.Of(p).Set(XmlConvert.ToString(value), value >= any(p) && value <= anz(p)
-        && (aoa(p) != IncMode.IM_Step || (value - any(p)) % aob(p) == 0)
-        && (aoa(p) != IncMode.IM_List || Node.Of(p).Listed(value)));
-    internal static unsafe bool anv(IInteger* p) => Node.Of(p).X.Element("Min") != null;
-    internal static unsafe bool anw(IInteger* p) => Node.Of(p).X.Element("Max") != null;
-    internal static unsafe bool anx(IInteger* p) => Node.Of(p).X.Element("Inc") != null;
-    internal static unsafe long any(IInteger* p) => (long?)Node.Of(p).X.Element("Min") ?? long.MinValue;
-    internal static unsafe long anz(IInteger* p) => (long?)Node.Of(p).X.Element("Max") ?? long.MaxValue;
-    internal static unsafe IncMode aoa(IInteger* p) => Node.Of(p).IncMode;
-    internal static unsafe long aob(IInteger* p) => (long?)Node.Of(p).X.Element("Inc") ?? 1;
-    internal static unsafe int aoc(IInteger* p) => Node.Of(p).X.Elements("ValidValue").Count();
-    internal static unsafe long aod(IInteger* p, int index) => (long)Node.Of(p).X.Elements("ValidValue").ElementAt(index);
-    internal static unsafe IntRepresentation aoe(IInteger* p) => Node.Of(p).Enum("Representation", "IR_", IntRepresentation.IR_PureNumber);
-    internal static unsafe sbyte* aof(IInteger* p) => NativeBlock.Str((string)Node.Of(p).X.Element("Unit"));
-
-    // ITypeBase, the same calls as the struct's
-    internal static unsafe sbyte* aog(ITypeBase* p) => ITypeBase.GetType(p);
-    internal static unsafe sbyte* aoh(ITypeBase* p) => ITypeBase.GetTypeName(p);
-    internal static unsafe sbyte* aoi(ITypeBase* p) => ITypeBase.GetCategory(p);
-    internal static unsafe sbyte* aoj(ITypeBase* p) => ITypeBase.GetFeatureName(p);
-    internal static unsafe bool aok(ITypeBase* p) => ITypeBase.IsValid(p);
-    internal static unsafe bool aol(ITypeBase* p) => ITypeBase.IsImplemented(p);
-    internal static unsafe bool aom(ITypeBase* p) => ITypeBase.IsLocked(p);
-    internal static unsafe AccessMode aon(ITypeBase* p) => ITypeBase.GetAccessMode(p);
-    internal static unsafe Visibility aoo(ITypeBase* p) => ITypeBase.GetVisibility(p);
-    internal static unsafe sbyte* aop(ITypeBase* p) => ITypeBase.GetDisplayName(p);
-    internal static unsafe sbyte* aoq(ITypeBase* p) => ITypeBase.GetToolTip(p);
-    internal static unsafe sbyte* aor(ITypeBase* p) => ITypeBase.GetDescription(p);
-    internal static unsafe sbyte* aos(ITypeBase* p, sbyte* elementName) => ITypeBase.GetElement(p, elementName);
+    partial struct IInteger
+    {
+        internal static unsafe long GetValue(IInteger* p) => XmlConvert.ToInt64(Node.Of(p).Value);
+        internal static unsafe long GetCacheValue(IInteger* p) => GetValue(p);
+        internal static unsafe void SetValue(IInteger* p, long value) => Node.Of(p).Set(XmlConvert.ToString(value), value >= GetMin(p) && value <= GetMax(p)
+            && (GetIncMode(p) != IncMode.IM_Step || (value - GetMin(p)) % GetInc(p) == 0)
+            && (GetIncMode(p) != IncMode.IM_List || Node.Of(p).Listed(value)));
+        internal static unsafe bool HasMin(IInteger* p) => Node.Of(p).X.Element("Min") != null;
+        internal static unsafe bool HasMax(IInteger* p) => Node.Of(p).X.Element("Max") != null;
+        internal static unsafe bool HasInc(IInteger* p) => Node.Of(p).X.Element("Inc") != null;
+        internal static unsafe long GetMin(IInteger* p) => (long?)Node.Of(p).X.Element("Min") ?? long.MinValue;
+        internal static unsafe long GetMax(IInteger* p) => (long?)Node.Of(p).X.Element("Max") ?? long.MaxValue;
+        internal static unsafe IncMode GetIncMode(IInteger* p) => Node.Of(p).IncMode;
+        internal static unsafe long GetInc(IInteger* p) => (long?)Node.Of(p).X.Element("Inc") ?? 1;
+        internal static unsafe int GetNumberOfValidValues(IInteger* p) => Node.Of(p).X.Elements("ValidValue").Count();
+        internal static unsafe long GetValidValue(IInteger* p, int index) => (long)Node.Of(p).X.Elements("ValidValue").ElementAt(index);
+        internal static unsafe IntRepresentation GetRepresentation(IInteger* p) => Node.Of(p).Enum("Representation", "IR_", IntRepresentation.IR_PureNumber);
+        internal static unsafe sbyte* GetUnit(IInteger* p) => NativeBlock.Str((string)Node.Of(p).X.Element("Unit"));
+    }
 }

@@ -631,7 +631,7 @@ namespace melvomex
 
 		[System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
 		[System.Runtime.CompilerServices.NativeCppClassAttribute()]
-		public struct HostControllerInfo
+		public partial struct HostControllerInfo
 		{
 			private long nativeData;	// off:0 len:8
 		}

@@ -281,8 +281,8 @@ namespace melvomex.CameraAPI.CLR
 		}
 
 		/// <summary>
-		/// The native image is passed to Module1.apg before its 64-byte block is deleted. Swapping
-		/// the two would hand freed memory to that call.
+		/// The native image is passed to its native Destroy before its 64-byte block is deleted.
+		/// Swapping the two would hand freed memory to that call.
 		/// </summary>
 		private unsafe void Destroy()
 		{
@@ -291,7 +291,7 @@ namespace melvomex.CameraAPI.CLR
 			if ((ptr2 = this.m_Image) != null)
 			{
 				ptr = ptr2;
-				Module1.apg(ptr);
+				melvomex.CameraAPI.Image.Destroy(ptr);
 				Module1.delete((void*)ptr, 64uL);
 			}
 			// Keeps this wrapper reachable until the native calls above have finished with
@@ -306,7 +306,7 @@ namespace melvomex.CameraAPI.CLR
 			if ((ptr2 = this.m_Image) != null)
 			{
 				ptr = ptr2;
-				Module1.apg(ptr);
+				melvomex.CameraAPI.Image.Destroy(ptr);
 				Module1.delete((void*)ptr, 64uL);
 			}
 			GC.KeepAlive(this);
@@ -326,33 +326,33 @@ namespace melvomex.CameraAPI.CLR
 
 		public unsafe void Create(int iWidth, int iHeight, PixelFormat ePixelFormat, uint uiChunkSize)
 		{
-			Module1.aph(this.m_Image, iWidth, iHeight, (melvomex.CameraAPI.PixelFormat)ePixelFormat, uiChunkSize);
+			melvomex.CameraAPI.Image.Create(this.m_Image, iWidth, iHeight, (melvomex.CameraAPI.PixelFormat)ePixelFormat, uiChunkSize);
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void Create(int iWidth, int iHeight, PixelFormat ePixelFormat)
 		{
 			// Same as the four-argument overload, with a chunk size of 0.
-			Module1.aph(this.m_Image, iWidth, iHeight, (melvomex.CameraAPI.PixelFormat)ePixelFormat, 0u);
+			melvomex.CameraAPI.Image.Create(this.m_Image, iWidth, iHeight, (melvomex.CameraAPI.PixelFormat)ePixelFormat, 0u);
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void CreateJPEG(int iWidth, int iHeight, PixelFormat ePixelFormat, uint uiDataSize, uint uiChunkSize)
 		{
-			Module1.api(this.m_Image, iWidth, iHeight, (melvomex.CameraAPI.PixelFormat)ePixelFormat, uiDataSize, uiChunkSize);
+			melvomex.CameraAPI.Image.CreateJPEG(this.m_Image, iWidth, iHeight, (melvomex.CameraAPI.PixelFormat)ePixelFormat, uiDataSize, uiChunkSize);
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void CreateJPEG(int iWidth, int iHeight, PixelFormat ePixelFormat, uint uiDataSize)
 		{
 			// Same as the five-argument overload, with a chunk size of 0.
-			Module1.api(this.m_Image, iWidth, iHeight, (melvomex.CameraAPI.PixelFormat)ePixelFormat, uiDataSize, 0u);
+			melvomex.CameraAPI.Image.CreateJPEG(this.m_Image, iWidth, iHeight, (melvomex.CameraAPI.PixelFormat)ePixelFormat, uiDataSize, 0u);
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void Release()
 		{
-			Module1.apk(this.m_Image);
+			melvomex.CameraAPI.Image.Release(this.m_Image);
 			GC.KeepAlive(this);
 		}
 
@@ -425,9 +425,9 @@ namespace melvomex.CameraAPI.CLR
 			if ((ptr2 = this.m_CameraInfo) != null)
 			{
 				ptr = ptr2;
-				// The native object is passed to Module1.apx before its 8-byte block is deleted.
-				// Swapping the two would hand freed memory to that call.
-				Module1.apx(ptr);
+				// The native object is passed to its native Destroy before its 8-byte block is
+				// deleted. Swapping the two would hand freed memory to that call.
+				melvomex.CameraAPI.CameraInfo.Destroy(ptr);
 				Module1.delete((void*)ptr, 8uL);
 			}
 			GC.KeepAlive(this);
@@ -440,7 +440,7 @@ namespace melvomex.CameraAPI.CLR
 
 		public unsafe string GetID()
 		{
-			string result = Module1.CvtCharPtrToSystemStr(Module1.apy(this.m_CameraInfo));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.CameraInfo.GetID(this.m_CameraInfo));
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -454,56 +454,56 @@ namespace melvomex.CameraAPI.CLR
 
 		public unsafe string GetModelName()
 		{
-			string result = Module1.CvtCharPtrToSystemStr(Module1.apz(this.m_CameraInfo));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.CameraInfo.GetModelName(this.m_CameraInfo));
 			GC.KeepAlive(this);
 			return result;
 		}
 
 		public unsafe string GetTransportLayer()
 		{
-			string result = Module1.CvtCharPtrToSystemStr(Module1.aqa(this.m_CameraInfo));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.CameraInfo.GetTransportLayer(this.m_CameraInfo));
 			GC.KeepAlive(this);
 			return result;
 		}
 
 		public unsafe string GetDisplayName()
 		{
-			string result = Module1.CvtCharPtrToSystemStr(Module1.aqb(this.m_CameraInfo));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.CameraInfo.GetDisplayName(this.m_CameraInfo));
 			GC.KeepAlive(this);
 			return result;
 		}
 
 		public unsafe int GetAccessStatus()
 		{
-			int result = Module1.aqc(this.m_CameraInfo);
+			int result = melvomex.CameraAPI.CameraInfo.GetAccessStatus(this.m_CameraInfo);
 			GC.KeepAlive(this);
 			return result;
 		}
 
 		public unsafe string GetUserDefinedName()
 		{
-			string result = Module1.CvtCharPtrToSystemStr(Module1.aqd(this.m_CameraInfo));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.CameraInfo.GetUserDefinedName(this.m_CameraInfo));
 			GC.KeepAlive(this);
 			return result;
 		}
 
 		public unsafe string GetSerialNumber()
 		{
-			string result = Module1.CvtCharPtrToSystemStr(Module1.aqe(this.m_CameraInfo));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.CameraInfo.GetSerialNumber(this.m_CameraInfo));
 			GC.KeepAlive(this);
 			return result;
 		}
 
 		public unsafe string GetDeviceVersion()
 		{
-			string result = Module1.CvtCharPtrToSystemStr(Module1.aqf(this.m_CameraInfo));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.CameraInfo.GetDeviceVersion(this.m_CameraInfo));
 			GC.KeepAlive(this);
 			return result;
 		}
 
 		public unsafe ulong GetTimestampFrequency()
 		{
-			ulong result = Module1.aqg(this.m_CameraInfo);
+			ulong result = melvomex.CameraAPI.CameraInfo.GetTimestampFrequency(this.m_CameraInfo);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -857,35 +857,35 @@ namespace melvomex.CameraAPI.CLR
 
 		public unsafe string GetAdapterName()
 		{
-			string result = Module1.CvtCharPtrToSystemStr(Module1.aqi(this.m_NetworkAdapterInfo));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.NetworkAdapterInfo.GetAdapterName(this.m_NetworkAdapterInfo));
 			GC.KeepAlive(this);
 			return result;
 		}
 
 		public unsafe string GetFriendlyName()
 		{
-			string result = Module1.CvtCharPtrToSystemStr(Module1.aqj(this.m_NetworkAdapterInfo));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.NetworkAdapterInfo.GetFriendlyName(this.m_NetworkAdapterInfo));
 			GC.KeepAlive(this);
 			return result;
 		}
 
 		public unsafe string GetDescription()
 		{
-			string result = Module1.CvtCharPtrToSystemStr(Module1.aqk(this.m_NetworkAdapterInfo));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.NetworkAdapterInfo.GetDescription(this.m_NetworkAdapterInfo));
 			GC.KeepAlive(this);
 			return result;
 		}
 
 		public unsafe int GetNumberOfSubnets()
 		{
-			int result = Module1.aqm(this.m_NetworkAdapterInfo);
+			int result = melvomex.CameraAPI.NetworkAdapterInfo.GetNumberOfSubnets(this.m_NetworkAdapterInfo);
 			GC.KeepAlive(this);
 			return result;
 		}
 
 		public unsafe int GetNumberOfGateways()
 		{
-			int result = Module1.aqn(this.m_NetworkAdapterInfo);
+			int result = melvomex.CameraAPI.NetworkAdapterInfo.GetNumberOfGateways(this.m_NetworkAdapterInfo);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -915,9 +915,9 @@ namespace melvomex.CameraAPI.CLR
 			if ((ptr2 = this.m_HostControllerInfo) != null)
 			{
 				ptr = ptr2;
-				// Module1.apv receives the native object before its 8-byte block is deleted. This
-				// order must hold.
-				Module1.apv(ptr);
+				// The native Destroy receives the native object before its 8-byte block is deleted.
+				// This order must hold.
+				melvomex.CameraAPI.HostControllerInfo.Destroy(ptr);
 				Module1.delete((void*)ptr, 8uL);
 			}
 			GC.KeepAlive(this);
@@ -959,9 +959,9 @@ namespace melvomex.CameraAPI.CLR
 			if ((ptr2 = this.handle) != null)
 			{
 				ptr = ptr2;
-				// Module1.apb receives the native handle before its 24-byte block is deleted. This
-				// order must hold.
-				Module1.apb(ptr);
+				// The native Destroy receives the native handle before its 24-byte block is deleted.
+				// This order must hold.
+				melvomex.CameraAPI.Handle.Destroy(ptr);
 				Module1.delete((void*)ptr, 24uL);
 			}
 			GC.KeepAlive(this);
@@ -974,14 +974,14 @@ namespace melvomex.CameraAPI.CLR
 
 		public unsafe string GetDescriptor()
 		{
-			string result = Module1.CvtPVoidToSystemStr(Module1.apc(this.handle));
+			string result = Module1.CvtPVoidToSystemStr(melvomex.CameraAPI.Handle.GetDescriptor(this.handle));
 			GC.KeepAlive(this);
 			return result;
 		}
 
 		public unsafe InterfaceType GetInterfaceType()
 		{
-			InterfaceType result = (InterfaceType)Module1.apd(this.handle);
+			InterfaceType result = (InterfaceType)melvomex.CameraAPI.Handle.GetInterfaceType(this.handle);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -990,7 +990,7 @@ namespace melvomex.CameraAPI.CLR
 		{
 			// The IntPtr is a plain copy of the native value. Disposing this Handle does not
 			// change it.
-			IntPtr result = new IntPtr(Module1.ape(this.handle));
+			IntPtr result = new IntPtr(melvomex.CameraAPI.Handle.GetInterfaceHandle(this.handle));
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -1215,7 +1215,7 @@ namespace melvomex.CameraAPI.CLR
 
 		public unsafe string GetXML([MarshalAs(UnmanagedType.U1)] bool forceUpdate)
 		{
-			string result = Module1.CvtCharPtrToSystemStr(Module1.akr(m_Camera, forceUpdate));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.Camera.GetXML(m_Camera, forceUpdate));
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -1223,7 +1223,7 @@ namespace melvomex.CameraAPI.CLR
 		public unsafe string GetXML()
 		{
 			// Same as GetXML(false), so no forced update is requested.
-			string result = Module1.CvtCharPtrToSystemStr(Module1.akr(m_Camera, false));
+			string result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.Camera.GetXML(m_Camera, false));
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -1413,9 +1413,9 @@ namespace melvomex.CameraAPI.CLR
 			if ((ptr2 = this.m_deviceManager) != null)
 			{
 				ptr = ptr2;
-				// Module1.aku receives the native manager before its 8-byte block is deleted. This
-				// order must hold.
-				Module1.aku(ptr);
+				// The native Destroy receives the native manager before its 8-byte block is deleted.
+				// This order must hold.
+				melvomex.CameraAPI.DeviceManager.Destroy(ptr);
 				Module1.delete((void*)ptr, 8uL);
 			}
 			GC.KeepAlive(this);

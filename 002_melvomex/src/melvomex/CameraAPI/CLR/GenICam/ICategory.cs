@@ -64,7 +64,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The common node queries take the base pointer. The cast changes only the pointer
             // type, not the address. This GetType also hides Object.GetType, so a call through an
             // object reference still returns the runtime Type.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aog(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetType((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)));
             // Keeps this wrapper reachable until the native call has returned. It must stay after
             // that call, or the object could be collected while its pointer is still being read.
             GC.KeepAlive(this);
@@ -77,7 +77,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The type name of this node.</returns>
         public unsafe String GetTypeName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoh(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetTypeName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)));
             GC.KeepAlive(this);
             return result;
         }
@@ -88,7 +88,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The category name.</returns>
         public unsafe String GetCategory()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoi(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetCategory((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)));
             GC.KeepAlive(this);
             return result;
         }
@@ -99,7 +99,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The feature name.</returns>
         public unsafe String GetFeatureName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoj(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetFeatureName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)));
             GC.KeepAlive(this);
             return result;
         }
@@ -118,7 +118,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The same base-pointer cast as above. The flag is returned as a one-byte boolean to
             // match the U1 marshalling.
-            bool result = Module1.aok(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsValid((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory));
             GC.KeepAlive(this);
             return result;
         }
@@ -134,7 +134,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsImplemented()
         {
-            bool result = Module1.aol(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsImplemented((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory));
             GC.KeepAlive(this);
             return result;
         }
@@ -158,7 +158,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The lock state is read fresh on each call, so a caller that tests it before a change
             // should read it again after any step that could alter it.
-            bool result = Module1.aom(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsLocked((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory));
             GC.KeepAlive(this);
             return result;
         }
@@ -175,7 +175,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The native access mode is turned into the managed enum by numeric value, with no
             // range check. The two enums must keep matching member values.
-            melvomex.CameraAPI.GenICam.AccessMode result = Module1.aon(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)));
+            melvomex.CameraAPI.GenICam.AccessMode result = melvomex.CameraAPI.GenICam.ITypeBase.GetAccessMode((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory));
             GC.KeepAlive(this);
             return ((AccessMode)(result));
         }
@@ -187,7 +187,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe Visibility GetVisibility()
         {
             // The same by-value enum cast as for the access mode, here for visibility.
-            melvomex.CameraAPI.GenICam.Visibility result = Module1.aoo(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)));
+            melvomex.CameraAPI.GenICam.Visibility result = melvomex.CameraAPI.GenICam.ITypeBase.GetVisibility((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory));
             GC.KeepAlive(this);
             return ((Visibility)(result));
         }
@@ -202,7 +202,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetDisplayName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aop(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetDisplayName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)));
             GC.KeepAlive(this);
             return result;
         }
@@ -213,7 +213,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The tool tip.</returns>
         public unsafe String GetToolTip()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoq(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetToolTip((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)));
             GC.KeepAlive(this);
             return result;
         }
@@ -229,7 +229,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetDescription()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aor(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetDescription((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)));
             GC.KeepAlive(this);
             return result;
         }
@@ -244,7 +244,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The element name goes to the native side as a character pointer, and the result
             // comes back as a managed string. Both conversions happen before KeepAlive runs.
             sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory)), name));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement((melvomex.CameraAPI.GenICam.ITypeBase*)(m_ICategory), name));
             Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;

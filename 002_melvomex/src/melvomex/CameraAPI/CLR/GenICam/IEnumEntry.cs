@@ -63,7 +63,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // This is the entry's numeric value as a 64-bit signed integer, passed back with no
             // cast or range check. Unlike the other value nodes, this one has no setter or cached
             // read.
-            long result = Module1.ani(m_IEnumEntry);
+            long result = melvomex.CameraAPI.GenICam.IEnumEntry.GetValue(m_IEnumEntry);
             // Keeps this wrapper reachable until the native read has returned. It must stay after
             // the call.
             GC.KeepAlive(this);
@@ -79,7 +79,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The common queries take the base pointer. The cast changes only the pointer type,
             // not the address. This GetType hides Object.GetType, so a call through an object
             // reference still returns the runtime Type.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aog(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetType((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)));
             // Must follow the native call, or the object could be collected while its pointer is
             // being read.
             GC.KeepAlive(this);
@@ -92,7 +92,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The type name of this node.</returns>
         public unsafe String GetTypeName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoh(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetTypeName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)));
             GC.KeepAlive(this);
             return result;
         }
@@ -103,7 +103,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The category name.</returns>
         public unsafe String GetCategory()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoi(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetCategory((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)));
             GC.KeepAlive(this);
             return result;
         }
@@ -114,7 +114,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The feature name.</returns>
         public unsafe String GetFeatureName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoj(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetFeatureName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)));
             GC.KeepAlive(this);
             return result;
         }
@@ -133,7 +133,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // Uses the same base-pointer cast. The flag comes back as a one-byte boolean to match
             // the U1 marshalling.
-            bool result = Module1.aok(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsValid((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry));
             GC.KeepAlive(this);
             return result;
         }
@@ -149,7 +149,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsImplemented()
         {
-            bool result = Module1.aol(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsImplemented((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry));
             GC.KeepAlive(this);
             return result;
         }
@@ -171,7 +171,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsLocked()
         {
-            bool result = Module1.aom(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsLocked((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry));
             GC.KeepAlive(this);
             return result;
         }
@@ -188,7 +188,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The native access mode becomes the managed enum by numeric value alone, with no
             // range check, so both enums must keep matching member values.
-            melvomex.CameraAPI.GenICam.AccessMode result = Module1.aon(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)));
+            melvomex.CameraAPI.GenICam.AccessMode result = melvomex.CameraAPI.GenICam.ITypeBase.GetAccessMode((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry));
             GC.KeepAlive(this);
             return ((AccessMode)(result));
         }
@@ -200,7 +200,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe Visibility GetVisibility()
         {
             // The same by-value enum cast, here for visibility.
-            melvomex.CameraAPI.GenICam.Visibility result = Module1.aoo(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)));
+            melvomex.CameraAPI.GenICam.Visibility result = melvomex.CameraAPI.GenICam.ITypeBase.GetVisibility((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry));
             GC.KeepAlive(this);
             return ((Visibility)(result));
         }
@@ -215,7 +215,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetDisplayName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aop(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetDisplayName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)));
             GC.KeepAlive(this);
             return result;
         }
@@ -226,7 +226,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The tool tip.</returns>
         public unsafe String GetToolTip()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoq(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetToolTip((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)));
             GC.KeepAlive(this);
             return result;
         }
@@ -242,7 +242,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetDescription()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aor(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetDescription((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)));
             GC.KeepAlive(this);
             return result;
         }
@@ -257,7 +257,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The element name is converted to a character pointer for the native call, and the
             // answer is converted back to a managed string before KeepAlive.
             sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry)), name));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IEnumEntry), name));
             Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;

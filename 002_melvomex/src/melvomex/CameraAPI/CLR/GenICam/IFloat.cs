@@ -68,7 +68,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // Reads through the native node each time, unlike GetCacheValue below. The value is a
             // double with no rounding here.
-            double result = Module1.amt(m_IFloat);
+            double result = melvomex.CameraAPI.GenICam.IFloat.GetValue(m_IFloat);
             // Keeps this wrapper reachable until the native read has returned. It has to follow
             // the call, or the object could be collected while its pointer is still in use.
             GC.KeepAlive(this);
@@ -88,7 +88,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // Returns only the cached number, which can differ from GetValue once the device value
             // has changed.
-            double result = Module1.amu(m_IFloat);
+            double result = melvomex.CameraAPI.GenICam.IFloat.GetCacheValue(m_IFloat);
             GC.KeepAlive(this);
             return result;
         }
@@ -113,7 +113,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The double is passed through as given, with no minimum, maximum or increment check
             // here. For example, with minimum 1.0 and a fixed increment of 0.5, the value 1.2 lies
             // between the valid steps 1.0 and 1.5.
-            Module1.amv(m_IFloat, value);
+            melvomex.CameraAPI.GenICam.IFloat.SetValue(m_IFloat, value);
             GC.KeepAlive(this);
         }
 
@@ -132,7 +132,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe bool HasMin()
         {
             // The flag is returned as a one-byte boolean, to match the U1 marshalling.
-            bool result = Module1.amw(m_IFloat);
+            bool result = melvomex.CameraAPI.GenICam.IFloat.HasMin(m_IFloat);
             GC.KeepAlive(this);
             return result;
         }
@@ -151,7 +151,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool HasMax()
         {
-            bool result = Module1.amx(m_IFloat);
+            bool result = melvomex.CameraAPI.GenICam.IFloat.HasMax(m_IFloat);
             GC.KeepAlive(this);
             return result;
         }
@@ -172,7 +172,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // Check this before relying on GetInc, since the increment has meaning only when this
             // node has one.
-            bool result = Module1.amy(m_IFloat);
+            bool result = melvomex.CameraAPI.GenICam.IFloat.HasInc(m_IFloat);
             GC.KeepAlive(this);
             return result;
         }
@@ -194,7 +194,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // Check HasMin first. The double returned here cannot, on its own, tell a real limit
             // from the case where none is given.
-            double result = Module1.amz(m_IFloat);
+            double result = melvomex.CameraAPI.GenICam.IFloat.GetMin(m_IFloat);
             GC.KeepAlive(this);
             return result;
         }
@@ -215,7 +215,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe double GetMax()
         {
             // Check HasMax first, for the same reason as GetMin.
-            double result = Module1.ana(m_IFloat);
+            double result = melvomex.CameraAPI.GenICam.IFloat.GetMax(m_IFloat);
             GC.KeepAlive(this);
             return result;
         }
@@ -235,7 +235,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The native increment mode is cast to the managed enum by numeric value, so both
             // enums must keep the same member values.
-            melvomex.CameraAPI.GenICam.IncMode result = Module1.anb(m_IFloat);
+            melvomex.CameraAPI.GenICam.IncMode result = melvomex.CameraAPI.GenICam.IFloat.GetIncMode(m_IFloat);
             GC.KeepAlive(this);
             return ((IncMode)(result));
         }
@@ -252,7 +252,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // In fixed mode, valid values are the minimum plus whole multiples of this step. With
             // minimum 1.0 and increment 0.5, they are 1.0, 1.5, 2.0 and so on.
-            double result = Module1.anc(m_IFloat);
+            double result = melvomex.CameraAPI.GenICam.IFloat.GetInc(m_IFloat);
             GC.KeepAlive(this);
             return result;
         }
@@ -268,7 +268,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe int GetNumberOfValidValues()
         {
             // In list mode this count bounds GetValidValue. A count of 0 means no index is valid.
-            int result = Module1.ane(m_IFloat);
+            int result = melvomex.CameraAPI.GenICam.IFloat.GetNumberOfValidValues(m_IFloat);
             GC.KeepAlive(this);
             return result;
         }
@@ -287,7 +287,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The index is passed through unchecked. With a count of 3, only indexes 0 to 2 may be
             // used.
-            double result = Module1.anf(m_IFloat, index);
+            double result = melvomex.CameraAPI.GenICam.IFloat.GetValidValue(m_IFloat, index);
             GC.KeepAlive(this);
             return result;
         }
@@ -308,7 +308,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe FloatRepresentation GetRepresentation()
         {
             // The same by-value cast, from the native float representation to the managed enum.
-            melvomex.CameraAPI.GenICam.FloatRepresentation result = Module1.ang(m_IFloat);
+            melvomex.CameraAPI.GenICam.FloatRepresentation result = melvomex.CameraAPI.GenICam.IFloat.GetRepresentation(m_IFloat);
             GC.KeepAlive(this);
             return ((FloatRepresentation)(result));
         }
@@ -326,7 +326,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe String GetUnit()
         {
             // The unit text is converted into a managed string before KeepAlive runs.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.anh(m_IFloat));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.IFloat.GetUnit(m_IFloat));
             GC.KeepAlive(this);
             return result;
         }
@@ -340,7 +340,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The common queries take the base pointer. The cast changes only the pointer type,
             // not the address. This GetType hides Object.GetType, so a call through an object
             // reference still returns the runtime Type.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aog(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetType((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)));
             // Must stay after the native call, so the wrapper cannot be collected while its
             // pointer is being read.
             GC.KeepAlive(this);
@@ -353,7 +353,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The type name of this node.</returns>
         public unsafe String GetTypeName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoh(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetTypeName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)));
             GC.KeepAlive(this);
             return result;
         }
@@ -364,7 +364,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The category name.</returns>
         public unsafe String GetCategory()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoi(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetCategory((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)));
             GC.KeepAlive(this);
             return result;
         }
@@ -375,7 +375,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The feature name.</returns>
         public unsafe String GetFeatureName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoj(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetFeatureName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)));
             GC.KeepAlive(this);
             return result;
         }
@@ -393,7 +393,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe bool IsValid()
         {
             // Uses the same base-pointer cast. The flag comes back as a one-byte boolean.
-            bool result = Module1.aok(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsValid((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat));
             GC.KeepAlive(this);
             return result;
         }
@@ -409,7 +409,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsImplemented()
         {
-            bool result = Module1.aol(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsImplemented((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat));
             GC.KeepAlive(this);
             return result;
         }
@@ -431,7 +431,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsLocked()
         {
-            bool result = Module1.aom(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsLocked((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat));
             GC.KeepAlive(this);
             return result;
         }
@@ -448,7 +448,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The native access mode becomes the managed enum by numeric value alone, with no
             // range check.
-            melvomex.CameraAPI.GenICam.AccessMode result = Module1.aon(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)));
+            melvomex.CameraAPI.GenICam.AccessMode result = melvomex.CameraAPI.GenICam.ITypeBase.GetAccessMode((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat));
             GC.KeepAlive(this);
             return ((AccessMode)(result));
         }
@@ -460,7 +460,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe Visibility GetVisibility()
         {
             // The same by-value enum cast, here for visibility.
-            melvomex.CameraAPI.GenICam.Visibility result = Module1.aoo(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)));
+            melvomex.CameraAPI.GenICam.Visibility result = melvomex.CameraAPI.GenICam.ITypeBase.GetVisibility((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat));
             GC.KeepAlive(this);
             return ((Visibility)(result));
         }
@@ -475,7 +475,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetDisplayName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aop(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetDisplayName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)));
             GC.KeepAlive(this);
             return result;
         }
@@ -486,7 +486,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The tool tip.</returns>
         public unsafe String GetToolTip()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoq(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetToolTip((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)));
             GC.KeepAlive(this);
             return result;
         }
@@ -502,7 +502,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetDescription()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aor(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetDescription((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)));
             GC.KeepAlive(this);
             return result;
         }
@@ -517,7 +517,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The element name is converted to a character pointer for the native call, and the
             // answer is converted back to a managed string.
             sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat)), name));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IFloat), name));
             Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;

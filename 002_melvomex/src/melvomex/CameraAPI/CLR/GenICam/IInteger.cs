@@ -68,7 +68,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // Reads through the native node each time, unlike GetCacheValue below. The full 64-bit
             // signed range is passed back unchanged.
-            long result = Module1.ans(m_IInteger);
+            long result = melvomex.CameraAPI.GenICam.IInteger.GetValue(m_IInteger);
             // Keeps this wrapper reachable until the native call has returned. Moving it before
             // the call would let the object be collected while its pointer is still in use.
             GC.KeepAlive(this);
@@ -88,7 +88,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // Reads only the cached number. It can differ from GetValue if the device value
             // changed after the last read.
-            long result = Module1.ant(m_IInteger);
+            long result = melvomex.CameraAPI.GenICam.IInteger.GetCacheValue(m_IInteger);
             GC.KeepAlive(this);
             return result;
         }
@@ -114,7 +114,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // increment check, so any limit is enforced only by the native call. For example, with
             // minimum 16 and a fixed increment of 8, the value 20 lies between the valid steps 16
             // and 24.
-            Module1.anu(m_IInteger, value);
+            melvomex.CameraAPI.GenICam.IInteger.SetValue(m_IInteger, value);
             GC.KeepAlive(this);
         }
 
@@ -134,7 +134,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The flag is returned as a one-byte boolean, to match the U1 marshalling on the
             // return value.
-            bool result = Module1.anv(m_IInteger);
+            bool result = melvomex.CameraAPI.GenICam.IInteger.HasMin(m_IInteger);
             GC.KeepAlive(this);
             return result;
         }
@@ -153,7 +153,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool HasMax()
         {
-            bool result = Module1.anw(m_IInteger);
+            bool result = melvomex.CameraAPI.GenICam.IInteger.HasMax(m_IInteger);
             GC.KeepAlive(this);
             return result;
         }
@@ -174,7 +174,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // Check this before relying on GetInc, since the increment has meaning only when this
             // node has one.
-            bool result = Module1.anx(m_IInteger);
+            bool result = melvomex.CameraAPI.GenICam.IInteger.HasInc(m_IInteger);
             GC.KeepAlive(this);
             return result;
         }
@@ -196,7 +196,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // Check HasMin first. The number returned here cannot, on its own, tell a real limit
             // from the case where the device gives none.
-            long result = Module1.any(m_IInteger);
+            long result = melvomex.CameraAPI.GenICam.IInteger.GetMin(m_IInteger);
             GC.KeepAlive(this);
             return result;
         }
@@ -218,7 +218,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // Check HasMax first, for the same reason as GetMin. A no-limit answer looks like an
             // ordinary 64-bit value.
-            long result = Module1.anz(m_IInteger);
+            long result = melvomex.CameraAPI.GenICam.IInteger.GetMax(m_IInteger);
             GC.KeepAlive(this);
             return result;
         }
@@ -238,7 +238,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The native increment mode is cast to the managed enum by numeric value, so both
             // enums must keep the same member values.
-            melvomex.CameraAPI.GenICam.IncMode result = Module1.aoa(m_IInteger);
+            melvomex.CameraAPI.GenICam.IncMode result = melvomex.CameraAPI.GenICam.IInteger.GetIncMode(m_IInteger);
             GC.KeepAlive(this);
             return ((IncMode)(result));
         }
@@ -255,7 +255,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // In fixed mode, valid values are the minimum plus whole multiples of this step. With
             // minimum 16 and increment 8, the valid values are 16, 24, 32 and so on.
-            long result = Module1.aob(m_IInteger);
+            long result = melvomex.CameraAPI.GenICam.IInteger.GetInc(m_IInteger);
             GC.KeepAlive(this);
             return result;
         }
@@ -271,7 +271,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe int GetNumberOfValidValues()
         {
             // In list mode this count bounds GetValidValue. A count of 0 means no index is valid.
-            int result = Module1.aoc(m_IInteger);
+            int result = melvomex.CameraAPI.GenICam.IInteger.GetNumberOfValidValues(m_IInteger);
             GC.KeepAlive(this);
             return result;
         }
@@ -290,7 +290,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The index is passed through unchecked. With a count of 4, only indexes 0 to 3 may be
             // used.
-            long result = Module1.aod(m_IInteger, index);
+            long result = melvomex.CameraAPI.GenICam.IInteger.GetValidValue(m_IInteger, index);
             GC.KeepAlive(this);
             return result;
         }
@@ -311,7 +311,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe IntRepresentation GetRepresentation()
         {
             // The same by-value cast, from the native representation to the managed enum.
-            melvomex.CameraAPI.GenICam.IntRepresentation result = Module1.aoe(m_IInteger);
+            melvomex.CameraAPI.GenICam.IntRepresentation result = melvomex.CameraAPI.GenICam.IInteger.GetRepresentation(m_IInteger);
             GC.KeepAlive(this);
             return ((IntRepresentation)(result));
         }
@@ -328,7 +328,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetUnit()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aof(m_IInteger));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.IInteger.GetUnit(m_IInteger));
             GC.KeepAlive(this);
             return result;
         }
@@ -342,7 +342,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The common node queries take the base pointer. The cast changes only the pointer
             // type, not the address. This GetType hides Object.GetType, so a call through an
             // object reference still returns the runtime Type.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aog(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetType((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
             // Must stay after the native call, so the wrapper cannot be collected while its
             // pointer is being read.
             GC.KeepAlive(this);
@@ -355,7 +355,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The type name of this node.</returns>
         public unsafe String GetTypeName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoh(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetTypeName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
             GC.KeepAlive(this);
             return result;
         }
@@ -366,7 +366,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The category name.</returns>
         public unsafe String GetCategory()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoi(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetCategory((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
             GC.KeepAlive(this);
             return result;
         }
@@ -377,7 +377,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The feature name.</returns>
         public unsafe String GetFeatureName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoj(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetFeatureName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
             GC.KeepAlive(this);
             return result;
         }
@@ -395,7 +395,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe bool IsValid()
         {
             // Uses the same base-pointer cast. The flag comes back as a one-byte boolean.
-            bool result = Module1.aok(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsValid((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger));
             GC.KeepAlive(this);
             return result;
         }
@@ -411,7 +411,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsImplemented()
         {
-            bool result = Module1.aol(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsImplemented((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger));
             GC.KeepAlive(this);
             return result;
         }
@@ -433,7 +433,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsLocked()
         {
-            bool result = Module1.aom(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsLocked((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger));
             GC.KeepAlive(this);
             return result;
         }
@@ -450,7 +450,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The native access mode becomes the managed enum by numeric value alone, with no
             // range check.
-            melvomex.CameraAPI.GenICam.AccessMode result = Module1.aon(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
+            melvomex.CameraAPI.GenICam.AccessMode result = melvomex.CameraAPI.GenICam.ITypeBase.GetAccessMode((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger));
             GC.KeepAlive(this);
             return ((AccessMode)(result));
         }
@@ -462,7 +462,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe Visibility GetVisibility()
         {
             // The same by-value enum cast, here for visibility.
-            melvomex.CameraAPI.GenICam.Visibility result = Module1.aoo(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
+            melvomex.CameraAPI.GenICam.Visibility result = melvomex.CameraAPI.GenICam.ITypeBase.GetVisibility((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger));
             GC.KeepAlive(this);
             return ((Visibility)(result));
         }
@@ -477,7 +477,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetDisplayName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aop(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetDisplayName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
             GC.KeepAlive(this);
             return result;
         }
@@ -488,7 +488,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The tool tip.</returns>
         public unsafe String GetToolTip()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoq(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetToolTip((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
             GC.KeepAlive(this);
             return result;
         }
@@ -504,7 +504,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetDescription()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aor(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetDescription((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)));
             GC.KeepAlive(this);
             return result;
         }
@@ -519,7 +519,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The element name is converted to a character pointer for the native call, and the
             // answer is converted back to a managed string.
             sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger)), name));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IInteger), name));
             Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;

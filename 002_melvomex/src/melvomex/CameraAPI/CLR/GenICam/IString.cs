@@ -68,7 +68,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The native text is converted into a managed string before KeepAlive runs, so the
             // returned string does not point into native memory.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.ano(m_IString));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.IString.GetValue(m_IString));
             // Keeps this wrapper reachable until the native read has returned. It must stay after
             // that call.
             GC.KeepAlive(this);
@@ -88,7 +88,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // Returns only the cached text, which can differ from GetValue once the device value
             // has changed.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.anp(m_IString));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.IString.GetCacheValue(m_IString));
             GC.KeepAlive(this);
             return result;
         }
@@ -109,7 +109,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // wrapper does no length check against GetMaxLength, so any limit is enforced only by
             // the native call.
             sbyte* text = Module1.CvtSystemStrToCharPtr(value);
-            Module1.anq(m_IString, text);
+            melvomex.CameraAPI.GenICam.IString.SetValue(m_IString, text);
             Marshal.FreeHGlobal((IntPtr)text);
             GC.KeepAlive(this);
         }
@@ -129,7 +129,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The length is returned as given. Callers sizing a buffer from it must handle the 0
             // case separately, because 0 gives no bound.
-            int result = Module1.anr(m_IString);
+            int result = melvomex.CameraAPI.GenICam.IString.GetMaxLength(m_IString);
             GC.KeepAlive(this);
             return result;
         }
@@ -143,7 +143,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The common queries take the base pointer. The cast changes only the pointer type,
             // not the address. This GetType hides Object.GetType, so a call through an object
             // reference still returns the runtime Type.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aog(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetType((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)));
             // Must follow the native call, so the wrapper cannot be collected while its pointer is
             // still in use.
             GC.KeepAlive(this);
@@ -156,7 +156,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The type name of this node.</returns>
         public unsafe String GetTypeName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoh(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetTypeName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)));
             GC.KeepAlive(this);
             return result;
         }
@@ -167,7 +167,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The category name.</returns>
         public unsafe String GetCategory()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoi(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetCategory((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)));
             GC.KeepAlive(this);
             return result;
         }
@@ -178,7 +178,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The feature name.</returns>
         public unsafe String GetFeatureName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoj(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetFeatureName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)));
             GC.KeepAlive(this);
             return result;
         }
@@ -197,7 +197,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // Uses the same base-pointer cast. The flag is returned as a one-byte boolean to match
             // the U1 marshalling.
-            bool result = Module1.aok(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsValid((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString));
             GC.KeepAlive(this);
             return result;
         }
@@ -213,7 +213,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsImplemented()
         {
-            bool result = Module1.aol(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsImplemented((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString));
             GC.KeepAlive(this);
             return result;
         }
@@ -235,7 +235,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsLocked()
         {
-            bool result = Module1.aom(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)));
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsLocked((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString));
             GC.KeepAlive(this);
             return result;
         }
@@ -252,7 +252,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The native access mode is mapped to the managed enum by numeric value alone, with no
             // range check, so both enums must keep the same member values.
-            melvomex.CameraAPI.GenICam.AccessMode result = Module1.aon(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)));
+            melvomex.CameraAPI.GenICam.AccessMode result = melvomex.CameraAPI.GenICam.ITypeBase.GetAccessMode((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString));
             GC.KeepAlive(this);
             return ((AccessMode)(result));
         }
@@ -264,7 +264,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         public unsafe Visibility GetVisibility()
         {
             // The same by-value enum cast, here for visibility.
-            melvomex.CameraAPI.GenICam.Visibility result = Module1.aoo(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)));
+            melvomex.CameraAPI.GenICam.Visibility result = melvomex.CameraAPI.GenICam.ITypeBase.GetVisibility((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString));
             GC.KeepAlive(this);
             return ((Visibility)(result));
         }
@@ -279,7 +279,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetDisplayName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aop(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetDisplayName((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)));
             GC.KeepAlive(this);
             return result;
         }
@@ -290,7 +290,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The tool tip.</returns>
         public unsafe String GetToolTip()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoq(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetToolTip((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)));
             GC.KeepAlive(this);
             return result;
         }
@@ -306,7 +306,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetDescription()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aor(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString))));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetDescription((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)));
             GC.KeepAlive(this);
             return result;
         }
@@ -321,7 +321,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The element name is converted to a character pointer for the native call, and the
             // answer is converted back to a managed string.
             sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString)), name));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement((melvomex.CameraAPI.GenICam.ITypeBase*)(m_IString), name));
             Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;

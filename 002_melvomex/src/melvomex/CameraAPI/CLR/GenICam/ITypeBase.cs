@@ -63,7 +63,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // This GetType returns a string and hides Object.GetType. Code that holds the node
             // through an object reference still gets the runtime Type. The native text becomes a
             // managed string before the KeepAlive below runs.
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aog(m_ITypeBase));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetType(m_ITypeBase));
             // Keeps this wrapper reachable until the native call above has returned. Without it
             // the object could be collected while only its raw pointer is in use, so this line
             // must stay after the call.
@@ -77,7 +77,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The type name of this node.</returns>
         public unsafe String GetTypeName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoh(m_ITypeBase));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetTypeName(m_ITypeBase));
             GC.KeepAlive(this);
             return result;
         }
@@ -88,7 +88,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The category name.</returns>
         public unsafe String GetCategory()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoi(m_ITypeBase));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetCategory(m_ITypeBase));
             GC.KeepAlive(this);
             return result;
         }
@@ -99,7 +99,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The feature name.</returns>
         public unsafe String GetFeatureName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoj(m_ITypeBase));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetFeatureName(m_ITypeBase));
             GC.KeepAlive(this);
             return result;
         }
@@ -118,7 +118,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The native flag comes back as a one-byte boolean, to match the U1 marshalling on the
             // return value.
-            bool result = Module1.aok(m_ITypeBase);
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsValid(m_ITypeBase);
             GC.KeepAlive(this);
             return result;
         }
@@ -134,7 +134,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsImplemented()
         {
-            bool result = Module1.aol(m_ITypeBase);
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsImplemented(m_ITypeBase);
             GC.KeepAlive(this);
             return result;
         }
@@ -156,7 +156,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool IsLocked()
         {
-            bool result = Module1.aom(m_ITypeBase);
+            bool result = melvomex.CameraAPI.GenICam.ITypeBase.IsLocked(m_ITypeBase);
             GC.KeepAlive(this);
             return result;
         }
@@ -173,7 +173,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // The cast maps the native enum to the managed one by numeric value alone, so both
             // enums must keep the same member values.
-            melvomex.CameraAPI.GenICam.AccessMode result = Module1.aon(m_ITypeBase);
+            melvomex.CameraAPI.GenICam.AccessMode result = melvomex.CameraAPI.GenICam.ITypeBase.GetAccessMode(m_ITypeBase);
             GC.KeepAlive(this);
             return ((AccessMode)(result));
         }
@@ -186,7 +186,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         {
             // This is the same by-value cast as for the access mode. The managed Visibility
             // members must match the native ones number for number.
-            melvomex.CameraAPI.GenICam.Visibility result = Module1.aoo(m_ITypeBase);
+            melvomex.CameraAPI.GenICam.Visibility result = melvomex.CameraAPI.GenICam.ITypeBase.GetVisibility(m_ITypeBase);
             GC.KeepAlive(this);
             return ((Visibility)(result));
         }
@@ -201,7 +201,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetDisplayName()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aop(m_ITypeBase));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetDisplayName(m_ITypeBase));
             GC.KeepAlive(this);
             return result;
         }
@@ -212,7 +212,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <returns>The tool tip.</returns>
         public unsafe String GetToolTip()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aoq(m_ITypeBase));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetToolTip(m_ITypeBase));
             GC.KeepAlive(this);
             return result;
         }
@@ -228,7 +228,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// </remarks>
         public unsafe String GetDescription()
         {
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aor(m_ITypeBase));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetDescription(m_ITypeBase));
             GC.KeepAlive(this);
             return result;
         }
@@ -243,7 +243,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
             // The element name is converted to a character pointer for the native call, and the
             // native answer is converted back to a managed string.
             sbyte* name = Module1.CvtSystemStrToCharPtr(elementName);
-            String result = Module1.CvtCharPtrToSystemStr(Module1.aos(m_ITypeBase, name));
+            String result = Module1.CvtCharPtrToSystemStr(melvomex.CameraAPI.GenICam.ITypeBase.GetElement(m_ITypeBase, name));
             Marshal.FreeHGlobal((IntPtr)name);
             GC.KeepAlive(this);
             return result;
