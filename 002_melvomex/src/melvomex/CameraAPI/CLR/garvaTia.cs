@@ -286,13 +286,11 @@ namespace melvomex.CameraAPI.CLR
 		/// </summary>
 		private unsafe void Destroy()
 		{
-			melvomex.CameraAPI.Image* ptr;
-			melvomex.CameraAPI.Image* ptr2;
-			if ((ptr2 = this.m_Image) != null)
+			melvomex.CameraAPI.Image* ptr = this.m_Image;
+			if (ptr != null)
 			{
-				ptr = ptr2;
 				melvomex.CameraAPI.Image.Destroy(ptr);
-				Module1.delete((void*)ptr, 64uL);
+				Module1.delete(ptr, 64uL);
 			}
 			// Keeps this wrapper reachable until the native calls above have finished with
 			// m_Image.
@@ -301,13 +299,11 @@ namespace melvomex.CameraAPI.CLR
 
 		private unsafe void DestroyOnFinalize()
 		{
-			melvomex.CameraAPI.Image* ptr;
-			melvomex.CameraAPI.Image* ptr2;
-			if ((ptr2 = this.m_Image) != null)
+			melvomex.CameraAPI.Image* ptr = this.m_Image;
+			if (ptr != null)
 			{
-				ptr = ptr2;
 				melvomex.CameraAPI.Image.Destroy(ptr);
-				Module1.delete((void*)ptr, 64uL);
+				Module1.delete(ptr, 64uL);
 			}
 			GC.KeepAlive(this);
 		}
@@ -420,15 +416,13 @@ namespace melvomex.CameraAPI.CLR
 
 		private unsafe void Destroy()
 		{
-			melvomex.CameraAPI.CameraInfo* ptr;
-			melvomex.CameraAPI.CameraInfo* ptr2;
-			if ((ptr2 = this.m_CameraInfo) != null)
+			melvomex.CameraAPI.CameraInfo* ptr = this.m_CameraInfo;
+			if (ptr != null)
 			{
-				ptr = ptr2;
 				// The native object is passed to its native Destroy before its 8-byte block is
 				// deleted. Swapping the two would hand freed memory to that call.
 				melvomex.CameraAPI.CameraInfo.Destroy(ptr);
-				Module1.delete((void*)ptr, 8uL);
+				Module1.delete(ptr, 8uL);
 			}
 			GC.KeepAlive(this);
 		}
@@ -594,7 +588,7 @@ namespace melvomex.CameraAPI.CLR
 			melvomex.CameraAPI.GEVCameraInfo* ptr = this.m_GEVCameraInfo;
 			if (ptr != null)
 			{
-				Module1.delete((void*)ptr, 248uL);
+				Module1.delete(ptr, 248uL);
 			}
 			GC.KeepAlive(this);
 		}
@@ -650,7 +644,7 @@ namespace melvomex.CameraAPI.CLR
 			melvomex.CameraAPI.U3VCameraInfo* ptr = this.m_U3VCameraInfo;
 			if (ptr != null)
 			{
-				Module1.delete((void*)ptr, 180uL);
+				Module1.delete(ptr, 180uL);
 			}
 			GC.KeepAlive(this);
 		}
@@ -698,7 +692,7 @@ namespace melvomex.CameraAPI.CLR
 			melvomex.CameraAPI.NU3CameraInfo* ptr = this.m_NU3CameraInfo;
 			if (ptr != null)
 			{
-				Module1.delete((void*)ptr, 114uL);
+				Module1.delete(ptr, 114uL);
 			}
 			GC.KeepAlive(this);
 		}
@@ -790,7 +784,7 @@ namespace melvomex.CameraAPI.CLR
 			melvomex.CameraAPI.TTACameraInfo* ptr = this.m_TTACameraInfo;
 			if (ptr != null)
 			{
-				Module1.delete((void*)ptr, 248uL);
+				Module1.delete(ptr, 248uL);
 			}
 			GC.KeepAlive(this);
 		}
@@ -824,12 +818,12 @@ namespace melvomex.CameraAPI.CLR
 			GC.KeepAlive(this);
 		}
 
-		private unsafe void aqy()
+		private unsafe void Destroy()
 		{
 			melvomex.CameraAPI.NetworkAdapterInfo* ptr = this.m_NetworkAdapterInfo;
 			if (ptr != null)
 			{
-				Module1.delete((void*)ptr, 16uL);
+				Module1.delete(ptr, 16uL);
 			}
 			GC.KeepAlive(this);
 		}
@@ -894,7 +888,7 @@ namespace melvomex.CameraAPI.CLR
 		{
 			if (disposing)
 			{
-				this.aqy();
+				this.Destroy();
 			}
 		}
 
@@ -910,15 +904,13 @@ namespace melvomex.CameraAPI.CLR
 
 		private unsafe void Destroy()
 		{
-			melvomex.CameraAPI.HostControllerInfo* ptr;
-			melvomex.CameraAPI.HostControllerInfo* ptr2;
-			if ((ptr2 = this.m_HostControllerInfo) != null)
+			melvomex.CameraAPI.HostControllerInfo* ptr = this.m_HostControllerInfo;
+			if (ptr != null)
 			{
-				ptr = ptr2;
 				// The native Destroy receives the native object before its 8-byte block is deleted.
 				// This order must hold.
 				melvomex.CameraAPI.HostControllerInfo.Destroy(ptr);
-				Module1.delete((void*)ptr, 8uL);
+				Module1.delete(ptr, 8uL);
 			}
 			GC.KeepAlive(this);
 		}
@@ -954,15 +946,13 @@ namespace melvomex.CameraAPI.CLR
 
 		private unsafe void Destroy()
 		{
-			melvomex.CameraAPI.Handle* ptr;
-			melvomex.CameraAPI.Handle* ptr2;
-			if ((ptr2 = this.handle) != null)
+			melvomex.CameraAPI.Handle* ptr = this.handle;
+			if (ptr != null)
 			{
-				ptr = ptr2;
 				// The native Destroy receives the native handle before its 24-byte block is deleted.
 				// This order must hold.
 				melvomex.CameraAPI.Handle.Destroy(ptr);
-				Module1.delete((void*)ptr, 24uL);
+				Module1.delete(ptr, 24uL);
 			}
 			GC.KeepAlive(this);
 		}
@@ -1025,12 +1015,12 @@ namespace melvomex.CameraAPI.CLR
 
 		public byte[] statusQueue;
 
-		private unsafe void arb()
+		private unsafe void Destroy()
 		{
 			melvomex.CameraAPI.Statistics* ptr = this.m_Statistics;
 			if (ptr != null)
 			{
-				Module1.delete((void*)ptr, 2552uL);
+				Module1.delete(ptr, 2552uL);
 			}
 			GC.KeepAlive(this);
 		}
@@ -1044,7 +1034,7 @@ namespace melvomex.CameraAPI.CLR
 		{
 			if (disposing)
 			{
-				this.arb();
+				this.Destroy();
 			}
 		}
 
@@ -1076,14 +1066,14 @@ namespace melvomex.CameraAPI.CLR
 			GC.KeepAlive(this);
 		}
 
-		private unsafe void arc()
+		private unsafe void Destroy()
 		{
 			melvomex.CameraAPI.Camera* ptr = this.m_Camera;
 			if (ptr != null)
 			{
 				// Disconnects before the 8-byte block is deleted.
 				melvomex.CameraAPI.Camera.Disconnect(ptr);
-				Module1.delete((void*)ptr, 8uL);
+				Module1.delete(ptr, 8uL);
 			}
 			if (this.deviceEventDelegateHandlerHandle != IntPtr.Zero)
 			{
@@ -1232,7 +1222,7 @@ namespace melvomex.CameraAPI.CLR
 		{
 			if (disposing)
 			{
-				this.arc();
+				this.Destroy();
 			}
 		}
 
@@ -1408,15 +1398,13 @@ namespace melvomex.CameraAPI.CLR
 
 		private unsafe void Destroy()
 		{
-			melvomex.CameraAPI.DeviceManager* ptr;
-			melvomex.CameraAPI.DeviceManager* ptr2;
-			if ((ptr2 = this.m_deviceManager) != null)
+			melvomex.CameraAPI.DeviceManager* ptr = this.m_deviceManager;
+			if (ptr != null)
 			{
-				ptr = ptr2;
 				// The native Destroy receives the native manager before its 8-byte block is deleted.
 				// This order must hold.
 				melvomex.CameraAPI.DeviceManager.Destroy(ptr);
-				Module1.delete((void*)ptr, 8uL);
+				Module1.delete(ptr, 8uL);
 			}
 			GC.KeepAlive(this);
 		}

@@ -202,9 +202,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <summary>
         /// Native release happens only on the true path taken by Dispose().
         /// </summary>
-        protected virtual void Dispose(bool juggle)
+        protected virtual void Dispose(bool disposing)
         {
-            if (juggle)
+            if (disposing)
             {
                 ReleaseNative();
             }

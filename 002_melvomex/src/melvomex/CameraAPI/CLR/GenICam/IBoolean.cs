@@ -164,9 +164,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <summary>
         /// With false nothing is released. The native object is freed only from Dispose().
         /// </summary>
-        protected virtual void Dispose(bool juggle)
+        protected virtual void Dispose(bool disposing)
         {
-            if (juggle)
+            if (disposing)
             {
                 ReleaseNative();
             }

@@ -37,7 +37,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         protected unsafe melvomex.CameraAPI.GenICam.ICategory* m_ICategory;
 
         /// <summary>
-        /// Takes over a 16-byte native block that refers to the node; aun() frees it.
+        /// Takes over a 16-byte native block that refers to the node; ReleaseNative() frees it.
         /// </summary>
         public unsafe ICategory(melvomex.CameraAPI.GenICam.ICategory* pICategory)
         {
@@ -250,20 +250,20 @@ namespace melvomex.CameraAPI.CLR.GenICam
             return result;
         }
 
-        private unsafe void aun()
+        private unsafe void ReleaseNative()
         {
             Module1.delete(m_ICategory, 16uL);
             m_ICategory = null;
         }
 
         /// <summary>
-        /// Only disposing true reaches aun(). A call with false leaves the native side untouched.
+        /// Only disposing true reaches ReleaseNative(). A call with false leaves the native side untouched.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
             {
-                aun();
+                ReleaseNative();
             }
         }
 

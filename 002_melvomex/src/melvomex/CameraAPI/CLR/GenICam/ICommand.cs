@@ -156,9 +156,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// <summary>
         /// Native release happens only when called from Dispose() with true.
         /// </summary>
-        protected virtual void Dispose(bool juggle)
+        protected virtual void Dispose(bool disposing)
         {
-            if (juggle)
+            if (disposing)
             {
                 ReleaseNative();
             }

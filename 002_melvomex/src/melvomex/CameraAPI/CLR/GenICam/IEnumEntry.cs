@@ -36,7 +36,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         protected unsafe melvomex.CameraAPI.GenICam.IEnumEntry* m_IEnumEntry;
 
         /// <summary>
-        /// Takes over a 16-byte native block that refers to the node; aur() frees it.
+        /// Takes over a 16-byte native block that refers to the node; ReleaseNative() frees it.
         /// </summary>
         public unsafe IEnumEntry(melvomex.CameraAPI.GenICam.IEnumEntry* pIEnumEntry)
         {
@@ -263,20 +263,20 @@ namespace melvomex.CameraAPI.CLR.GenICam
             return result;
         }
 
-        private unsafe void aur()
+        private unsafe void ReleaseNative()
         {
             Module1.delete(m_IEnumEntry, 16uL);
             m_IEnumEntry = null;
         }
 
         /// <summary>
-        /// Only disposing true reaches aur(). A call with false releases nothing here.
+        /// Only disposing true reaches ReleaseNative(). A call with false releases nothing here.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
             {
-                aur();
+                ReleaseNative();
             }
         }
 

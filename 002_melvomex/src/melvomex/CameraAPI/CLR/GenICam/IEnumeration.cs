@@ -192,9 +192,9 @@ namespace melvomex.CameraAPI.CLR.GenICam
         /// Only Dispose() passes true. With false nothing is released, so the native object is
         /// freed only through an explicit Dispose.
         /// </summary>
-        protected virtual void Dispose(bool juggle)
+        protected virtual void Dispose(bool disposing)
         {
-            if (juggle)
+            if (disposing)
             {
                 ReleaseNative();
             }

@@ -36,7 +36,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         protected unsafe melvomex.CameraAPI.GenICam.IFloat* m_IFloat;
 
         /// <summary>
-        /// Takes over a 16-byte native block that refers to the node; aup() frees it.
+        /// Takes over a 16-byte native block that refers to the node; ReleaseNative() frees it.
         /// </summary>
         public unsafe IFloat(melvomex.CameraAPI.GenICam.IFloat* pIFloat)
         {
@@ -523,20 +523,20 @@ namespace melvomex.CameraAPI.CLR.GenICam
             return result;
         }
 
-        private unsafe void aup()
+        private unsafe void ReleaseNative()
         {
             Module1.delete(m_IFloat, 16uL);
             m_IFloat = null;
         }
 
         /// <summary>
-        /// Only disposing true reaches aup(). A call with false releases nothing here.
+        /// Only disposing true reaches ReleaseNative(). A call with false releases nothing here.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
             {
-                aup();
+                ReleaseNative();
             }
         }
 

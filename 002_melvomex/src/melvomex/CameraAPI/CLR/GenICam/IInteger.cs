@@ -36,7 +36,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         protected unsafe melvomex.CameraAPI.GenICam.IInteger* m_IInteger;
 
         /// <summary>
-        /// Takes over a 16-byte native block that refers to the node; auo() frees it.
+        /// Takes over a 16-byte native block that refers to the node; ReleaseNative() frees it.
         /// </summary>
         public unsafe IInteger(melvomex.CameraAPI.GenICam.IInteger* pIInteger)
         {
@@ -525,20 +525,20 @@ namespace melvomex.CameraAPI.CLR.GenICam
             return result;
         }
 
-        private unsafe void auo()
+        private unsafe void ReleaseNative()
         {
             Module1.delete(m_IInteger, 16uL);
             m_IInteger = null;
         }
 
         /// <summary>
-        /// Only disposing true reaches auo(). A call with false does nothing here.
+        /// Only disposing true reaches ReleaseNative(). A call with false does nothing here.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
             {
-                auo();
+                ReleaseNative();
             }
         }
 

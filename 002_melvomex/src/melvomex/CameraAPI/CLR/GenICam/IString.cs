@@ -36,7 +36,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         protected unsafe melvomex.CameraAPI.GenICam.IString* m_IString;
 
         /// <summary>
-        /// Takes over a 16-byte native block that refers to the node; auq() frees it.
+        /// Takes over a 16-byte native block that refers to the node; ReleaseNative() frees it.
         /// </summary>
         public unsafe IString(melvomex.CameraAPI.GenICam.IString* pIString)
         {
@@ -327,20 +327,20 @@ namespace melvomex.CameraAPI.CLR.GenICam
             return result;
         }
 
-        private unsafe void auq()
+        private unsafe void ReleaseNative()
         {
             Module1.delete(m_IString, 16uL);
             m_IString = null;
         }
 
         /// <summary>
-        /// Only disposing true reaches auq(). A call with false does nothing here.
+        /// Only disposing true reaches ReleaseNative(). A call with false does nothing here.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
             {
-                auq();
+                ReleaseNative();
             }
         }
 

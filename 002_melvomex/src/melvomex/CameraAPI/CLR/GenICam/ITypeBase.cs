@@ -35,7 +35,7 @@ namespace melvomex.CameraAPI.CLR.GenICam
         protected unsafe melvomex.CameraAPI.GenICam.ITypeBase* m_ITypeBase;
 
         /// <summary>
-        /// Takes over a 16-byte native block that refers to the node; aum() frees it.
+        /// Takes over a 16-byte native block that refers to the node; ReleaseNative() frees it.
         /// </summary>
         public unsafe ITypeBase(melvomex.CameraAPI.GenICam.ITypeBase* pITypeBase)
         {
@@ -249,21 +249,21 @@ namespace melvomex.CameraAPI.CLR.GenICam
             return result;
         }
 
-        private unsafe void aum()
+        private unsafe void ReleaseNative()
         {
             Module1.delete(m_ITypeBase, 16uL);
             m_ITypeBase = null;
         }
 
         /// <summary>
-        /// Only an explicit dispose, with disposing true, calls aum(). A call with false releases
+        /// Only an explicit dispose, with disposing true, calls ReleaseNative(). A call with false releases
         /// nothing here.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
             {
-                aum();
+                ReleaseNative();
             }
         }
 
