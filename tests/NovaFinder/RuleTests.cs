@@ -35,7 +35,7 @@ namespace Tests.NovaFinder
 
             GEVUtil.IpUpdatedEventArgs camera = Assert.Single(found);
             Assert.Equal(new object[] { configText, kindText, "02:4E:46:0A:0B:FC", ip, linked },
-                         new object[] { camera.ipconfiguration, camera.interfaceType, camera.macAddress, camera.ipAddress, camera.linkError });
+                         new object[] { camera.ipconfiguration, camera.interfaceType, camera.macAddress, camera.ipAddress, camera.linkState });
         }
 
         [Fact]

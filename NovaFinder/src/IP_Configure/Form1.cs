@@ -162,7 +162,7 @@ namespace IP_Configure
                         item.SubItems[9].Text = args.firmwareVersion;
                     }
 
-                    item.BackColor = args.linkError ? defaultColor : linkErrorColor;
+                    item.BackColor = args.linkState ? defaultColor : linkErrorColor;
                 }
                 else
                 {

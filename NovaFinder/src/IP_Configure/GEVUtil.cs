@@ -21,7 +21,7 @@ namespace IP_Configure
             public readonly string gateway;
             public readonly string firmwareVersion;
             public readonly bool added;
-            public readonly bool linkError;
+            public readonly bool linkState;
             public readonly string macAddress;
 
             public IpUpdatedEventArgs(
@@ -35,7 +35,7 @@ namespace IP_Configure
                     string _gateway,
                     string _firmwareVersion,
                     bool _added,
-                    bool _linkError)
+                    bool _linkState)
             {
                 modelName = _modelName;
                 serialNumber = _serialNumber;
@@ -46,7 +46,7 @@ namespace IP_Configure
                 gateway = _gateway;
                 firmwareVersion = _firmwareVersion;
                 added = _added;
-                linkError = _linkError;
+                linkState = _linkState;
                 macAddress = _macAddress;
             }
         }
@@ -92,7 +92,7 @@ namespace IP_Configure
                         _gateway: null,
                         _firmwareVersion: null,
                         _added: false,
-                        _linkError: true));
+                        _linkState: true));
                 }
             }
         }
@@ -148,7 +148,7 @@ namespace IP_Configure
                     gateway = string.Join(".", cameraInfo.default_gateway);
                     firmwareVersion = cameraInfo.device_version;
 
-                    linkState = CheckLinkError(ref cameraInfo, ref adapterInfo);
+                    linkState = CheckLinkState(ref cameraInfo, ref adapterInfo);
 
                     lock (m_ipListLock)
                     {
@@ -205,7 +205,7 @@ namespace IP_Configure
             return result;
         }
 
-        private bool CheckLinkError(ref GEVCameraInfo gevInfo, ref NetworkAdapterInfo netInfo)
+        private bool CheckLinkState(ref GEVCameraInfo gevInfo, ref NetworkAdapterInfo netInfo)
         {
             for (int numSubnets = 0; numSubnets < netInfo.GetNumberOfSubnets(); numSubnets++)
             {
