@@ -33,13 +33,13 @@ namespace CyteRa
 			{
 				// The item's Graphics is item-relative, so the fill starts at the origin with the
 				// item's size.
-				Rectangle ratio = new Rectangle(Point.Empty, e.Item.Size);
+				Rectangle bounds = new Rectangle(Point.Empty, e.Item.Size);
 				// A selected (highlighted) item is painted light grey; others use the strip
 				// background.
 				Color fillColor = (e.Item.Selected ? Color.LightGray : _menuStrip.BackgroundColor);
 				using (SolidBrush brush = new SolidBrush(fillColor))
 				{
-					e.Graphics.FillRectangle(brush, ratio);
+					e.Graphics.FillRectangle(brush, bounds);
 				}
 			}
 

@@ -61,19 +61,19 @@ namespace CyteRa
 			graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
 			graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
 			graphics.Clear(Parent.BackColor);
-			Color color = BackColor;
-			Color color2 = ForeColor;
+			Color fillColor = BackColor;
+			Color textColor = ForeColor;
 			// A disabled button lightens both colours by 70 percent.
 			if (!Enabled)
 			{
-				color = ControlPaint.Light(BackColor, 0.7f);
-				color2 = ControlPaint.Light(ForeColor, 0.7f);
+				fillColor = ControlPaint.Light(BackColor, 0.7f);
+				textColor = ControlPaint.Light(ForeColor, 0.7f);
 			}
 			// Hover is checked after the disabled state and lightens the original BackColor by 20
 			// percent, so it overrides the disabled fill.
 			if (enterFlag)
 			{
-				color = ControlPaint.Light(BackColor, 0.2f);
+				fillColor = ControlPaint.Light(BackColor, 0.2f);
 			}
 			using (StringFormat stringFormat = new StringFormat
 			{
@@ -81,10 +81,10 @@ namespace CyteRa
 				Alignment = StringAlignment.Center
 			})
 			using (GraphicsPath path = RoundedRectangle(new Rectangle(1, 1, Width - 2, Height - 2), 12f))
-			using (SolidBrush fillBrush = new SolidBrush(color))
-			using (Pen pen = new Pen(color, 2f))
+			using (SolidBrush fillBrush = new SolidBrush(fillColor))
+			using (Pen pen = new Pen(fillColor, 2f))
 			using (Font boldFont = new Font(Font, FontStyle.Bold))
-			using (SolidBrush textBrush = new SolidBrush(color2))
+			using (SolidBrush textBrush = new SolidBrush(textColor))
 			{
 				graphics.FillPath(fillBrush, path);
 				// The border uses the fill colour, so it only smooths the rounded edge.
@@ -94,13 +94,13 @@ namespace CyteRa
 			}
 		}
 
-		private GraphicsPath RoundedRectangle(Rectangle rectangle, float value_angle)
+		private GraphicsPath RoundedRectangle(Rectangle rectangle, float diameter)
 		{
 			GraphicsPath graphicsPath = new GraphicsPath();
-			graphicsPath.AddArc(rectangle.X, rectangle.Y, value_angle, value_angle, 180f, 90f);
-			graphicsPath.AddArc((float)rectangle.X + (float)rectangle.Width - value_angle, rectangle.Y, value_angle, value_angle, 270f, 90f);
-			graphicsPath.AddArc((float)rectangle.X + (float)rectangle.Width - value_angle, (float)rectangle.Y + (float)rectangle.Height - value_angle, value_angle, value_angle, 0f, 90f);
-			graphicsPath.AddArc(rectangle.X, (float)rectangle.Y + (float)rectangle.Height - value_angle, value_angle, value_angle, 90f, 90f);
+			graphicsPath.AddArc(rectangle.X, rectangle.Y, diameter, diameter, 180f, 90f);
+			graphicsPath.AddArc(rectangle.X + rectangle.Width - diameter, rectangle.Y, diameter, diameter, 270f, 90f);
+			graphicsPath.AddArc(rectangle.X + rectangle.Width - diameter, rectangle.Y + rectangle.Height - diameter, diameter, diameter, 0f, 90f);
+			graphicsPath.AddArc(rectangle.X, rectangle.Y + rectangle.Height - diameter, diameter, diameter, 90f, 90f);
 			graphicsPath.CloseFigure();
 			return graphicsPath;
 		}

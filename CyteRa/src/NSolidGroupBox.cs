@@ -71,13 +71,13 @@ namespace CyteRa
 			}
 		}
 
-		private GraphicsPath RoundedRectangle(Rectangle rectangle, float value_angle)
+		private GraphicsPath RoundedRectangle(Rectangle rectangle, float diameter)
 		{
 			GraphicsPath graphicsPath = new GraphicsPath();
-			graphicsPath.AddArc(rectangle.X, rectangle.Y, value_angle, value_angle, 180f, 90f);
-			graphicsPath.AddArc((float)rectangle.X + (float)rectangle.Width - value_angle, rectangle.Y, value_angle, value_angle, 270f, 90f);
-			graphicsPath.AddArc((float)rectangle.X + (float)rectangle.Width - value_angle, (float)rectangle.Y + (float)rectangle.Height - value_angle, value_angle, value_angle, 0f, 90f);
-			graphicsPath.AddArc(rectangle.X, (float)rectangle.Y + (float)rectangle.Height - value_angle, value_angle, value_angle, 90f, 90f);
+			graphicsPath.AddArc(rectangle.X, rectangle.Y, diameter, diameter, 180f, 90f);
+			graphicsPath.AddArc(rectangle.X + rectangle.Width - diameter, rectangle.Y, diameter, diameter, 270f, 90f);
+			graphicsPath.AddArc(rectangle.X + rectangle.Width - diameter, rectangle.Y + rectangle.Height - diameter, diameter, diameter, 0f, 90f);
+			graphicsPath.AddArc(rectangle.X, rectangle.Y + rectangle.Height - diameter, diameter, diameter, 90f, 90f);
 			graphicsPath.CloseFigure();
 			return graphicsPath;
 		}
