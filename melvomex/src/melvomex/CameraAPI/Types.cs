@@ -55,13 +55,13 @@ namespace melvomex
 			/// Managed form of the device event callback. The message arrives as a string and the
 			/// user context as an IntPtr, so callers need no unsafe code.
 			/// </summary>
-			public delegate void DeviceEventCallbackHandler(SeverityLevel A_0, DeviceEvent A_1, string A_2, IntPtr A_3);
+			public delegate void DeviceEventCallbackHandler(SeverityLevel severity, DeviceEvent deviceEvent, string message, IntPtr param);
 			/// <summary>
 			/// Raw form that native code calls. It uses the enums from melvomex.CameraAPI rather
 			/// than the CLR ones, and passes the message as a narrow character pointer. Its
 			/// parameter order must match DeviceEventCallbackHandler.
 			/// </summary>
-			internal unsafe delegate void DeviceEventCallbackHandler_impl(melvomex.CameraAPI.SeverityLevel A_0, melvomex.CameraAPI.DeviceEvent A_1, sbyte* A_2, void* A_3);
+			internal unsafe delegate void DeviceEventCallbackHandler_impl(melvomex.CameraAPI.SeverityLevel severity, melvomex.CameraAPI.DeviceEvent deviceEvent, sbyte* message, void* pVal);
 
 			/// <summary>
 			/// Result codes shared with native code. NVT_OK is 0 because the implicit run starts
@@ -162,13 +162,13 @@ namespace melvomex
 			/// Managed image callback. It receives the image by value together with the user
 			/// context supplied at registration.
 			/// </summary>
-			public delegate void ImageCallbackHandler(Image A_0, IntPtr A_1);
+			public delegate void ImageCallbackHandler(Image image, IntPtr param);
 			/// <summary>
 			/// Native image callback. The image comes by pointer to the 64-byte Image block and
 			/// must be copied before the call returns if it is kept. It is public, unlike the event
 			/// impl delegate.
 			/// </summary>
-			public unsafe delegate void ImageCallbackHandler_impl(melvomex.CameraAPI.Image* A_0, void* A_1);
+			public unsafe delegate void ImageCallbackHandler_impl(melvomex.CameraAPI.Image* pImage, void* pVal);
 
 			/// <summary>
 			/// Transport kinds. The first group counts from 0. ONVIF and the ones after it start at

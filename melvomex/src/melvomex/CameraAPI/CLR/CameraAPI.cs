@@ -91,90 +91,87 @@ namespace melvomex.CameraAPI.CLR
 		public string GetDescription()
 		{
 			ErrorType errorType = this.m_errType;
-			int code = (int)errorType;
-			// Codes fall in three bands: up to 268435456, then up to 536903681, then up to
-			// 536907775. Any code above the last bound, and any code inside a band with no
-			// matching case, falls through to "Unknown Error." at the end. The value -1 lands in
-			// the first band.
-			if (code <= 268435456)
+			// Codes fall in three bands: up to NVT_ERROR_INVALID_CAMERA_INTERFACE, then up to
+			// NVT_ERROR_GVCP_NOT_IMPLEMENTED, then up to NVT_ERROR_GVCP_STATUS_ERROR. Any code
+			// above the last bound, and any code inside a band with no matching case, falls
+			// through to "Unknown Error." at the end. NVT_ERROR_UNDEFINED lands in the first band.
+			if (errorType <= ErrorType.NVT_ERROR_INVALID_CAMERA_INTERFACE)
 			{
-				// This named code is tested before the switch, so it wins over any numeric case
-				// below that has the same value.
 				if (errorType == ErrorType.NVT_ERROR_INVALID_CAMERA_INTERFACE)
 				{
 					return "Invalid camera interface.";
 				}
-				switch (code)
+				switch (errorType)
 				{
-				case -1:
+				case ErrorType.NVT_ERROR_UNDEFINED:
 					return "Undefined error";
-				case 0:
+				case ErrorType.NVT_OK:
 					return "OK";
-				case 1:
+				case ErrorType.NVT_ERROR_FAILED:
 					return "General failure";
-				case 2:
+				case ErrorType.NVT_ERROR_TIMEOUT:
 					return "Timeout";
-				case 3:
+				case ErrorType.NVT_ERROR_NO_IMAGE:
 					return "No image";
-				case 4:
+				case ErrorType.NVT_ERROR_NOT_IMPLEMENTED:
 					return "This function is not implemented";
-				case 5:
+				case ErrorType.NVT_ERROR_NOT_OPENED:
 					return "Camera has not been opened";
-				case 6:
+				case ErrorType.NVT_ERROR_NOT_STARTED:
 					return "Camera has not been started";
-				case 7:
+				case ErrorType.NVT_ERROR_ALREADY_OPENED:
 					return "Camera is aleady opened";
-				case 8:
+				case ErrorType.NVT_ERROR_ALREADY_STARTED:
 					return "Camera is aleady started";
-				case 9:
+				case ErrorType.NVT_ERROR_FAILED_TO_OPEN:
 					return "failed to open";
-				case 10:
+				case ErrorType.NVT_ERROR_FAILED_TO_START:
 					return "failed to start";
-				case 11:
+				case ErrorType.NVT_ERROR_FAILED_TO_GET_HANDLE:
 					return "failed to get handle";
-				case 12:
+				case ErrorType.NVT_ERROR_INVALID_HANDLE:
 					return "invalid handle";
-				case 13:
+				case ErrorType.NVT_ERROR_FAILED_TO_ACCESS_REGISTER:
 					return "failed to access register";
-				case 14:
+				case ErrorType.NVT_ERROR_INVALID_REGISTER_ADDRESS:
 					return "invalid register address";
-				case 15:
+				case ErrorType.NVT_ERROR_FORMAT_NOT_SUPPORTED:
 					return "this format not supported";
-				case 16:
+				case ErrorType.NVT_ERROR_INVALID_FORMAT:
 					return "invalid format";
-				case 17:
+				case ErrorType.NVT_ERROR_FAILED_TO_SAVE_IMAGE:
 					return "failed to save image";
-				case 18:
+				case ErrorType.NVT_ERROR_INVALID_CHANNEL_NUMBER:
 					return "invalid channel number";
-				case 19:
+				case ErrorType.NVT_ERROR_ABS_CONTROL_NOT_SUPPORTED:
 					return "abs control not supported";
-				case 21:
+				case ErrorType.NVT_ERROR_INVALID_INTERFACE:
 					return "invalid interface";
-				case 22:
+				case ErrorType.NVT_ERROR_REG_INVALID_RESPONSE:
 					return "invalid register response";
-				case 23:
+				case ErrorType.NVT_ERROR_REG_FAULT:
 					return "register fault";
-				case 24:
+				case ErrorType.NVT_ERROR_FAILED_TO_CREATE_SOCKET:
 					return "Failed to create socket.";
-				case 25:
+				case ErrorType.NVT_ERROR_INVALID_ARGUMENT:
 					return "Invalid argument.";
-				case 26:
+				case ErrorType.NVT_ERROR_FAILED_TO_LOAD_IMAGE:
 					return "Failed to load image.";
-				case 27:
+				case ErrorType.NVT_ERROR_FAILED_TO_LOAD_XML:
 					return "Failed to load xml file.";
-				case 28:
+				case ErrorType.NVT_ERROR_FAILED_TO_EXTRACT_XML_FILE:
 					return "Failed to extract camera description file.";
-				case 29:
+				case ErrorType.NVT_ERROR_INVALID_VALUE:
 					return "Invalid value.";
-				case 30:
+				case ErrorType.NVT_ERROR_BUFFER_TOO_SMALL:
 					return "Buffer is too small.";
-				case 31:
+				case ErrorType.NVT_ERROR_INCOMPLETE_IMAGE:
 					return "Incomplete image.";
-				case 32:
+				case ErrorType.NVT_ERROR_INVALID_OPERATION:
 					return "Invalid operation. Please check function call sequence.";
 				}
 			}
-			else if (code <= 536903681)
+			else if (errorType <= ErrorType.NVT_ERROR_GVCP_NOT_IMPLEMENTED)
 			{
 				if (errorType == ErrorType.NVT_ERROR_GVCP_NOT_IMPLEMENTED)
 				{
@@ -197,48 +194,45 @@ namespace melvomex.CameraAPI.CLR
 					return "Failed to parse register description xml file.";
 				}
 			}
-			else if (code <= 536907775)
+			else if (errorType <= ErrorType.NVT_ERROR_GVCP_STATUS_ERROR)
 			{
 				if (errorType == ErrorType.NVT_ERROR_GVCP_STATUS_ERROR)
 				{
 					return "Generic GVCP error. ";
 				}
-				// The third band is counted from 536903682, one past the second band's upper
-				// bound. For example, 536903687 gives offset 5, which is "Device is busy". New
-				// codes in this band must keep that base.
-				switch (code - 536903682)
+				switch (errorType)
 				{
-				case 0:
+				case ErrorType.NVT_ERROR_GVCP_INVALID_PARAMETER:
 					return "At least one parameter provided in the command is invalid(or out of range) for the device.";
-				case 1:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_INVALID_ADDRESS:
 					return "An attempt was made to access a non-existent address space location.";
-				case 2:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_WRITE_PROTECT:
 					return "The addressed register cannot be written to";
-				case 3:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_BAD_ALIGNMENT:
 					return "A badly aligned address offset or data size was specified.";
-				case 4:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_ACCESS_DENIED:
 					return "Access denied.";
-				case 5:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_BUSY:
 					return "Device is busy";
-				case 10:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_PACKET_UNAVAILABLE:
 					return "The requested packet is not available anymore. ";
-				case 11:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_DATA_OVERRN:
 					return "Internal memory of GVSP transmitter overrun.";
-				case 12:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_INVALID_HEADER:
 					return "The message header is not valid. Some of its fields do not match the specification.";
-				case 14:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_PACKET_NOT_YET_AVAILABLE:
 					return "Not used starting with GigE Vision 2.0.  Consult GigE Vision 1.2 for a detailed list. ";
-				case 15:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_PACKET_AND_PREV_REMOVED_FROM_MEMORY:
 					return "The requested packet and all previous ones are not available anymore and have been discarded from the GVSP transmitter memory.";
-				case 16:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_PACKET_REMOVED_FROM_MEMORY:
 					return "The requested packet is not available anymore and has been discarded from the GVSP transmitter memory. ";
-				case 17:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_NO_REF_TIME:
 					return "The device is not synchronized to a master clock to be used as time reference. ";
-				case 18:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_PACKET_TEMPORARILY_UNAVAILABLE:
 					return "The packet cannot be resent at the moment due to temporary bandwidth issues and should be requested again in the future.";
-				case 19:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_OVERFLOW:
 					return "A device queue or packet data has overflowed.";
-				case 20:
+				case ErrorType.NVT_ERROR_GVCP_STATUS_ACTION_LATE:
 					return "The requested scheduled action command was requested at a time that is already past. ";
 				}
 			}
