@@ -268,7 +268,7 @@ namespace IP_Configure
                             if (ipList.TryGetValue(camIpAddress[idx].SubItems[6].Text, out var ipInfo))
                             {
                                 var error = m_deviceManager.SendForceIP(ipInfo.Item1, availableIP,
-                                string.Format("255.255.255.0"), string.Format("{0}.{1}.{2}.1", m_subnet.address[0], m_subnet.address[1], m_subnet.address[2]));
+                                "255.255.255.0", string.Format("{0}.{1}.{2}.1", m_subnet.address[0], m_subnet.address[1], m_subnet.address[2]));
 
                                 if (error.GetType() == melvomex.CameraAPI.CLR.ErrorType.NVT_OK)
                                 {

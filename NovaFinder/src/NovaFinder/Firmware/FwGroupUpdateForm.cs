@@ -258,7 +258,6 @@ namespace NovaFinder.Firmware
             // Every slot starts false. A camera whose task never writes its slot is counted as
             // failed.
             bool[] result = new bool[indexQueue.Count];
-            result = Enumerable.Repeat(false, indexQueue.Count).ToArray();
             try
             {
                 List<Task> tasks = new List<Task>();

@@ -31,7 +31,7 @@ namespace melvomex.CameraAPI.CLR
 		{
 			// The instance is changed in place and returned, so every reference to this Error sees
 			// the new code. The argument must hold a boxed value that unboxes to ErrorType.
-			this.m_errType = unchecked((ErrorType)errorType);
+			this.m_errType = (ErrorType)errorType;
 			return this;
 		}
 
@@ -1183,8 +1183,7 @@ namespace melvomex.CameraAPI.CLR
 
 		protected unsafe void SetDeviceEventCallback_impl(melvomex.CameraAPI.SeverityLevel severity, melvomex.CameraAPI.DeviceEvent deviceEvent, sbyte* message, void* pVal)
 		{
-			IntPtr param;
-			param = (IntPtr)pVal;
+			IntPtr param = (IntPtr)pVal;
 			// Severity and event are cast by number, so the native and managed enums must keep
 			// identical values. The message is copied into a managed string before the handler
 			// runs.
